@@ -1,0 +1,10 @@
+public enum ActionType
+{
+    none,
+    jump,
+    brake,
+    addspeed,
+    rightbutton,
+    leftbutton,
+    controlbutton
+}

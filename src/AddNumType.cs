@@ -1,0 +1,6 @@
+public enum AddNumType
+{
+    none,
+    addCoin,
+    addScore
+}

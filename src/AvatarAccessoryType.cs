@@ -1,0 +1,9 @@
+public enum AvatarAccessoryType
+{
+    Hat,
+    Scarf,
+    Snowboard,
+    Snowmobile,
+    Jetpack,
+    Bird
+}

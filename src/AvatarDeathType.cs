@@ -1,0 +1,15 @@
+public enum AvatarDeathType
+{
+    None,
+    Cut,
+    BluntImpact,
+    Lava,
+    Acid,
+    Impale,
+    Explode,
+    KilledByPlayerHit,
+    FallIntoAbyss,
+    Electrocuted,
+    KilledByReaper,
+    KilledByPlayerSmash
+}

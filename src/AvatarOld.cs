@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no members or behaviour.
+/// </summary>
+public class AvatarOld : MonoBehaviour
+{
+}

@@ -1,0 +1,10 @@
+public enum AvatarState
+{
+    Sliding,
+    Flying,
+    HitWall,
+    Warp,
+    Dead,
+    PostDead,
+    Grinding
+}

@@ -1,0 +1,2 @@
+using UnityEngine;
+public delegate void BackendGetCheatRes(bool res,string resStr,int itemId,int itemCount,long cheatId);

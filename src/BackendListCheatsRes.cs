@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate void BackendListCheatsRes(bool res,string resStr,string[] cheats);

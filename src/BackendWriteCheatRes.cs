@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate void BackendWriteCheatRes(bool res,string resStr);

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty placeholder component for BlackBerry plugin tests.
+/// </summary>
+public class BlackberryPluginTest : MonoBehaviour {
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DisableLeaderboardButtonPanel : MonoBehaviour {
+	
+	/// <summary>
+	/// Empty handler; enabling this object changes nothing.
+	/// </summary>
+	void OnEnable () {
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+public class DontDestroyOnLoad : MonoBehaviour
+{
+	private void Awake()
+	{
+		UnityEngine.Object.DontDestroyOnLoad(this);
+	}
+}

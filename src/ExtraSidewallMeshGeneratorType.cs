@@ -1,0 +1,8 @@
+/// <summary>
+/// Extra side-wall geometry types.
+/// </summary>
+public enum ExtraSidewallMeshGeneratorType
+    {
+        None,
+        BigCave
+    };

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+
+public delegate void GarvaRoGetScoreByIdRes(bool res, int score);

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+
+public delegate void GarvaRoGetTimeLeftToResetRes(bool res, System.TimeSpan ts);

@@ -1,0 +1,8 @@
+using UnityEngine;
+using Debuger;
+using GarvaRo.SimpleJSON;
+
+/// <summary>
+/// Handler for game events raised by a sender.
+/// </summary>
+public delegate void OnGameEvent (object sender, GameEvent e);

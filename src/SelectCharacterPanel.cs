@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// On enable, if the character list is still showing, it swaps back to the type selector.
+/// </summary>
+public class SelectCharacterPanel : MonoBehaviour
+{
+	public GUI3DObject Characters;
+
+	public GUI3DObject SelectType;
+
+	private void OnEnable()
+	{
+		bool flag = this.Characters != null && this.SelectType != null;
+		if (flag)
+		{
+			bool activeSelf = this.Characters.gameObject.activeSelf;
+			if (activeSelf)
+			{
+				this.Characters.gameObject.SetActive(false);
+				this.SelectType.gameObject.SetActive(true);
+			}
+		}
+	}
+}

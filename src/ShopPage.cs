@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class ShopPage : GUI3DPooledPage<ItemInfo, ShopPage>
+{
+}

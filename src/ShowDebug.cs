@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty debug marker component.
+/// </summary>
+public class ShowDebug : MonoBehaviour {
+}

@@ -1,0 +1,2 @@
+using UnityEngine;
+public delegate void SolnoLioCommandResult(bool finishOk, string error);

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum SolnoLioLeaderboardsAndAchievementsBackendType {
+	NONE,
+	GAMECENTER,
+    GARVARO
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum SolnoLioWebDataStoreType 
+{
+    NONE,
+    ICLOUD,
+    GARVARO,
+    GPGS,
+    KINDLE
+}

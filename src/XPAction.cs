@@ -1,0 +1,11 @@
+public class XPAction
+{
+	public int XP;
+	
+	public int LastXP;
+	
+	public XPAction(int xp)
+	{
+		this.XP = xp;
+	}
+}
