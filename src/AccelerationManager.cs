@@ -553,7 +553,7 @@ public class AccelerationManager : MonoBehaviour
     /// </summary>
     void OnPurchase2(Shop.PurchaseResult res, string error)
     {
-        if (res == Shop.PurchaseResult.Success)
+        if (res == Shop.PurchaseResult.Ok)
         {
             Debug.Log("Goumaichenggong9999999999999999999999999999999");
          

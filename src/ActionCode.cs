@@ -46,6 +46,7 @@ public enum ActionCode
     WAITING_VERSUS_START,
     VERSUS_FINISHED,
     DEAD,
+    AVATAR_DEAD = DEAD,
     DEAD_BY_FALL,
     DEAD_BY_LAVA,
     DEAD_BY_ACID,

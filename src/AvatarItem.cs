@@ -166,7 +166,7 @@ public class AvatarItem : PageSliderItem
     /// </summary>
     private void OnPurchase(Shop.PurchaseResult res, string error)
     {
-        if (res == Shop.PurchaseResult.Success)
+        if (res == Shop.PurchaseResult.Ok)
         {
             GUI3DPopupManager.Instance.CloseCurrentPopup(GUI3DPopupManager.PopupResult.Yes);
         }

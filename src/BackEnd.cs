@@ -2,9 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 
-using GarvaRo;
-using Debuger;
-using GarvaRo.SimpleJSON;
 
 /// <summary>
 /// Backend callback types; res tells whether the request succeeded, and the payload is usable only

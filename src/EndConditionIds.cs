@@ -5,4 +5,5 @@ public enum EndConditionIdS{
 	Times = 0, 
 	Length, 
 	None,
+	Time,
 }

@@ -1,6 +1,4 @@
-using GarvaRo.SimpleJSON;
 using UnityEngine;
-using Debuger;
 
 /// <summary>
 /// Challenge lifecycle states; the values come from the server.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using ICSharpCode.SharpZipLib.GZip;
 using UnityEngine;
 
 public class GD_UnpackCommand : GD_Command<GameData>

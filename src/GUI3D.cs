@@ -72,3 +72,81 @@ public interface IGUI3DPanel
 	void OnMouseReleaseOutside();
 	void OnMouseOut();
 }
+
+/// <summary>
+/// An interface screen (Hud, MainMenu, Shop, ...): a child of the GUI3DManager's object, shown and
+/// hidden by the manager by its name. Its objects' IGUI3DInit hooks run once, when the manager
+/// first meets it (even while hidden), and their GUI3DDestroy when the manager goes.
+/// </summary>
+public class GUI3D : MonoBehaviour
+{
+	public Camera mainCamera;
+	public int referenceScreenWidth = 1280;
+	public int referenceScreenHeight = 720;
+
+	private bool initialized;
+
+	public bool IsShowing
+	{
+		get { return gameObject.activeInHierarchy; }
+	}
+
+	/// <summary>
+	/// The camera that shows this screen: the one set, else one under it, else the main camera.
+	/// </summary>
+	public Camera MainCamera
+	{
+		get
+		{
+			if (mainCamera == null)
+			{
+				mainCamera = GetComponentInChildren<Camera>();
+			}
+			return mainCamera != null ? mainCamera : Camera.main;
+		}
+	}
+
+	public int ReferenceScreenWidth
+	{
+		get { return referenceScreenWidth; }
+	}
+
+	public int ReferenceScreenHeight
+	{
+		get { return referenceScreenHeight; }
+	}
+
+	internal void InitObjects()
+	{
+		if (initialized)
+		{
+			return;
+		}
+		initialized = true;
+		foreach (MonoBehaviour behaviour in GetComponentsInChildren<MonoBehaviour>(true))
+		{
+			IGUI3DInit init = behaviour as IGUI3DInit;
+			if (init != null)
+			{
+				init.GUI3DInit();
+			}
+		}
+	}
+
+	internal void DestroyObjects()
+	{
+		if (!initialized)
+		{
+			return;
+		}
+		initialized = false;
+		foreach (MonoBehaviour behaviour in GetComponentsInChildren<MonoBehaviour>(true))
+		{
+			IGUI3DInit init = behaviour as IGUI3DInit;
+			if (init != null)
+			{
+				init.GUI3DDestroy();
+			}
+		}
+	}
+}

@@ -778,6 +778,8 @@ public class GameData : GameDataBase<GameData>
 	
 	public void Sync(GameData.OnWebDataStoreRes onSync)
 	{
+		this.onWebDataStoreRes = onSync;
+		SolnoLioDataStore.ReadData(new BackendRes(this.OnReadData));
 	}
 	
 	public void Sync(string playerGameData)

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using gv2;
 
 /// <summary>
 /// Owns the run lifecycle: resets every subsystem when a run begins, keeps the play and race

@@ -287,7 +287,7 @@ public class GameWaitManager : MonoBehaviour
 	private void PurchaseCall(ShopBase<Shop>.PurchaseResult res, string str)
 	{
 		Debug.Log("购买超值礼包回调·························");
-		if (res == ShopBase<Shop>.PurchaseResult.Complete)
+		if (res == ShopBase<Shop>.PurchaseResult.Ok)
 		{
 			// Only a purchase triggered by the bundle-start button repeats the stamina check and
 			// starts the level. The flag is reset afterwards so later purchases don't start one.

@@ -1,6 +1,4 @@
-using GarvaRo.SimpleJSON;
 using UnityEngine;
-using Debuger;
 
 /// <summary>
 /// Location ids match backend ids from 5000 up; None is -1.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using FreeYourMind;
 
 public class MainMenuQuit : MonoBehaviour
 {

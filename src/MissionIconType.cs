@@ -1,6 +1,4 @@
-using GarvaRo.SimpleJSON;
 using UnityEngine;
-using Debuger;
 
 /// <summary>
 /// Mission icon ids with explicit values.

@@ -1,6 +1,4 @@
-using GarvaRo.SimpleJSON;
 using UnityEngine;
-using Debuger;
 
 /// <summary>
 /// Reward given for finishing a mission.

@@ -1,6 +1,4 @@
-using GarvaRo.SimpleJSON;
 using UnityEngine;
-using Debuger;
 
 /// <summary>
 /// Shop-related mission goals.

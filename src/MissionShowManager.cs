@@ -306,7 +306,7 @@ public class MissionShowManager : MonoBehaviour
 			{
 				MissionAchieveManager.Instance.DailyMissionPoints -= _priceStar;
 				missionPointNum.Text = MissionAchieveManager.Instance.DailyMissionPoints.ToString();
-				GameDataBase<GameData>.Instance.PlayerSoftCash += (ulong)_priceCoin;
+				GameDataBase<GameData>.Instance.PlayerSoftCash += _priceCoin;
 				GameDataBase<GameData>.Instance.Save();
 			}
 			else

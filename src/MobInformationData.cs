@@ -1,5 +1,4 @@
 using UnityEngine;
-using GarvaRo.SimpleJSON;
 
 /// <summary>
 /// Track types in challenge data; the numeric values are sent over the wire.

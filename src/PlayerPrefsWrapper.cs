@@ -53,6 +53,7 @@ public class PlayerPrefsWrapper
 	
 	public static void DeleteAll()
 	{
+		PlayerPrefs.DeleteAll();
 	}
 	
 	public static void DeleteKey(string key)

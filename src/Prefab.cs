@@ -1,6 +1,4 @@
 using UnityEngine;
-using Debuger;
-using GarvaRo.SimpleJSON;
 
 /// <summary>
 /// Handler for game events raised by a sender.

@@ -387,7 +387,7 @@ public class Preferences_New : MonoBehaviour {
         Debug.Log(res + "+++++++++++++++++++++");
         // Only a successful purchase starts a run. The character is equipped only when it is now
         // owned, because buying a gift pack does not always include the shown character.
-        if (res == Shop.PurchaseResult.Purchased)
+        if (res == Shop.PurchaseResult.Ok)
         {
             if (Shop.Instance.HasPurchasedItem(AvatarNow.Id))
             {

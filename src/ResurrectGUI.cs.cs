@@ -264,7 +264,7 @@ public class ResurrectGUI : MonoBehaviour
 
         switch (res)
         {
-            case Shop.PurchaseResult.Success:
+            case Shop.PurchaseResult.Ok:
                 PlayerAccount.GameData.PlayerSoftCash -= resurrectCost;
                 GameDataBase<GameData>.Instance.Save();
 
@@ -315,7 +315,7 @@ public class ResurrectGUI : MonoBehaviour
         Debug.Log("人民币复活    " + res);
         // Only a successful purchase resurrects; error or cancel leaves the countdown paused state
         // unchanged.
-        if (res == Shop.PurchaseResult.Success)
+        if (res == Shop.PurchaseResult.Ok)
         {
             resurrecting = true;
             MonoBehaviorSingleton<GameLogic>.Instance.Resurrect();

@@ -1,4 +1,3 @@
-using SQ.Debug;
 using UnityEngine;
 
 public enum RewardIconType

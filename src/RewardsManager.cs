@@ -28,7 +28,8 @@ public class RewardsManager : MonoBehaviorSingleton<RewardsManager>
         SafetySpring,
         Clover,
         Scarf,
-        EarlyStart
+        EarlyStart,
+        Gems
     }
 
     [System.Serializable]

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Util;
 
 /// <summary>
 /// Shop tile: shows an item and on press either opens a gift pack popup, buys with coins, or offers

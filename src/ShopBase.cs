@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using com.beloid.plugins.Market;
-using Debuger = RapidsManager.Debuger;
 using LitJson;
 
 public abstract class ShopBase<T> : MonoBehaviorSingletonCreate<T> where T : MonoBehaviorSingletonCreate<T>

@@ -1343,7 +1343,7 @@ public class ShopItem : ShopPageSliderItem
 
     private void OnPurchase(ShopBase<Shop>.PurchaseResult res, string error)
     {
-        if ((int)res == (int)ShopBase<Shop>.PurchaseResult.Success)
+        if ((int)res == (int)ShopBase<Shop>.PurchaseResult.Ok)
         {
             GUI3DPopupManager.Instance.CloseCurrentPopup(GUI3DPopupManager.PopupResult.Yes);
         }

@@ -12,6 +12,12 @@ public class Startup : MonoBehaviour
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         MemoryUtils.Preallocate(7);
         ConfigParams.Instance.LoadSettings();
+        PlayerAccount.GameData.Load();
+    }
+
+    private void Start()
+    {
+        Loader.LoadLevel(Loader.GetMainMenuLevelName());
     }
 		
 }

@@ -328,7 +328,7 @@ public class VersusMultiplayerGUI  : MonoBehaviour
     {
         // Closes the "Processing" popup that was opened before the purchase.
         GUI3DPopupManager.Instance.CloseCurrentPopup(GUI3DPopupManager.PopupResult.No);
-        if (res == ShopBase<Shop>.PurchaseResult.PurchaseSuccessful)
+        if (res == ShopBase<Shop>.PurchaseResult.Ok)
         {
             // Re-runs the full race check after buying, so gems and match counts are evaluated
             // again.

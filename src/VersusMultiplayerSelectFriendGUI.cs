@@ -89,7 +89,7 @@ public class VersusMultiplayerSelectFriendGUI : MonoBehaviorSingletonGUI3D<Versu
 
 	private void OnFacebookFriendsLoaded() {
 		waitingServer = false;
-		friends = MonoBehaviorSingletonCreate<SocialFriendsManager>.Instance.GetFriends (fetchPicture128: false, fetchingSpritesNow: false);
+		friends = MonoBehaviorSingletonCreate<SocialFriendsManager>.Instance.GetFriends (forceCheck: false, forceUpdate: false);
 		if ( friends != null && friends.Count > 0) {
 			UpdateMatches();
 		} else if (MonoBehaviorSingletonCreate<SocialFriendsManager>.Instance.FriendsLoaded == true) { // no results

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Variables;
 
 /// <summary>
 /// Blizzard weather: sets random wind, fog, snow particles and snow shading, which fade in at the

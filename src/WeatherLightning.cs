@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Variables;
 
 [Serializable]
 public class LightningParametersPerLevel {

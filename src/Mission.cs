@@ -1,0 +1,69 @@
+using UnityEngine;
+
+/// <summary>
+/// One mission: reach ParameterAmount of something. The missions manager fills the fields and
+/// counts the progress; GameData keeps id, difficulty, iteration and progress of the active ones.
+/// A tag marks a mission that points at something (a shop item, ...), described by the tag text.
+/// </summary>
+public class Mission : MonoBehaviour
+{
+	public int id;
+
+	public int difficulty;
+
+	public int iteration;
+
+	public int progress;
+
+	public int ParameterAmount;
+
+	public MissionIconType iconType;
+
+	public bool completed;
+
+	public bool missionActive;
+
+	/// <summary>
+	/// The text shown; "{0}" in it stands for ParameterAmount.
+	/// </summary>
+	public string missionName = string.Empty;
+
+	public string tagDescription = string.Empty;
+
+	public string GetName()
+	{
+		return this.missionName;
+	}
+
+	/// <summary>
+	/// The progress as it is now, during a run too.
+	/// </summary>
+	public virtual int GetProgressRealTime()
+	{
+		return this.progress;
+	}
+
+	public string ReplaceWildcardsInName(string name)
+	{
+		return name.Replace("{0}", this.ParameterAmount.ToString());
+	}
+
+	public bool HasTag()
+	{
+		return !string.IsNullOrEmpty(this.tagDescription);
+	}
+
+	public string GetTagDescription()
+	{
+		return this.tagDescription;
+	}
+
+	/// <summary>
+	/// Completes the mission without playing it (paid for by the caller).
+	/// </summary>
+	public void SkipMission()
+	{
+		this.progress = this.ParameterAmount;
+		this.completed = true;
+	}
+}

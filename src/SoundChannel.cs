@@ -1,0 +1,110 @@
+using UnityEngine;
+
+/// <summary>
+/// One sound being played by SoundManager. Nothing is heard in the stand-in: the channel keeps
+/// what plays, its volume, its fade and whether it is paused, and SoundManager moves it on each
+/// frame. A looping sound plays until stopped or faded out; any other ends after its length.
+/// </summary>
+public class SoundChannel
+{
+	private readonly SoundList list;
+
+	private readonly SoundList.SoundProp prop;
+
+	private float settingVolume;
+
+	private float fade = 1f;
+
+	private float fadeSpeed;
+
+	private float time;
+
+	private bool playing = true;
+
+	public SoundChannel(SoundList list, SoundList.SoundProp prop, float settingVolume)
+	{
+		this.list = list;
+		this.prop = prop;
+		this.settingVolume = settingVolume;
+	}
+
+	public SoundList List
+	{
+		get { return this.list; }
+	}
+
+	public SoundList.SoundProp Prop
+	{
+		get { return this.prop; }
+	}
+
+	public bool Playing
+	{
+		get { return this.playing; }
+	}
+
+	public bool Paused { get; set; }
+
+	/// <summary>
+	/// The entry's volume times the music or effects setting times the fade, 0 to 1.
+	/// </summary>
+	public float Volume
+	{
+		get { return this.prop.volume / 100f * this.settingVolume * this.fade; }
+	}
+
+	/// <summary>
+	/// Seconds played so far.
+	/// </summary>
+	public float Elapsed
+	{
+		get { return this.time; }
+	}
+
+	/// <summary>
+	/// Lowers the volume to nothing over the given seconds, then stops.
+	/// </summary>
+	public void FadeOut(float seconds)
+	{
+		if (seconds <= 0f)
+		{
+			this.Stop();
+			return;
+		}
+		this.fadeSpeed = 1f / seconds;
+	}
+
+	public void Stop()
+	{
+		this.playing = false;
+	}
+
+	public void SetSettingVolume(float volume)
+	{
+		this.settingVolume = volume;
+	}
+
+	/// <summary>
+	/// Moves the channel on by one frame's time.
+	/// </summary>
+	public void Advance(float deltaTime)
+	{
+		if (!this.playing || this.Paused)
+		{
+			return;
+		}
+		this.time += deltaTime;
+		if (this.fadeSpeed > 0f)
+		{
+			this.fade = Mathf.Max(0f, this.fade - this.fadeSpeed * deltaTime);
+			if (this.fade == 0f)
+			{
+				this.Stop();
+			}
+		}
+		if (!this.prop.loop && this.time >= this.prop.length)
+		{
+			this.Stop();
+		}
+	}
+}

@@ -1,0 +1,209 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Plays the sounds of the active sound lists. A sound is named by a value of a SndId enum; the
+/// enum picks the list (SndIdInGame plays from SoundListInGame, SndIdMenu from SoundListMenu) and
+/// the value the entry. The stand-in has no audio device: each played sound is a SoundChannel
+/// that keeps its state until it ends. The music and effects volumes (1 on, 0 off) are settings
+/// kept in PlayerPrefs.
+/// </summary>
+public class SoundManager : MonoBehaviorSingleton<SoundManager>
+{
+	private readonly List<SoundChannel> channels = new List<SoundChannel>();
+
+	private int musicVolume = 1;
+
+	private int fxVolume = 1;
+
+	public int MusicVolume
+	{
+		get { return this.musicVolume; }
+		set
+		{
+			this.musicVolume = value;
+			PlayerPrefsWrapper.SetInt("MusicVolume", value);
+			PlayerPrefsWrapper.Save();
+			this.ApplyVolumes();
+		}
+	}
+
+	public int FxVolume
+	{
+		get { return this.fxVolume; }
+		set
+		{
+			this.fxVolume = value;
+			PlayerPrefsWrapper.SetInt("FxVolume", value);
+			PlayerPrefsWrapper.Save();
+			this.ApplyVolumes();
+		}
+	}
+
+	/// <summary>
+	/// The sounds playing now.
+	/// </summary>
+	public List<SoundChannel> Channels
+	{
+		get { return this.channels; }
+	}
+
+	protected override void Initialize()
+	{
+		this.musicVolume = PlayerPrefsWrapper.GetInt("MusicVolume", 1);
+		this.fxVolume = PlayerPrefsWrapper.GetInt("FxVolume", 1);
+	}
+
+	/// <summary>
+	/// True when a list of that class name is enabled in the scene.
+	/// </summary>
+	public bool IsSoundListActive(string listName)
+	{
+		return this.GetActiveList(listName) != null;
+	}
+
+	/// <summary>
+	/// The enabled list of that class name, or null.
+	/// </summary>
+	public SoundList GetActiveList(string listName)
+	{
+		foreach (SoundList list in SoundList.ActiveLists)
+		{
+			if (list.GetType().Name == listName)
+			{
+				return list;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Plays a sound effect; null when no active list has it.
+	/// </summary>
+	public SoundChannel PlayFx<T>(T id) where T : struct, Enum
+	{
+		return this.Play(id);
+	}
+
+	public void PlayGui<T>(T id) where T : struct, Enum
+	{
+		this.Play(id);
+	}
+
+	public void StopFx<T>(T id) where T : struct, Enum
+	{
+		this.Stop(id);
+	}
+
+	public void StopGui<T>(T id) where T : struct, Enum
+	{
+		this.Stop(id);
+	}
+
+	/// <summary>
+	/// Pauses the playing effects (not the music nor the interface sounds).
+	/// </summary>
+	public void PauseAllFx()
+	{
+		foreach (SoundChannel channel in this.channels)
+		{
+			if (IsFx(channel.Prop.type))
+			{
+				channel.Paused = true;
+			}
+		}
+	}
+
+	public void ResumeAllFx()
+	{
+		foreach (SoundChannel channel in this.channels)
+		{
+			if (IsFx(channel.Prop.type))
+			{
+				channel.Paused = false;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Plays an entry of a list. An entry limited to some channels that already uses them all
+	/// restarts the oldest one.
+	/// </summary>
+	public SoundChannel Play(SoundList list, SoundList.SoundProp prop)
+	{
+		if (prop.maxChannels > 0)
+		{
+			List<SoundChannel> same = this.channels.FindAll(c => c.List == list && c.Prop == prop);
+			for (int i = 0; i <= same.Count - prop.maxChannels; i++)
+			{
+				same[i].Stop();
+				this.channels.Remove(same[i]);
+			}
+		}
+		SoundChannel channel = new SoundChannel(list, prop, this.SettingVolume(prop.type));
+		this.channels.Add(channel);
+		return channel;
+	}
+
+	private SoundChannel Play<T>(T id) where T : struct, Enum
+	{
+		SoundList list = this.ListFor<T>();
+		SoundList.SoundProp prop = (list != null) ? list.GetProp(Convert.ToInt32(id)) : null;
+		if (prop == null)
+		{
+			Debug.Log("SoundManager: no active sound list has " + typeof(T).Name + "." + id);
+			return null;
+		}
+		return this.Play(list, prop);
+	}
+
+	private void Stop<T>(T id) where T : struct, Enum
+	{
+		SoundList list = this.ListFor<T>();
+		int value = Convert.ToInt32(id);
+		foreach (SoundChannel channel in this.channels.FindAll(c => c.List == list && c.Prop.id == value))
+		{
+			channel.Stop();
+			this.channels.Remove(channel);
+		}
+	}
+
+	/// <summary>
+	/// SndIdInGame goes with SoundListInGame, SndIdMenu with SoundListMenu, and so on.
+	/// </summary>
+	private SoundList ListFor<T>()
+	{
+		return this.GetActiveList("SoundList" + typeof(T).Name.Substring("SndId".Length));
+	}
+
+	private float SettingVolume(SndType type)
+	{
+		return (type == SndType.SND_MUSIC) ? this.musicVolume : this.fxVolume;
+	}
+
+	private void ApplyVolumes()
+	{
+		foreach (SoundChannel channel in this.channels)
+		{
+			channel.SetSettingVolume(this.SettingVolume(channel.Prop.type));
+		}
+	}
+
+	private static bool IsFx(SndType type)
+	{
+		return type == SndType.SND_FX || type == SndType.SND_FX_OFTEN || type == SndType.SND_AVATAR;
+	}
+
+	private void Update()
+	{
+		foreach (SoundChannel channel in this.channels.ToArray())
+		{
+			channel.Advance(Time.deltaTime);
+			if (!channel.Playing)
+			{
+				this.channels.Remove(channel);
+			}
+		}
+	}
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// How a vehicle takes the player's touches.
+/// </summary>
+public enum VehicleInputMode
+{
+	Multi,
+	Single
+}

@@ -1,0 +1,5 @@
+// Stand-in for the Amazon GameCircle plugin's GameCirclePopupLocation (plain, see README).
+public enum GameCirclePopupLocation
+{
+	TOP_CENTER
+}

@@ -1,0 +1,8 @@
+// Stand-in for the Playnomics analytics plugin's CurrencyType (plain, see README).
+namespace PlaynomicsPlugin
+{
+	public enum CurrencyType
+	{
+		USD
+	}
+}

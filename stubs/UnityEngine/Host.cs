@@ -1,0 +1,127 @@
+// Not a Unity type: the one class that drives the engine stand-in (see README). It runs the frame
+// loop, feeds input, holds the scene builder hook and the PlayerPrefs file's place.
+using System;
+
+namespace UnityEngine
+{
+	public static class Host
+	{
+		// Builds the named scene's objects; called by Application.LoadLevel.
+		public static Action<string> SceneBuilder;
+
+		// Set by Application.Quit / Host.Quit: the start's loop stops.
+		public static bool HasQuit { get; private set; }
+
+		// The PlayerPrefs file (default PlayerPrefs.txt in the current directory); a new path is
+		// read at the next use of PlayerPrefs.
+		public static string PrefsPath
+		{
+			get { return PlayerPrefs.s_Path; }
+			set { PlayerPrefs.SetPath(value); }
+		}
+
+		// One frame: pending Starts, FixedUpdate (by fixedDeltaTime), Update, Invokes and coroutines,
+		// LateUpdate, end-of-frame coroutines, Destroy, level loads; then time moves on and the
+		// input's pressed/released edges are over.
+		public static void Step(float deltaTime = 1f / 60f)
+		{
+			Time.deltaTime = deltaTime * Time.timeScale;
+			MonoBehaviour.RunStarts();
+			Time.s_FixedTimeLeft += Time.deltaTime;
+			Time.s_InFixedUpdate = true;
+			while (Time.fixedDeltaTime > 0f && Time.s_FixedTimeLeft >= Time.fixedDeltaTime)
+			{
+				Time.s_FixedTimeLeft -= Time.fixedDeltaTime;
+				MonoBehaviour.RunMessage("FixedUpdate");
+			}
+			Time.s_InFixedUpdate = false;
+			MonoBehaviour.RunMessage("Update");
+			MonoBehaviour.RunInvokes();
+			Coroutine.Run(false);
+			MonoBehaviour.RunMessage("LateUpdate");
+			Coroutine.Run(true);
+			Object.RunDestroyQueue();
+			Application.RunLoads();
+			Time.time += Time.deltaTime;
+			Time.realtimeSinceStartup += deltaTime;
+			Time.frameCount++;
+			Input.EndFrame();
+		}
+
+		public static void Run(int frames, float deltaTime = 1f / 60f)
+		{
+			for (int i = 0; i < frames && !HasQuit; i++)
+			{
+				Step(deltaTime);
+			}
+		}
+
+		// A clean start for tests: every object destroyed at once (OnDisable, OnDestroy), no
+		// coroutines, invokes or pending loads; Time, Input, the loaded level name and the screen
+		// size back to their first values; PlayerPrefs empty in memory (the file is deleted only
+		// when asked).
+		public static void Reset(bool deletePrefsFile = false)
+		{
+			foreach (GameObject go in GameObject.s_All.ToArray())
+			{
+				if (go.transform.parent == null)
+				{
+					Object.DestroyImmediate(go);
+				}
+			}
+			GameObject.s_All.Clear();
+			MonoBehaviour.ClearAll();
+			Coroutine.ClearAll();
+			Object.ClearDestroyQueue();
+			Application.Reset();
+			Time.Reset();
+			Input.Reset();
+			Screen.SetResolution(1280, 720, true);
+			PlayerPrefs.Clear(deletePrefsFile);
+			HasQuit = false;
+		}
+
+		public static void SetKey(KeyCode key, bool down)
+		{
+			Input.SetKey(key, down);
+		}
+
+		// Mouse button 0.
+		public static void SetMouse(Vector3 position, bool buttonDown)
+		{
+			Input.SetMouse(position, buttonDown);
+		}
+
+		// The touches of the next frame. After it, Ended and Canceled ones go and the others stay
+		// down as Stationary until set again.
+		public static void SetTouches(params Touch[] touches)
+		{
+			Input.SetTouches(touches);
+		}
+
+		public static void SetAcceleration(Vector3 acceleration)
+		{
+			Input.SetAcceleration(acceleration);
+		}
+
+		// The application going to the background (true) or back (false): OnApplicationPause, then
+		// OnApplicationFocus with the opposite value.
+		public static void Pause(bool paused)
+		{
+			MonoBehaviour.SendToAll("OnApplicationPause", paused);
+			MonoBehaviour.SendToAll("OnApplicationFocus", !paused);
+		}
+
+		// OnApplicationQuit to every script, then PlayerPrefs saved.
+		public static void Quit()
+		{
+			if (HasQuit)
+			{
+				return;
+			}
+			HasQuit = true;
+			MonoBehaviour.SendToAll("OnApplicationQuit", null);
+			PlayerPrefs.Save();
+		}
+	}
+}

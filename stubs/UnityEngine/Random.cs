@@ -1,0 +1,78 @@
+// Stand-in for the Unity engine's Random (backed by System.Random, see README).
+using System;
+
+namespace UnityEngine
+{
+	public sealed class Random
+	{
+		private static int s_Seed = Environment.TickCount;
+		private static System.Random s_Generator = new System.Random(s_Seed);
+
+		// Setting the seed starts the sequence again.
+		public static int seed
+		{
+			get { return s_Seed; }
+			set
+			{
+				s_Seed = value;
+				s_Generator = new System.Random(value);
+			}
+		}
+
+		// A number from 0 to 1.
+		public static float value
+		{
+			get { return (float)s_Generator.NextDouble(); }
+		}
+
+		// A number from min to max.
+		public static float Range(float min, float max)
+		{
+			return min + (max - min) * value;
+		}
+
+		// min included, max excluded; min when the two are equal.
+		public static int Range(int min, int max)
+		{
+			if (min < max)
+			{
+				return s_Generator.Next(min, max);
+			}
+			if (min == max)
+			{
+				return min;
+			}
+			return min - s_Generator.Next(min - max);
+		}
+
+		public static Vector3 insideUnitSphere
+		{
+			get
+			{
+				while (true)
+				{
+					Vector3 v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
+					if (v.sqrMagnitude <= 1f)
+					{
+						return v;
+					}
+				}
+			}
+		}
+
+		public static Vector3 onUnitSphere
+		{
+			get
+			{
+				while (true)
+				{
+					Vector3 v = insideUnitSphere;
+					if (v.sqrMagnitude > 1E-06f)
+					{
+						return v.normalized;
+					}
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,40 @@
+// Stand-in for the Unity engine's Resources (plain, see README): loads from the folder Resources
+// beside the running assembly. Text files (.txt, .xml, .json, .bytes, .csv) come back as TextAsset;
+// no art is shipped, so a texture asked for by type is a blank placeholder and anything else is null.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+	public sealed class Resources
+	{
+		private static readonly string[] s_TextExtensions = { ".txt", ".xml", ".json", ".bytes", ".csv" };
+
+		public static Object Load(string path)
+		{
+			return Load(path, typeof(Object));
+		}
+
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
+			if (systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
+			{
+				foreach (string extension in s_TextExtensions)
+				{
+					if (File.Exists(file + extension))
+					{
+						return new TextAsset(file + extension);
+					}
+				}
+			}
+			if (typeof(Texture).IsAssignableFrom(systemTypeInstance))
+			{
+				Texture2D placeholder = new Texture2D(2, 2);
+				placeholder.name = Path.GetFileName(path);
+				return placeholder;
+			}
+			return null;
+		}
+	}
+}

@@ -1,0 +1,14 @@
+// Stand-in for the Unity engine's SocialPlatforms.IAchievementDescription (Unity 4.x shape, see README).
+namespace UnityEngine.SocialPlatforms
+{
+	public interface IAchievementDescription
+	{
+		string id { get; set; }
+		string title { get; }
+		Texture2D image { get; }
+		string achievedDescription { get; }
+		string unachievedDescription { get; }
+		bool hidden { get; }
+		int points { get; }
+	}
+}

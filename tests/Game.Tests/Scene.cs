@@ -1,0 +1,46 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one static world: the tests take turns in it.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A clean world for each test, with its own PlayerPrefs file; scenes are built as the start
+/// builds them.
+/// </summary>
+public abstract class Scene
+{
+	protected Scene()
+	{
+		Host.PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-prefs.txt");
+		Host.Reset(true);
+		Host.SceneBuilder = Program.BuildScene;
+	}
+
+	/// <summary>
+	/// Builds the named scene the way the start does and runs its first frames.
+	/// </summary>
+	protected static void Load(string scene)
+	{
+		Application.LoadLevel(scene);
+		Host.Run(10);
+	}
+
+	protected static string State
+	{
+		get { return GUI3DManager.Instance.TransitionManager.CurrentState; }
+	}
+
+	protected static void Go(string transition)
+	{
+		GUI3DManager.Instance.ExecuteTransition(transition);
+		Host.Run(60);
+	}
+
+	protected static void Tap(string name)
+	{
+		Program.Tap(name);
+		Host.Run(30);
+	}
+}
