@@ -2,8 +2,8 @@ using System;
 
 /// <summary>
 /// One mob (a timed online challenge) as the server describes it: its id, texts and icon, the
-/// objective and the progress made towards it, when it started and how long it lasts, and its
-/// prize. StartDate is in Unix seconds (UTC).
+/// objective and the progress made towards it, when it started and how long it lasts, its prize,
+/// and the requirements of its runs. StartDate is in Unix seconds (UTC).
 /// </summary>
 [Serializable]
 public class FredMobData
@@ -13,6 +13,8 @@ public class FredMobData
 	public string DefTitle = string.Empty;
 
 	public string DefSubtitle = string.Empty;
+
+	public string DefDescription = string.Empty;
 
 	public string IconGroup = string.Empty;
 
@@ -32,6 +34,8 @@ public class FredMobData
 
 	public int RewardItemCount;
 
+	public FredMobData.MobRequirements Requirements = new FredMobData.MobRequirements();
+
 	/// <summary>
 	/// Time left until the mob ends; negative once it has ended.
 	/// </summary>
@@ -43,5 +47,26 @@ public class FredMobData
 	public bool Ended
 	{
 		get { return this.RemainingTime.Ticks < 0; }
+	}
+
+	/// <summary>
+	/// What a run of the mob must live with: a time limit in seconds (0: none), a number of lives
+	/// (0: the usual), a weather from the start (NONE: none) at a level, and a timed bomb that
+	/// goes off after BombTime seconds.
+	/// </summary>
+	[Serializable]
+	public class MobRequirements
+	{
+		public int MaxTime;
+
+		public int MaxDeaths;
+
+		public FredMobWeatherType WeatherId = FredMobWeatherType.NONE;
+
+		public int WeatherLevel;
+
+		public FredMobBombType BombType = FredMobBombType.NONE;
+
+		public int BombTime;
 	}
 }

@@ -2,12 +2,18 @@ using UnityEngine;
 
 /// <summary>
 /// One mission: reach ParameterAmount of something. The missions manager fills the fields and
-/// counts the progress; GameData keeps id, difficulty, iteration and progress of the active ones.
+/// takes the progress that the mission reports (IMissionProgressReceiver); GameData keeps id,
+/// difficulty, iteration and progress of the active ones.
 /// A tag marks a mission that points at something (a shop item, ...), described by the tag text.
+/// type is what the mission counts and vehicleType the vehicle it needs (None: any).
 /// </summary>
 public class Mission : MonoBehaviour
 {
 	public int id;
+
+	public MissionType type;
+
+	public VehicleType vehicleType = VehicleType.None;
 
 	public int difficulty;
 

@@ -48,6 +48,15 @@ public class Vehicle : MonoBehaviour
 	public int MaxDamageResistance;
 	public int damageResistance;
 
+	/// <summary>
+	/// True while a vehicle that flies (the bird) holds its height; placing the rider anew drops
+	/// the hold.
+	/// </summary>
+	[HideInInspector]
+	public bool positionYLocked;
+
+	private bool active;
+
 	public bool HasFuel
 	{
 		get
@@ -67,5 +76,47 @@ public class Vehicle : MonoBehaviour
 		{
 			damageResistance--;
 		}
+	}
+
+	/// <summary>
+	/// The vehicle is now ridden by the avatar: it shows and counts as in use.
+	/// </summary>
+	public void AddedToAvatar(Avatar avatar)
+	{
+		active = true;
+		Show();
+	}
+
+	public bool IsActive()
+	{
+		return active;
+	}
+
+	public void VehicleDeactivated()
+	{
+		active = false;
+	}
+
+	/// <summary>
+	/// The rider let go of the vehicle: it is thrown away.
+	/// </summary>
+	public void Unequip()
+	{
+		Object.Destroy(base.gameObject);
+	}
+
+	public void Show()
+	{
+		base.gameObject.SetActive(true);
+	}
+
+	public void Hide()
+	{
+		base.gameObject.SetActive(false);
+	}
+
+	public void UnlockPositionY()
+	{
+		positionYLocked = false;
 	}
 }

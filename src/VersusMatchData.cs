@@ -41,6 +41,14 @@ public class VersusMatchData
 		this.senderDescription = description;
 	}
 
+	/// <summary>
+	/// The sender's positions, one every GhostRecorder.SampleInterval seconds of race time.
+	/// </summary>
+	public Vector3[] GetSenderPath()
+	{
+		return this.senderPath;
+	}
+
 	public void SetSenderPath(Vector3[] path)
 	{
 		this.senderPath = path;

@@ -49,19 +49,23 @@ public static class Program
 			"GUI/Confirm: GUI3DPopup",
 			"GUI/Confirm/Yes: GUI3DButton",
 			"GUI/Confirm/No: GUI3DButton",
+			"Sound: SoundManager, SoundListMenu, MainMenuMusicMgr",
 		} },
 		{ "InGame", new[] {
 			"GUI: GUI3DManager, GUI3DTransitionManager, InGameTransitions, GUI3DPopupManager",
 			"GUI/Hud: GUI3D",
-			"Game: GameModeManager, GameLogic, TrackManager, SoundManager",
+			"Game: GameModeManager, GameLogic, TrackManager, DefaultTrackGenerator, TutorialTrackGenerator, IntroductionTrackGenerator",
+			"Sound: SoundManager, SoundListInGame, InGameMusicMgr",
 		} },
 		{ "Versus", new[] {
 			"GUI: GUI3DManager, GUI3DTransitionManager, InGameTransitions, GUI3DPopupManager",
 			"GUI/Hud: GUI3D",
-			"Game: GameModeManager, VersusManager, GameLogic, TrackManager, SoundManager",
+			"Game: GameModeManager, VersusManager, GameLogic, TrackManager, VersusTrackGenerator, TutorialTrackGenerator",
+			"Sound: SoundManager, SoundListInGame, InGameMusicMgr",
 		} },
 		{ "Credits", new[] {
 			"Credits: Credits",
+			"Sound: SoundManager, SoundListCredits",
 		} },
 	};
 

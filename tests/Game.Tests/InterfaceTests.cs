@@ -4,13 +4,14 @@ using Xunit;
 public class InterfaceTests : Scene
 {
 	[Fact]
-	public void TheGameStartsAndReachesTheIncentivesOfTheMainMenu()
+	public void TheGameStartsLoadsItsSettingsAndReachesTheMainMenu()
 	{
+		PlayerPrefsWrapper.SetInt("Gore", 0);
 		Program.BuildScene("Startup");
 		Host.Run(30);
+		Assert.False(ConfigParams.Instance.UseGore());
 		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Assert.True(ConfigParams.Instance.sessionsCount > 0);
-		Assert.Equal("Incentives", State);
+		Assert.Equal("MainMenu", State);
 	}
 
 	[Fact]

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// The ring shown when the magnet pulls in a pickup. Nothing is drawn: it holds the radius of the
+/// last play and whether it is still playing.
+/// </summary>
+public class MagnetParticleEffect : MonoBehaviour
+{
+	public float duration = 0.5f;
+
+	[HideInInspector]
+	public float radius;
+
+	[HideInInspector]
+	public bool playing;
+
+	private float timeLeft;
+
+	public void PlayEffect(float radius)
+	{
+		this.radius = radius;
+		timeLeft = duration;
+		playing = true;
+	}
+
+	public void Update()
+	{
+		if (playing)
+		{
+			timeLeft -= Time.deltaTime;
+			playing = timeLeft > 0f;
+		}
+	}
+}

@@ -1,0 +1,57 @@
+using UnityEngine;
+
+/// <summary>
+/// One meteor handed out by MeteorPool. It flies straight ahead at speed and lands after
+/// travelDistance (the weather puts it that far from its impact, facing it). If asked, it leaves a
+/// meteor rock on the chunk it lands on, as a trap item of that chunk. Landing switches it off,
+/// which gives it back to the pool.
+/// </summary>
+public class Meteor : MonoBehaviour
+{
+	public float speed = 150f;
+	public float travelDistance = 200f;
+	public int meteorType;
+
+	[HideInInspector]
+	public TrackChunk targetChunk;
+	[HideInInspector]
+	public bool createMeteorItem;
+	[HideInInspector]
+	public bool meteorItemExplodesWhenPlayerNear;
+
+	private float travelled;
+
+	public void OnEnable()
+	{
+		travelled = 0f;
+	}
+
+	public void Update()
+	{
+		if (PauseManager.Pause)
+		{
+			return;
+		}
+		float step = Mathf.Min(speed * Time.deltaTime, travelDistance - travelled);
+		transform.position += transform.forward * step;
+		travelled += step;
+		if (travelled >= travelDistance)
+		{
+			Land();
+		}
+	}
+
+	private void Land()
+	{
+		if (createMeteorItem && targetChunk != null)
+		{
+			TrackChunkBehavior chunk = MonoBehaviorSingleton<TrackManager>.Instance.CurrentPath.GetChunkBehavior(targetChunk);
+			if (chunk != null)
+			{
+				chunk.QueueItem(meteorItemExplodesWhenPlayerNear ? "meteorexploding" : "meteor", ItemType.Trap, transform.position);
+			}
+		}
+		targetChunk = null;
+		gameObject.SetActive(false);
+	}
+}

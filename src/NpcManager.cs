@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// Puts the penguins and eskimos on the track: each new chunk past startDistance gets one with
+/// npcChance, somewhere across its floor, when the game mode allows NPCs and the tutorial is not
+/// on. An NPC is a breakable item queued on the chunk, which makes it and drops it with itself.
+/// </summary>
+public class NpcManager : MonoBehaviorSingleton<NpcManager>
+{
+	public float npcChance = 0.3f;
+	public float startDistance = 150f;
+
+	private int lastChunkId = -1;
+
+	public void Reset()
+	{
+		lastChunkId = -1;
+	}
+
+	public void Update()
+	{
+		TrackPath path = MonoBehaviorSingleton<TrackManager>.Instance.CurrentPath;
+		if (path == null || path.GetLastChunk() == null)
+		{
+			return;
+		}
+		int lastId = path.GetLastChunk().id;
+		for (int id = lastChunkId + 1; id <= lastId; id++)
+		{
+			TrackChunkBehavior chunk = path.GetChunkBehavior(id);
+			if (chunk != null && GameModeManager.AllowCreateNpcs() && !MonoBehaviorSingleton<TrackManager>.Instance.TutorialActive
+				&& chunk.chunk.absoluteDistance >= startDistance && Random.value < npcChance)
+			{
+				PlaceNpc(chunk);
+			}
+		}
+		lastChunkId = lastId;
+	}
+
+	private void PlaceNpc(TrackChunkBehavior chunkBehavior)
+	{
+		TrackChunk chunk = chunkBehavior.chunk;
+		TrackChunkHitInfo place = chunk.CalculateHitInfo(Random.Range(0f, chunk.Length()));
+		Vector3 position = place.waypoint.GetTrackPosition(Random.Range(-0.7f, 0.7f) * place.waypoint.halfWidth);
+		NpcType npcType = Random.value < 0.5f ? NpcType.Penguin : NpcType.Eskimo;
+		chunkBehavior.QueueItem(npcType.ToString().ToLower(), ItemType.Breakable, position);
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The player's AvatarFlags; CharHelper.GetAvatarFlags hands it out.
+/// </summary>
+public class PlayerAvatarFlags : AvatarFlags
+{
+}

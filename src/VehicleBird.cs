@@ -1,0 +1,6 @@
+/// <summary>
+/// The bird the avatar hangs from while it flies.
+/// </summary>
+public class VehicleBird : Vehicle
+{
+}
