@@ -981,7 +981,7 @@ public class MissionAchieveManager : MonoBehaviour
             PlayerPrefs.SetFloat("GetFood", 0);
             // Finished flags are stored per mission as "Daily_Mission<id>Fnished". A mission
             // counts as unfinished only while its key is absent.
-            for (int index = 1; index < daily_missioninfo.Length; index++)
+            for (int index = 1; index <= daily_missioninfo.Length; index++)
             {
                 PlayerPrefs.DeleteKey("Daily_Mission" + index + "Fnished");
             }

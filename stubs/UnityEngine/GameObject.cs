@@ -112,6 +112,25 @@ namespace UnityEngine
 				}
 			}
 			Component component = (Component)Activator.CreateInstance(componentType, true);
+			// As Unity's serializer does, a script's public lists and arrays start empty, not null.
+			if (component is MonoBehaviour)
+			{
+				foreach (System.Reflection.FieldInfo field in componentType.GetFields())
+				{
+					if (field.IsStatic || field.IsInitOnly || field.GetValue(component) != null)
+					{
+						continue;
+					}
+					if (field.FieldType.IsArray)
+					{
+						field.SetValue(component, Array.CreateInstance(field.FieldType.GetElementType(), 0));
+					}
+					else if (field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>))
+					{
+						field.SetValue(component, Activator.CreateInstance(field.FieldType));
+					}
+				}
+			}
 			Attach(component);
 			MonoBehaviour behaviour = component as MonoBehaviour;
 			if (behaviour != null)
