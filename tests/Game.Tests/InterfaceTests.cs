@@ -18,7 +18,6 @@ public class InterfaceTests : Scene
 	public void MainMenuTransitionsMoveBetweenScreensAndLoadTheGame()
 	{
 		Load("MainMenu");
-		Go("GoMainMenu");
 		Assert.Equal("MainMenu", State);
 		Assert.True(GUI3DManager.Instance.IsActive("MainMenu"));
 		Go("GoSettings");
@@ -40,7 +39,6 @@ public class InterfaceTests : Scene
 	public void APressedButtonRunsItsHandlersUnlessDisabled()
 	{
 		Load("MainMenu");
-		Go("GoMainMenu");
 		Go("GoSettings");
 		GUI3DButton quit = GameObject.Find("QuitButton").GetComponent<GUI3DButton>();
 		quit.SetEnable(false);
@@ -58,7 +56,6 @@ public class InterfaceTests : Scene
 	public void TheExitPopupHandsItsResultToItsHandler()
 	{
 		Load("MainMenu");
-		Go("GoMainMenu");
 		PressEscape();
 		Assert.Equal("ExitGame", GUI3DPopupManager.Instance.CurrentPopupName());
 		Tap("No");
@@ -83,11 +80,78 @@ public class InterfaceTests : Scene
 	{
 		ConfigParams.Instance.SetGore(true);
 		Load("MainMenu");
-		Go("GoMainMenu");
 		Go("GoSettings");
 		Tap("GoreCheckbox");
 		Assert.False(ConfigParams.Instance.UseGore());
 		Tap("GoreCheckbox");
 		Assert.True(ConfigParams.Instance.UseGore());
+	}
+
+	[Fact]
+	public void TheQualityOptionsChangeTheSetting()
+	{
+		ConfigParams.Instance.SetQualitySettings(ConfigParams.Quality.LOW);
+		Load("MainMenu");
+		Go("GoSettings");
+		GameObject option = new GameObject("Quality");
+		option.SetActive(false);
+		option.transform.parent = GameObject.Find("Settings").transform;
+		foreach (ConfigParams.Quality quality in new[] { ConfigParams.Quality.LOW, ConfigParams.Quality.HIGH })
+		{
+			GameObject box = new GameObject("Quality" + quality);
+			box.transform.parent = option.transform;
+			box.transform.position = new Vector3((int)quality * 10f, 300f, 0f);
+			box.AddComponent<GUI3DCheckbox>().ObjectSize = new Vector2(64f, 64f);
+			box.AddComponent<QualitySettingCheckbox>().QualitySetting = quality;
+		}
+		option.AddComponent<GUI3DOption>();
+		option.AddComponent<SelectQualitySettings>();
+		option.SetActive(true);
+		Tap("QualityHIGH");
+		Assert.Equal(ConfigParams.Quality.HIGH, ConfigParams.Instance.GetQualitySettings());
+		Assert.False(option.transform.Find("QualityLOW").GetComponent<GUI3DCheckbox>().Checked);
+	}
+}
+
+public class ListTests : Scene
+{
+	[Fact]
+	public void APooledPageSliderPagesForwardAndBackAndItsCounterFollows()
+	{
+		GameObject template = new GameObject("ItemView");
+		template.SetActive(false);
+		template.AddComponent<ShopPageSliderItem>();
+		GameObject list = new GameObject("ShopList");
+		list.SetActive(false);
+		ShopPageSlider slider = list.AddComponent<ShopPageSlider>();
+		slider.ItemTemplate = template.GetComponent<ShopPageSliderItem>();
+		PageCounter counter = new GameObject("PageCounter").AddComponent<PageCounter>();
+		counter.gameObject.SetActive(false);
+		counter.PageSlider = slider;
+		list.SetActive(true);
+		counter.gameObject.SetActive(true);
+		foreach (ItemInfo item in Shop.Instance.GetItemsByType("Gear"))
+		{
+			slider.AddItem(item);
+		}
+		slider.Refresh();
+		Host.Run(5);
+		int pages = slider.PagesCount;
+		Assert.True(pages > 1);
+		GUI3DObject[] bullets = counter.GetComponentsInChildren<GUI3DObject>();
+		Assert.Equal(pages, bullets.Length);
+		GUI3DSkinType current = bullets[0].Skin;
+
+		slider.CurrentPage++;
+		Host.Run(30);
+		Assert.Equal(1, slider.CurrentPage);
+		Assert.Equal(current, bullets[1].Skin);
+		Assert.NotEqual(current, bullets[0].Skin);
+
+		slider.CurrentPage--;
+		slider.CurrentPage--;
+		Host.Run(30);
+		Assert.Equal(0, slider.CurrentPage);
+		Assert.Equal(current, bullets[0].Skin);
 	}
 }

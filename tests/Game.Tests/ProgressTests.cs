@@ -7,7 +7,6 @@ public class ProgressTests : Scene
 	[Fact]
 	public void DailyMissionsLoadAndResetWhenTheDayChanges()
 	{
-		new FF_GameData();
 		DateTime yesterday = DateTime.Now.AddDays(-1);
 		PlayerPrefs.SetString("PreDay", "Has");
 		PlayerPrefs.SetInt("PreDayYear", DateTime.Now.Year);

@@ -22,4 +22,22 @@ public class RulesTests : Scene
 		GameEventDispatcher.RemoveListener(MissionEvent.ACTION_JUMP, handler);
 		Assert.Equal(new[] { "actionjump:2", "actionjump:1" }, seen);
 	}
+
+	[Fact]
+	public void AvatarFlagsClearRunTotalsOnlyForANewGameAndLifeCountersOnlyForANewLife()
+	{
+		AvatarFlags flags = new UnityEngine.GameObject("Player").AddComponent<AvatarFlags>();
+		flags.NearMissSlalom = 3;
+		flags.collectedCoinsLife = 5;
+		flags.collectedMysteryBoxes = 2;
+		flags.Reset(false, true);
+		Assert.Equal(3, flags.NearMissSlalom);
+		Assert.Equal(0, flags.collectedCoinsLife);
+		Assert.Equal(0, flags.collectedMysteryBoxes);
+
+		flags.collectedCoinsLife = 5;
+		flags.Reset(true, false);
+		Assert.Equal(0, flags.NearMissSlalom);
+		Assert.Equal(5, flags.collectedCoinsLife);
+	}
 }

@@ -16,6 +16,7 @@ public abstract class Scene
 		Host.PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-prefs.txt");
 		Host.Reset(true);
 		Host.SceneBuilder = Program.BuildScene;
+		PlayerAccount.GameData = new FF_GameData();
 	}
 
 	/// <summary>
@@ -24,7 +25,7 @@ public abstract class Scene
 	protected static void Load(string scene)
 	{
 		Application.LoadLevel(scene);
-		Host.Run(10);
+		Host.Run(30);
 	}
 
 	protected static string State

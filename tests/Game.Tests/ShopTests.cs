@@ -4,7 +4,10 @@ using Xunit;
 
 public class ShopTests : Scene
 {
-	private readonly FF_GameData data = new FF_GameData();
+	private static GameData Data
+	{
+		get { return PlayerAccount.GameData; }
+	}
 
 	private static Shop Shop
 	{
@@ -15,15 +18,15 @@ public class ShopTests : Scene
 	public void ASoftCashItemIsBoughtOnlyWithEnoughSkulliesAndAtItsSalePrice()
 	{
 		int price = Shop.GetItemPrice(4002);
-		data.PlayerSoftCash = price - 1;
+		Data.PlayerSoftCash = price - 1;
 		Assert.False(Shop.CheckMoney(4002));
 		Assert.False(Shop.Purchase(4002));
-		Assert.False(data.IsItemPurchased(4002));
+		Assert.False(Data.IsItemPurchased(4002));
 
-		data.PlayerSoftCash = price;
+		Data.PlayerSoftCash = price;
 		Assert.True(Shop.Purchase(4002));
-		Assert.Equal(0, data.PlayerSoftCash);
-		Assert.True(data.IsItemPurchased(4002));
+		Assert.Equal(0, Data.PlayerSoftCash);
+		Assert.True(Data.IsItemPurchased(4002));
 
 		long end = DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds();
 		MonoBehaviorSingletonCreate<SalesManager>.Instance.SetDailyOffer(new DailyOfferInfo("{\"itemId\":4003,\"discount\":30,\"endTime\":" + end + "}"));
@@ -36,9 +39,9 @@ public class ShopTests : Scene
 	{
 		Shop.Purchase(9101);
 		Host.Run(5);
-		Assert.Equal(0, data.PlayerSoftCash);
+		Assert.Equal(0, Data.PlayerSoftCash);
 
 		Shop.SendMessage("ConfirmPurchase", "0|1");
-		Assert.Equal(6000, data.PlayerSoftCash);
+		Assert.Equal(6000, Data.PlayerSoftCash);
 	}
 }
