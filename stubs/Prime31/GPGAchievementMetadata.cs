@@ -1,6 +1,6 @@
 // Stand-in for the Prime31 Play Game Services plugin's GPGAchievementMetadata (plain, see README): an achievement's values.
 public class GPGAchievementMetadata
 {
-	public string achievementId { get; set; }
-	public double progress { get; set; }
+	public string achievementId { get; }
+	public double progress { get; }
 }

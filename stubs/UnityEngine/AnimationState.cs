@@ -3,11 +3,5 @@ namespace UnityEngine
 {
 	public class AnimationState
 	{
-		public AnimationState(string name)
-		{
-			this.name = name;
-		}
-
-		public string name { get; set; }
 	}
 }

@@ -42,22 +42,11 @@ namespace UnityEngine
 			get { return Path.TrimEndingDirectorySeparator(AppContext.BaseDirectory); }
 		}
 
-		public static string persistentDataPath
-		{
-			get { return Directory.GetCurrentDirectory(); }
-		}
-
 		public static int targetFrameRate { get; set; } = -1;
 
 		public static void LoadLevel(string name)
 		{
 			s_PendingLevel = name;
-		}
-
-		// No build settings here: the level's index is its name.
-		public static void LoadLevel(int index)
-		{
-			LoadLevel(index.ToString());
 		}
 
 		public static AsyncOperation LoadLevelAsync(string levelName)

@@ -4,7 +4,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView { get; set; } = 60f;
-		public float orthographicSize { get; set; } = 5f;
+		public float orthographicSize { get; } = 5f;
 		public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.475f, 0.02f);
 		public RenderingPath renderingPath { get; set; } = RenderingPath.UsePlayerSettings;
 

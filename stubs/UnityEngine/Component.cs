@@ -24,7 +24,6 @@ namespace UnityEngine
 		public string tag
 		{
 			get { return m_GameObject.tag; }
-			set { m_GameObject.tag = value; }
 		}
 
 		// A component's name is its GameObject's name.
@@ -110,29 +109,9 @@ namespace UnityEngine
 			m_GameObject.SendMessage(methodName, value, options);
 		}
 
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			m_GameObject.SendMessage(methodName, options);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			m_GameObject.BroadcastMessage(methodName, parameter, options);
-		}
-
 		public void BroadcastMessage(string methodName, SendMessageOptions options)
 		{
 			m_GameObject.BroadcastMessage(methodName, options);
-		}
-
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			m_GameObject.SendMessageUpwards(methodName, value, options);
-		}
-
-		public void SendMessageUpwards(string methodName, SendMessageOptions options)
-		{
-			m_GameObject.SendMessageUpwards(methodName, options);
 		}
 
 		// Destroying a component alone (a Transform cannot be).

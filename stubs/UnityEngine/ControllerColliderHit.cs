@@ -3,8 +3,7 @@ namespace UnityEngine
 {
 	public class ControllerColliderHit
 	{
-		// Settable so that a test can build the hit it hands to OnControllerColliderHit.
-		public Collider collider { get; set; }
-		public Vector3 point { get; set; }
+		public Collider collider { get; }
+		public Vector3 point { get; }
 	}
 }

@@ -13,8 +13,6 @@ namespace UnityEngine
 		private static bool s_InEndOfFrame;
 
 		private readonly MonoBehaviour m_Owner;
-		private readonly IEnumerator m_Routine;
-		private readonly string m_MethodName;
 		private readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		private bool m_Done;
 		private int m_ResumeFrame;
@@ -22,15 +20,13 @@ namespace UnityEngine
 		private bool m_EndOfFrame;
 		private object m_WaitFor;
 
-		private Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		private Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			m_Owner = owner;
-			m_Routine = routine;
-			m_MethodName = methodName;
 			m_Stack.Push(routine);
 		}
 
-		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null)
 			{
@@ -41,20 +37,18 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Coroutine coroutine = new Coroutine(owner, routine, methodName);
+			Coroutine coroutine = new Coroutine(owner, routine);
 			s_Running.Add(coroutine);
 			coroutine.Advance();
 			return coroutine;
 		}
 
-		// Stops the owner's coroutines: all, those started by that method name, or that routine.
-		internal static void Stop(MonoBehaviour owner, string methodName, IEnumerator routine)
+		// Stops all the owner's coroutines.
+		internal static void Stop(MonoBehaviour owner)
 		{
 			foreach (Coroutine coroutine in s_Running.ToArray())
 			{
-				if (ReferenceEquals(coroutine.m_Owner, owner)
-					&& (methodName == null || coroutine.m_MethodName == methodName)
-					&& (routine == null || coroutine.m_Routine == routine))
+				if (ReferenceEquals(coroutine.m_Owner, owner))
 				{
 					coroutine.Finish();
 				}

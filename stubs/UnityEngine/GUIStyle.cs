@@ -4,6 +4,6 @@ namespace UnityEngine
 	public class GUIStyle
 	{
 		public int fontSize { get; set; }
-		public GUIStyleState normal { get; set; } = new GUIStyleState();
+		public GUIStyleState normal { get; } = new GUIStyleState();
 	}
 }

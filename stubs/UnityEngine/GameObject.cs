@@ -76,21 +76,6 @@ namespace UnityEngine
 			get { return GetComponent<Animation>(); }
 		}
 
-		public Camera camera
-		{
-			get { return GetComponent<Camera>(); }
-		}
-
-		public Collider collider
-		{
-			get { return GetComponent<Collider>(); }
-		}
-
-		public ParticleSystem particleSystem
-		{
-			get { return GetComponent<ParticleSystem>(); }
-		}
-
 		public Renderer renderer
 		{
 			get { return GetComponent<Renderer>(); }
@@ -233,11 +218,6 @@ namespace UnityEngine
 			Unreceived(methodName, received, options);
 		}
 
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			SendMessage(methodName, null, options);
-		}
-
 		// This object and all its children.
 		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
@@ -252,22 +232,6 @@ namespace UnityEngine
 		public void BroadcastMessage(string methodName, SendMessageOptions options)
 		{
 			BroadcastMessage(methodName, null, options);
-		}
-
-		// This object and its parents up to the root.
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool received = false;
-			for (Transform t = m_Transform; t != null; t = t.parent)
-			{
-				received |= t.gameObject.Deliver(methodName, value);
-			}
-			Unreceived(methodName, received, options);
-		}
-
-		public void SendMessageUpwards(string methodName, SendMessageOptions options)
-		{
-			SendMessageUpwards(methodName, null, options);
 		}
 
 		private bool Deliver(string methodName, object value)

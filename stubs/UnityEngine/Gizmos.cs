@@ -4,7 +4,7 @@ namespace UnityEngine
 	public class Gizmos
 	{
 		public static Color color { get; set; } = Color.white;
-		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
+		public static Matrix4x4 matrix { get; set; }
 
 		public static void DrawLine(Vector3 from, Vector3 to)
 		{

@@ -92,26 +92,6 @@ namespace UnityEngine
 			Input.SetMouse(position, buttonDown);
 		}
 
-		// The touches of the next frame. After it, Ended and Canceled ones go and the others stay
-		// down as Stationary until set again.
-		public static void SetTouches(params Touch[] touches)
-		{
-			Input.SetTouches(touches);
-		}
-
-		public static void SetAcceleration(Vector3 acceleration)
-		{
-			Input.SetAcceleration(acceleration);
-		}
-
-		// The application going to the background (true) or back (false): OnApplicationPause, then
-		// OnApplicationFocus with the opposite value.
-		public static void Pause(bool paused)
-		{
-			MonoBehaviour.SendToAll("OnApplicationPause", paused);
-			MonoBehaviour.SendToAll("OnApplicationFocus", !paused);
-		}
-
 		// OnApplicationQuit to every script, then PlayerPrefs saved.
 		public static void Quit()
 		{
@@ -120,7 +100,7 @@ namespace UnityEngine
 				return;
 			}
 			HasQuit = true;
-			MonoBehaviour.SendToAll("OnApplicationQuit", null);
+			MonoBehaviour.SendToAll("OnApplicationQuit");
 			PlayerPrefs.Save();
 		}
 	}

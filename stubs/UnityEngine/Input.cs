@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's Input (plain, see README): fed from outside through Host
-// (SetKey, SetMouse, SetTouches, SetAcceleration). A press or release shows in GetKeyDown/GetKeyUp
+// (SetKey, SetMouse); no touches, no acceleration. A press or release shows in GetKeyDown/GetKeyUp
 // during the next frame only. Axes and buttons use Unity's default input settings.
 using System.Collections.Generic;
 
@@ -10,9 +10,7 @@ namespace UnityEngine
 		private static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
 		private static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
 		private static readonly HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
-		private static List<Touch> s_Touches = new List<Touch>();
 		private static Vector3 s_MousePosition;
-		private static Vector3 s_Acceleration;
 
 		public static bool GetKey(KeyCode key)
 		{
@@ -51,22 +49,22 @@ namespace UnityEngine
 
 		public static Vector3 acceleration
 		{
-			get { return s_Acceleration; }
+			get { return Vector3.zero; }
 		}
 
 		public static int touchCount
 		{
-			get { return s_Touches.Count; }
+			get { return 0; }
 		}
 
 		public static Touch GetTouch(int index)
 		{
-			return s_Touches[index];
+			throw new System.IndexOutOfRangeException();
 		}
 
 		public static Touch[] touches
 		{
-			get { return s_Touches.ToArray(); }
+			get { return new Touch[0]; }
 		}
 
 		// "Horizontal": left/right arrows or A/D; "Vertical": up/down arrows or W/S. No smoothing.
@@ -131,34 +129,11 @@ namespace UnityEngine
 			SetKey(KeyCode.Mouse0, buttonDown);
 		}
 
-		internal static void SetTouches(Touch[] touches)
-		{
-			s_Touches = new List<Touch>(touches);
-		}
-
-		internal static void SetAcceleration(Vector3 acceleration)
-		{
-			s_Acceleration = acceleration;
-		}
-
-		// After each frame: the edges are over; ended touches go, the others stay down unmoved.
+		// After each frame: the edges are over.
 		internal static void EndFrame()
 		{
 			s_Down.Clear();
 			s_Up.Clear();
-			List<Touch> still = new List<Touch>();
-			foreach (Touch touch in s_Touches)
-			{
-				if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
-				{
-					continue;
-				}
-				Touch held = touch;
-				held.phase = TouchPhase.Stationary;
-				held.deltaPosition = Vector2.zero;
-				still.Add(held);
-			}
-			s_Touches = still;
 		}
 
 		internal static void Reset()
@@ -166,9 +141,7 @@ namespace UnityEngine
 			s_Held.Clear();
 			s_Down.Clear();
 			s_Up.Clear();
-			s_Touches = new List<Touch>();
 			s_MousePosition = Vector3.zero;
-			s_Acceleration = Vector3.zero;
 		}
 	}
 }

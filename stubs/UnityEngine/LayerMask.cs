@@ -12,14 +12,6 @@ namespace UnityEngine
 			"Default", "TransparentFX", "Ignore Raycast", "", "Water", "", "", ""
 		};
 
-		private int m_Mask;
-
-		public int value
-		{
-			get { return m_Mask; }
-			set { m_Mask = value; }
-		}
-
 		public static int NameToLayer(string layerName)
 		{
 			if (string.IsNullOrEmpty(layerName))
@@ -33,18 +25,6 @@ namespace UnityEngine
 				index = s_Names.Count - 1;
 			}
 			return index;
-		}
-
-		public static implicit operator int(LayerMask mask)
-		{
-			return mask.m_Mask;
-		}
-
-		public static implicit operator LayerMask(int intVal)
-		{
-			LayerMask mask = new LayerMask();
-			mask.m_Mask = intVal;
-			return mask;
 		}
 	}
 }

@@ -3,16 +3,12 @@ namespace UnityEngine
 {
 	public enum LightType
 	{
-		Spot = 0,
-		Directional = 1,
-		Point = 2,
-		Area = 3
+		Point = 2
 	}
 
 	public enum LightRenderMode
 	{
 		Auto = 0,
-		ForcePixel = 1,
 		ForceVertex = 2
 	}
 }

@@ -30,7 +30,6 @@ namespace UnityEngine
 
 		public Color color
 		{
-			get { return GetColor("_Color"); }
 			set { SetColor("_Color", value); }
 		}
 
@@ -52,23 +51,9 @@ namespace UnityEngine
 			m_Colors[propertyName] = color;
 		}
 
-		public Color GetColor(string propertyName)
-		{
-			Color color;
-			m_Colors.TryGetValue(propertyName, out color);
-			return color;
-		}
-
 		public void SetFloat(string propertyName, float value)
 		{
 			m_Floats[propertyName] = value;
-		}
-
-		public float GetFloat(string propertyName)
-		{
-			float value;
-			m_Floats.TryGetValue(propertyName, out value);
-			return value;
 		}
 
 		public void SetTexture(string propertyName, Texture texture)

@@ -7,8 +7,7 @@ namespace UnityEngine
 
 		public Vector3[] vertices
 		{
-			get { return (Vector3[])m_Vertices.Clone(); }
-			set { m_Vertices = (Vector3[])value.Clone(); }
+			set { m_Vertices = value; }
 		}
 
 		public int vertexCount
@@ -18,6 +17,6 @@ namespace UnityEngine
 
 		public Color32[] colors32 { get; set; }
 
-		public Bounds bounds { get; set; }
+		public Bounds bounds { get; }
 	}
 }

@@ -16,7 +16,6 @@ namespace UnityEngine
 				}
 				return sharedMesh;
 			}
-			set { sharedMesh = value; }
 		}
 	}
 }

@@ -56,11 +56,6 @@ namespace UnityEngine
 			s_Invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.methodName == methodName);
 		}
 
-		public bool IsInvoking()
-		{
-			return s_Invokes.Exists(i => ReferenceEquals(i.owner, this));
-		}
-
 		public bool IsInvoking(string methodName)
 		{
 			return s_Invokes.Exists(i => ReferenceEquals(i.owner, this) && i.methodName == methodName);
@@ -69,7 +64,7 @@ namespace UnityEngine
 		// Runs at once to its first yield; stops when the object is deactivated or destroyed.
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			return Coroutine.Start(this, routine, null);
+			return Coroutine.Start(this, routine);
 		}
 
 		public Coroutine StartCoroutine(string methodName, object value = null)
@@ -86,22 +81,7 @@ namespace UnityEngine
 				return null;
 			}
 			IEnumerator routine = Call(method, args) as IEnumerator;
-			return routine == null ? null : Coroutine.Start(this, routine, methodName);
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			Coroutine.Stop(this, methodName, null);
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Coroutine.Stop(this, null, routine);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Coroutine.Stop(this, null, null);
+			return routine == null ? null : Coroutine.Start(this, routine);
 		}
 
 		private bool Active()
@@ -139,7 +119,7 @@ namespace UnityEngine
 			}
 			if (!Active())
 			{
-				Coroutine.Stop(this, null, null);
+				Coroutine.Stop(this);
 			}
 		}
 
@@ -157,7 +137,7 @@ namespace UnityEngine
 			base.Forget();
 			s_All.Remove(this);
 			CancelInvoke();
-			Coroutine.Stop(this, null, null);
+			Coroutine.Stop(this);
 		}
 
 		// Calls the named method, with the value when it takes one; a coroutine it returns is started.
@@ -290,14 +270,14 @@ namespace UnityEngine
 			}
 		}
 
-		// OnApplicationQuit, OnApplicationPause(bool), ... to every script on an active object.
-		internal static void SendToAll(string methodName, object value)
+		// OnApplicationQuit to every script on an active object.
+		internal static void SendToAll(string methodName)
 		{
 			foreach (MonoBehaviour behaviour in s_All.ToArray())
 			{
 				if (!behaviour.m_Destroyed && behaviour.m_GameObject.activeInHierarchy)
 				{
-					behaviour.Send(methodName, value, value != null);
+					behaviour.Send(methodName, null, false);
 				}
 			}
 		}

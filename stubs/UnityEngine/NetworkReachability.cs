@@ -3,8 +3,6 @@ namespace UnityEngine
 {
 	public enum NetworkReachability
 	{
-		NotReachable = 0,
-		ReachableViaCarrierDataNetwork = 1,
-		ReachableViaLocalAreaNetwork = 2
+		NotReachable = 0
 	}
 }

@@ -56,10 +56,6 @@ namespace UnityEngine
 				}
 				return new Vector3(Wrap((float)(ex * 180.0 / Math.PI)), Wrap((float)(ey * 180.0 / Math.PI)), Wrap((float)(ez * 180.0 / Math.PI)));
 			}
-			set
-			{
-				this = Euler(value);
-			}
 		}
 
 		private static float Wrap(float degrees)
@@ -192,11 +188,6 @@ namespace UnityEngine
 			return (float)Math.Acos(d) * 2f * Mathf.Rad2Deg;
 		}
 
-		public static Quaternion Slerp(Quaternion from, Quaternion to, float t)
-		{
-			return SlerpUnclamped(from, to, Mathf.Clamp01(t));
-		}
-
 		private static Quaternion SlerpUnclamped(Quaternion from, Quaternion to, float t)
 		{
 			float d = Dot(from, to);
@@ -220,16 +211,6 @@ namespace UnityEngine
 				b = (float)Math.Sin(t * theta) / sin;
 			}
 			return Normalize(new Quaternion(from.x * a + to.x * b, from.y * a + to.y * b, from.z * a + to.z * b, from.w * a + to.w * b));
-		}
-
-		public static Quaternion Lerp(Quaternion from, Quaternion to, float t)
-		{
-			t = Mathf.Clamp01(t);
-			if (Dot(from, to) < 0f)
-			{
-				to = new Quaternion(-to.x, -to.y, -to.z, -to.w);
-			}
-			return Normalize(new Quaternion(from.x + (to.x - from.x) * t, from.y + (to.y - from.y) * t, from.z + (to.z - from.z) * t, from.w + (to.w - from.w) * t));
 		}
 
 		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
@@ -256,16 +237,6 @@ namespace UnityEngine
 			Vector3 q = new Vector3(rotation.x, rotation.y, rotation.z);
 			Vector3 t = 2f * Vector3.Cross(q, point);
 			return point + rotation.w * t + Vector3.Cross(q, t);
-		}
-
-		public static bool operator ==(Quaternion lhs, Quaternion rhs)
-		{
-			return Dot(lhs, rhs) > 0.999999f;
-		}
-
-		public static bool operator !=(Quaternion lhs, Quaternion rhs)
-		{
-			return !(lhs == rhs);
 		}
 
 		public override bool Equals(object other)

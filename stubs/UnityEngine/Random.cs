@@ -1,23 +1,9 @@
 // Stand-in for the Unity engine's Random (backed by System.Random, see README).
-using System;
-
 namespace UnityEngine
 {
 	public sealed class Random
 	{
-		private static int s_Seed = Environment.TickCount;
-		private static System.Random s_Generator = new System.Random(s_Seed);
-
-		// Setting the seed starts the sequence again.
-		public static int seed
-		{
-			get { return s_Seed; }
-			set
-			{
-				s_Seed = value;
-				s_Generator = new System.Random(value);
-			}
-		}
+		private static readonly System.Random s_Generator = new System.Random();
 
 		// A number from 0 to 1.
 		public static float value

@@ -13,11 +13,6 @@ namespace UnityEngine
 		public Material[] sharedMaterials
 		{
 			get { return (Material[])m_Materials.Clone(); }
-			set
-			{
-				m_Materials = value == null ? new Material[0] : (Material[])value.Clone();
-				m_OwnMaterial = false;
-			}
 		}
 
 		public Material sharedMaterial

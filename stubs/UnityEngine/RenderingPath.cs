@@ -5,7 +5,6 @@ namespace UnityEngine
 	{
 		UsePlayerSettings = -1,
 		VertexLit = 0,
-		Forward = 1,
-		DeferredLighting = 2
+		Forward = 1
 	}
 }

@@ -7,23 +7,16 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		private readonly string m_Text;
-		private readonly byte[] m_Bytes;
 
 		internal TextAsset(string file)
 		{
 			name = Path.GetFileNameWithoutExtension(file);
 			m_Text = File.ReadAllText(file);
-			m_Bytes = File.ReadAllBytes(file);
 		}
 
 		public string text
 		{
 			get { return m_Text; }
-		}
-
-		public byte[] bytes
-		{
-			get { return m_Bytes; }
 		}
 
 		public override string ToString()

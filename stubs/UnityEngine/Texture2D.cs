@@ -23,11 +23,6 @@ namespace UnityEngine
 			m_Pixels = (Color32[])colors.Clone();
 		}
 
-		public Color GetPixel(int x, int y)
-		{
-			return m_Pixels[y * width + x];
-		}
-
 		public void SetPixel(int x, int y, Color color)
 		{
 			m_Pixels[y * width + x] = color;

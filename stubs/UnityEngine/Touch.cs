@@ -1,14 +1,12 @@
-// Stand-in for the Unity engine's Touch (plain, see README). Unity's read members; they can also
-// be set, so that the start and tests can feed touches through Host.SetTouches.
+// Stand-in for the Unity engine's Touch (plain, see README). Unity's read members; nothing feeds
+// touches here (Input has none).
 namespace UnityEngine
 {
 	public struct Touch
 	{
-		public int fingerId { get; set; }
-		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
-		public TouchPhase phase { get; set; }
+		public int fingerId { get; }
+		public Vector2 position { get; }
+		public Vector2 deltaPosition { get; }
+		public TouchPhase phase { get; }
 	}
 }

@@ -47,15 +47,8 @@ namespace UnityEngine
 			set { m_LocalRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
 		public Vector3 localEulerAngles
 		{
-			get { return m_LocalRotation.eulerAngles; }
 			set { m_LocalRotation = Quaternion.Euler(value); }
 		}
 

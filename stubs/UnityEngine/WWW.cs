@@ -22,16 +22,6 @@ namespace UnityEngine
 			get { return string.Empty; }
 		}
 
-		public byte[] bytes
-		{
-			get { return new byte[0]; }
-		}
-
-		public Texture2D texture
-		{
-			get { return null; }
-		}
-
 		public Texture2D textureNonReadable
 		{
 			get { return null; }

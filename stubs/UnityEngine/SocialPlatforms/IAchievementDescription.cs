@@ -3,12 +3,9 @@ namespace UnityEngine.SocialPlatforms
 {
 	public interface IAchievementDescription
 	{
-		string id { get; set; }
+		string id { get; }
 		string title { get; }
 		Texture2D image { get; }
 		string achievedDescription { get; }
-		string unachievedDescription { get; }
-		bool hidden { get; }
-		int points { get; }
 	}
 }

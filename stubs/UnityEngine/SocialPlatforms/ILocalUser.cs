@@ -9,6 +9,5 @@ namespace UnityEngine.SocialPlatforms
 		void LoadFriends(Action<bool> callback);
 		IUserProfile[] friends { get; }
 		bool authenticated { get; }
-		bool underage { get; }
 	}
 }

@@ -19,6 +19,5 @@ namespace UnityEngine.SocialPlatforms
 		void Authenticate(ILocalUser user, Action<bool> callback);
 		void LoadFriends(ILocalUser user, Action<bool> callback);
 		void LoadScores(ILeaderboard board, Action<bool> callback);
-		bool GetLoading(ILeaderboard board);
 	}
 }

@@ -5,7 +5,6 @@ namespace UnityEngine.SocialPlatforms
 	{
 		string userName { get; }
 		string id { get; }
-		bool isFriend { get; }
 		UserState state { get; }
 		Texture2D image { get; }
 	}

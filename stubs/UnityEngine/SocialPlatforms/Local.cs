@@ -95,11 +95,6 @@ namespace UnityEngine.SocialPlatforms
 			return new Leaderboard();
 		}
 
-		public bool GetLoading(ILeaderboard board)
-		{
-			return false;
-		}
-
 		public void ShowAchievementsUI()
 		{
 		}

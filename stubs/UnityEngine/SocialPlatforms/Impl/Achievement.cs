@@ -17,15 +17,5 @@ namespace UnityEngine.SocialPlatforms.Impl
 		{
 			get { return percentCompleted >= 100.0; }
 		}
-
-		public bool hidden
-		{
-			get { return false; }
-		}
-
-		public DateTime lastReportedDate
-		{
-			get { return DateTime.MinValue; }
-		}
 	}
 }

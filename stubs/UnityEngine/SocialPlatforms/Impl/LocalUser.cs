@@ -25,11 +25,6 @@ namespace UnityEngine.SocialPlatforms.Impl
 			get { return false; }
 		}
 
-		public bool underage
-		{
-			get { return false; }
-		}
-
 		public string userName
 		{
 			get { return "Uninitialized"; }
@@ -38,11 +33,6 @@ namespace UnityEngine.SocialPlatforms.Impl
 		public string id
 		{
 			get { return "0"; }
-		}
-
-		public bool isFriend
-		{
-			get { return false; }
 		}
 
 		public UserState state
