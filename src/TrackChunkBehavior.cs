@@ -49,11 +49,16 @@ public class TrackChunkBehavior : MonoBehaviour
 		QueuedItem queued = queue[0];
 		queue.RemoveAt(0);
 		GameObject itemObject = new GameObject(queued.itemId);
+		itemObject.SetActive(false);
 		itemObject.transform.parent = transform;
 		itemObject.transform.position = queued.position;
 		Item item = itemObject.AddComponent<Item>();
 		item.itemId = queued.itemId;
 		item.itemType = queued.itemType;
+		// The player's broadcaster touches it (no collision engine): traps on the damaging layer 15.
+		itemObject.AddComponent<PlayerCollisionReceiver>().collisionLayer = (queued.itemType == ItemType.Trap || queued.itemType == ItemType.Breakable) ? PlayerCollisionLayer.Item : PlayerCollisionLayer.Pickup;
+		itemObject.layer = (queued.itemType == ItemType.Trap) ? 15 : 0;
+		itemObject.SetActive(true);
 		items.Add(item);
 		return true;
 	}
