@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The body's ragdoll. Nothing is simulated: it holds whether it is on and which members were
-/// hurt.
+/// The body's ragdoll. Nothing is simulated: it holds which members were hurt.
 /// </summary>
 public class AvatarRagdoll : MonoBehaviour
 {
@@ -13,14 +12,10 @@ public class AvatarRagdoll : MonoBehaviour
 	public Transform[] members = new Transform[0];
 
 	[HideInInspector]
-	public bool ragdollEnabled;
-
-	[HideInInspector]
 	public List<Transform> hurtMembers = new List<Transform>();
 
 	public void EnableRagdoll()
 	{
-		ragdollEnabled = true;
 	}
 
 	public void HurtRandomMember()

@@ -7,14 +7,11 @@ public class GD_EncodeCommand : GD_Command<GameData>
 {
 	private Action<string> OnSuccess;
 
-	private Action<string> OnError;
-
 	private byte[] encrypted;
 
 	public GD_EncodeCommand(GameData gd, byte[] encrypted, Action<string> onSuccess, Action<string> onError) : base(gd)
 	{
 		this.OnSuccess = onSuccess;
-		this.OnError = onError;
 		this.encrypted = encrypted;
 	}
 

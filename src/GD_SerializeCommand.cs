@@ -11,12 +11,9 @@ public class GD_SerializeCommand : GD_Command<GameData>
 {
 	private Action<object> OnSuccess;
 
-	private Action<string> OnError;
-
 	public GD_SerializeCommand(GameData gd, Action<object> onSuccess, Action<string> onError) : base(gd)
 	{
 		this.OnSuccess = onSuccess;
-		this.OnError = onError;
 	}
 
 	protected override void OnExecute(GameData gd)

@@ -29,7 +29,6 @@ public class GUI3DInteractiveObject : GUI3DObject, IGUI3DInteractiveObject
 	public event Action<GUI3DOnDragEvent> DragEvent;
 
 	private bool rolledOver;
-	private bool selected;
 
 	/// <summary>
 	/// Off: the manager does not send input to this object.
@@ -38,11 +37,6 @@ public class GUI3DInteractiveObject : GUI3DObject, IGUI3DInteractiveObject
 	{
 		get { return checkEvents; }
 		set { checkEvents = value; }
-	}
-
-	public bool IsSelected
-	{
-		get { return selected; }
 	}
 
 	public override void OnEnable()
@@ -128,8 +122,6 @@ public class GUI3DInteractiveObject : GUI3DObject, IGUI3DInteractiveObject
 		if (DragEvent != null)
 		{
 			GUI3DOnDragEvent evt = new GUI3DOnDragEvent();
-			evt.Target = this;
-			evt.Movement = relativePosition;
 			DragEvent(evt);
 		}
 	}
@@ -164,19 +156,15 @@ public class GUI3DInteractiveObject : GUI3DObject, IGUI3DInteractiveObject
 		if (ClickEvent != null)
 		{
 			GUI3DOnClickEvent evt = new GUI3DOnClickEvent();
-			evt.Target = this;
-			evt.Position = position;
 			ClickEvent(evt);
 		}
 	}
 
 	public void OnSelected()
 	{
-		selected = true;
 	}
 
 	public void OnUnselected()
 	{
-		selected = false;
 	}
 }

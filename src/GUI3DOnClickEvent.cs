@@ -1,10 +1,6 @@
-using UnityEngine;
-
 /// <summary>
 /// Sent when an interactive object is clicked: pressed and let go over it, or clicked by the pad.
 /// </summary>
 public class GUI3DOnClickEvent
 {
-	public GUI3DInteractiveObject Target { get; set; }
-	public Vector3 Position { get; set; }
 }

@@ -35,16 +35,6 @@ public class GUI3DSkin
 		get { return skinId; }
 	}
 
-	public string Group
-	{
-		get { return group; }
-	}
-
-	public string Name
-	{
-		get { return skinName; }
-	}
-
 	public string TextureName
 	{
 		get { return string.IsNullOrEmpty(group) ? skinName : group + "/" + skinName; }

@@ -3,5 +3,4 @@
 /// </summary>
 public interface IAction
 {
-	ActionCode Code { get; }
 }

@@ -1,15 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// The ring shown when the magnet pulls in a pickup. Nothing is drawn: it holds the radius of the
-/// last play and whether it is still playing.
+/// The ring shown when the magnet pulls in a pickup. Nothing is drawn: it holds whether it is
+/// still playing.
 /// </summary>
 public class MagnetParticleEffect : MonoBehaviour
 {
 	public float duration = 0.5f;
-
-	[HideInInspector]
-	public float radius;
 
 	[HideInInspector]
 	public bool playing;
@@ -18,7 +15,6 @@ public class MagnetParticleEffect : MonoBehaviour
 
 	public void PlayEffect(float radius)
 	{
-		this.radius = radius;
 		timeLeft = duration;
 		playing = true;
 	}

@@ -22,28 +22,6 @@ public class Pool : MonoBehaviour
 		}
 	}
 
-	public GameObject GetNextObject()
-	{
-		PoolGameObject next = null;
-		for (int i = objects.Count - 1; i >= 0; i--)
-		{
-			if (objects[i] == null)
-			{
-				objects.RemoveAt(i);
-			}
-			else if (!objects[i].gameObject.activeSelf)
-			{
-				next = objects[i];
-			}
-		}
-		if (next == null)
-		{
-			next = MakeObject();
-		}
-		next.gameObject.SetActive(true);
-		return next.gameObject;
-	}
-
 	public void Recycle(PoolGameObject poolObject)
 	{
 		poolObject.gameObject.SetActive(false);

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A blood splat on the HUD. It starts at maxAlpha, fades to nothing over fadeTime and then goes
-/// back to the ScreenSplatManager's pool. The alpha is held; nothing is drawn.
+/// A blood splat on the HUD. It lasts fadeTime and then goes back to the ScreenSplatManager's
+/// pool; nothing is drawn.
 /// </summary>
 public class ScreenSplat : MonoBehaviour
 {
@@ -13,21 +13,16 @@ public class ScreenSplat : MonoBehaviour
 	[HideInInspector]
 	public float maxAlpha = 1f;
 
-	[HideInInspector]
-	public float alpha;
-
 	private float time;
 
 	public void Initialize()
 	{
 		time = 0f;
-		alpha = maxAlpha;
 	}
 
 	public void Update()
 	{
 		time += Time.deltaTime;
-		alpha = maxAlpha * (1f - Mathf.Clamp01(time / fadeTime));
 		if (time >= fadeTime)
 		{
 			MonoBehaviorSingleton<ScreenSplatManager>.Instance.ReturnSplat(this);

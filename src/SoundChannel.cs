@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// One sound being played by SoundManager. Nothing is heard in the stand-in: the channel keeps
-/// what plays, its volume, its fade and whether it is paused, and SoundManager moves it on each
+/// what plays, its fade and whether it is paused, and SoundManager moves it on each
 /// frame. A looping sound plays until stopped or faded out; any other ends after its length.
 /// </summary>
 public class SoundChannel
@@ -10,8 +10,6 @@ public class SoundChannel
 	private readonly SoundList list;
 
 	private readonly SoundList.SoundProp prop;
-
-	private float settingVolume;
 
 	private float fade = 1f;
 
@@ -21,11 +19,10 @@ public class SoundChannel
 
 	private bool playing = true;
 
-	public SoundChannel(SoundList list, SoundList.SoundProp prop, float settingVolume)
+	public SoundChannel(SoundList list, SoundList.SoundProp prop)
 	{
 		this.list = list;
 		this.prop = prop;
-		this.settingVolume = settingVolume;
 	}
 
 	public SoundList List
@@ -46,22 +43,6 @@ public class SoundChannel
 	public bool Paused { get; set; }
 
 	/// <summary>
-	/// The entry's volume times the music or effects setting times the fade, 0 to 1.
-	/// </summary>
-	public float Volume
-	{
-		get { return this.prop.volume / 100f * this.settingVolume * this.fade; }
-	}
-
-	/// <summary>
-	/// Seconds played so far.
-	/// </summary>
-	public float Elapsed
-	{
-		get { return this.time; }
-	}
-
-	/// <summary>
 	/// Lowers the volume to nothing over the given seconds, then stops.
 	/// </summary>
 	public void FadeOut(float seconds)
@@ -77,11 +58,6 @@ public class SoundChannel
 	public void Stop()
 	{
 		this.playing = false;
-	}
-
-	public void SetSettingVolume(float volume)
-	{
-		this.settingVolume = volume;
 	}
 
 	/// <summary>

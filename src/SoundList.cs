@@ -17,8 +17,6 @@ public class SoundList : MonoBehaviour
 	{
 		public int id;
 
-		public string clipName;
-
 		/// <summary>
 		/// How many channels may play the entry at once; playing it once more restarts the oldest.
 		/// 0 or less: no limit.
@@ -30,24 +28,10 @@ public class SoundList : MonoBehaviour
 		public SndType type;
 
 		/// <summary>
-		/// Volume in percent.
-		/// </summary>
-		public int volume;
-
-		/// <summary>
 		/// Seconds the sound lasts when it does not loop (music segments give it; 0 ends the sound
 		/// at the next frame, there being no clip to time it by).
 		/// </summary>
 		public float length;
-
-		public float minDistance;
-
-		public float maxDistance;
-
-		/// <summary>
-		/// Loaded on first play rather than with the list.
-		/// </summary>
-		public bool lazy;
 	}
 
 	private static readonly List<SoundList> activeLists = new List<SoundList>();
@@ -98,21 +82,16 @@ public class SoundList : MonoBehaviour
 		this.props[id] = new SoundProp
 		{
 			id = id,
-			clipName = clipName,
 			maxChannels = maxChannels,
 			loop = loop,
 			type = type,
-			volume = volume,
-			length = length,
-			minDistance = minDistance,
-			maxDistance = maxDistance
+			length = length
 		};
 	}
 
 	protected void AddSoundPropLazy(int id, string clipName, int maxChannels, bool loop, SndType type, int volume = 100, float length = 0f, float minDistance = 5f, float maxDistance = 100f)
 	{
 		this.AddSoundProp(id, clipName, maxChannels, loop, type, volume, length, minDistance, maxDistance);
-		this.props[id].lazy = true;
 	}
 
 	private void Awake()

@@ -25,7 +25,6 @@ public class SoundManager : MonoBehaviorSingleton<SoundManager>
 			this.musicVolume = value;
 			PlayerPrefsWrapper.SetInt("MusicVolume", value);
 			PlayerPrefsWrapper.Save();
-			this.ApplyVolumes();
 		}
 	}
 
@@ -37,16 +36,7 @@ public class SoundManager : MonoBehaviorSingleton<SoundManager>
 			this.fxVolume = value;
 			PlayerPrefsWrapper.SetInt("FxVolume", value);
 			PlayerPrefsWrapper.Save();
-			this.ApplyVolumes();
 		}
-	}
-
-	/// <summary>
-	/// The sounds playing now.
-	/// </summary>
-	public List<SoundChannel> Channels
-	{
-		get { return this.channels; }
 	}
 
 	protected override void Initialize()
@@ -141,7 +131,7 @@ public class SoundManager : MonoBehaviorSingleton<SoundManager>
 				this.channels.Remove(same[i]);
 			}
 		}
-		SoundChannel channel = new SoundChannel(list, prop, this.SettingVolume(prop.type));
+		SoundChannel channel = new SoundChannel(list, prop);
 		this.channels.Add(channel);
 		return channel;
 	}
@@ -175,19 +165,6 @@ public class SoundManager : MonoBehaviorSingleton<SoundManager>
 	private SoundList ListFor<T>()
 	{
 		return this.GetActiveList("SoundList" + typeof(T).Name.Substring("SndId".Length));
-	}
-
-	private float SettingVolume(SndType type)
-	{
-		return (type == SndType.SND_MUSIC) ? this.musicVolume : this.fxVolume;
-	}
-
-	private void ApplyVolumes()
-	{
-		foreach (SoundChannel channel in this.channels)
-		{
-			channel.SetSettingVolume(this.SettingVolume(channel.Prop.type));
-		}
 	}
 
 	private static bool IsFx(SndType type)

@@ -34,7 +34,6 @@ public class Weather : MonoBehaviour
 	protected int level;
 	protected float duration;
 	protected float totalDuration;
-	protected WeatherManager manager;
 
 	private bool started;
 
@@ -64,7 +63,6 @@ public class Weather : MonoBehaviour
 
 	public void StartWeather(WeatherManager manager, int level)
 	{
-		this.manager = manager;
 		this.level = level;
 		totalDuration = Random.Range(minDuration, maxDuration);
 		duration = totalDuration;
