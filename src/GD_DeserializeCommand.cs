@@ -121,17 +121,17 @@ public class GD_DeserializeCommand : GD_Command<GameData>
 		gd.XPAction.XP = ToInt(data["XPAction"]);
 	}
 
-	private static int ToInt(object value)
+	internal static int ToInt(object value)
 	{
 		return Convert.ToInt32(value, CultureInfo.InvariantCulture);
 	}
 
-	private static float ToFloat(object value)
+	internal static float ToFloat(object value)
 	{
 		return Convert.ToSingle(value, CultureInfo.InvariantCulture);
 	}
 
-	private static bool ToBool(object value)
+	internal static bool ToBool(object value)
 	{
 		return Convert.ToBoolean(value, CultureInfo.InvariantCulture);
 	}

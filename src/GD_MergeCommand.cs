@@ -59,32 +59,32 @@ public class GD_MergeCommand : GD_Command<GameData>
 			final[key] = local[key];
 		}
 
-		final["SoftCash"] = Math.Max(0, ToInt(server["SoftCash"]) + ToInt(local["SoftCashAction"]));
-		final["HardCash"] = Math.Max(0, ToInt(server["HardCash"]) + ToInt(local["HardCashAction"]));
+		final["SoftCash"] = Math.Max(0, GD_DeserializeCommand.ToInt(server["SoftCash"]) + GD_DeserializeCommand.ToInt(local["SoftCashAction"]));
+		final["HardCash"] = Math.Max(0, GD_DeserializeCommand.ToInt(server["HardCash"]) + GD_DeserializeCommand.ToInt(local["HardCashAction"]));
 		final["Items"] = MergeItems((IList)server["Items"], (IList)local["Items"], (IList)local["ConsumableActions"]);
 
-		int serverLevel = ToInt(server["PlayerLevel"]);
-		int localLevel = ToInt(local["PlayerLevel"]);
-		if (serverLevel > localLevel || (serverLevel == localLevel && ToInt(server["CurrentXP"]) > ToInt(local["CurrentXP"])))
+		int serverLevel = GD_DeserializeCommand.ToInt(server["PlayerLevel"]);
+		int localLevel = GD_DeserializeCommand.ToInt(local["PlayerLevel"]);
+		if (serverLevel > localLevel || (serverLevel == localLevel && GD_DeserializeCommand.ToInt(server["CurrentXP"]) > GD_DeserializeCommand.ToInt(local["CurrentXP"])))
 		{
 			final["PlayerLevel"] = server["PlayerLevel"];
 			final["CurrentXP"] = server["CurrentXP"];
 		}
 		foreach (string key in new string[] { "Level", "PlayerExp", "Highscore", "StarNo", "VersusSinglePlayerStage", "BonusCap" })
 		{
-			if (ToFloat(server[key]) > ToFloat(local[key]))
+			if (GD_DeserializeCommand.ToFloat(server[key]) > GD_DeserializeCommand.ToFloat(local[key]))
 			{
 				final[key] = server[key];
 			}
 		}
-		if (ToInt(server["MissionsIteration"]) > ToInt(local["MissionsIteration"]))
+		if (GD_DeserializeCommand.ToInt(server["MissionsIteration"]) > GD_DeserializeCommand.ToInt(local["MissionsIteration"]))
 		{
 			final["MissionsIteration"] = server["MissionsIteration"];
 			final["ActiveMissions"] = server["ActiveMissions"];
 		}
 		foreach (string key in new string[] { "IsVIP", "EndlessStrength" })
 		{
-			final[key] = ToBool(server[key]) || ToBool(local[key]);
+			final[key] = GD_DeserializeCommand.ToBool(server[key]) || GD_DeserializeCommand.ToBool(local[key]);
 		}
 		foreach (string key in new string[] { "LastTwitterDate", "LastFacebookDate" })
 		{
@@ -102,7 +102,7 @@ public class GD_MergeCommand : GD_Command<GameData>
 		ArrayList missions = new ArrayList((IList)server["CompletedMissions"]);
 		foreach (object id in (IList)local["CompletedMissions"])
 		{
-			if (IndexOfInt(missions, ToInt(id)) < 0)
+			if (IndexOfInt(missions, GD_DeserializeCommand.ToInt(id)) < 0)
 			{
 				missions.Add(id);
 			}
@@ -112,7 +112,7 @@ public class GD_MergeCommand : GD_Command<GameData>
 		ArrayList mobs = new ArrayList((IList)local["CompletedMobs"]);
 		foreach (IDictionary mob in (IList)server["CompletedMobs"])
 		{
-			if (IndexOfId(mobs, "id", ToInt(mob["id"])) < 0)
+			if (IndexOfId(mobs, "id", GD_DeserializeCommand.ToInt(mob["id"])) < 0)
 			{
 				mobs.Add(mob);
 			}
@@ -131,14 +131,14 @@ public class GD_MergeCommand : GD_Command<GameData>
 		foreach (IDictionary serverItem in serverItems)
 		{
 			Hashtable item = new Hashtable();
-			item["Id"] = ToInt(serverItem["Id"]);
-			item["Upgrade"] = ToInt(serverItem["Upgrade"]);
-			item["Count"] = ToInt(serverItem["Count"]);
+			item["Id"] = GD_DeserializeCommand.ToInt(serverItem["Id"]);
+			item["Upgrade"] = GD_DeserializeCommand.ToInt(serverItem["Upgrade"]);
+			item["Count"] = GD_DeserializeCommand.ToInt(serverItem["Count"]);
 			items.Add(item);
 		}
 		foreach (IDictionary localItem in localItems)
 		{
-			int id = ToInt(localItem["Id"]);
+			int id = GD_DeserializeCommand.ToInt(localItem["Id"]);
 			int index = IndexOfId(items, "Id", id);
 			if (index < 0)
 			{
@@ -146,11 +146,11 @@ public class GD_MergeCommand : GD_Command<GameData>
 				continue;
 			}
 			Hashtable item = (Hashtable)items[index];
-			item["Upgrade"] = Math.Max((int)item["Upgrade"], ToInt(localItem["Upgrade"]));
+			item["Upgrade"] = Math.Max((int)item["Upgrade"], GD_DeserializeCommand.ToInt(localItem["Upgrade"]));
 			int action = IndexOfId(actions, "Id", id);
 			if (action >= 0)
 			{
-				item["Count"] = Math.Max(0, (int)item["Count"] + ToInt(((IDictionary)actions[action])["Count"]));
+				item["Count"] = Math.Max(0, (int)item["Count"] + GD_DeserializeCommand.ToInt(((IDictionary)actions[action])["Count"]));
 			}
 		}
 		return items;
@@ -160,7 +160,7 @@ public class GD_MergeCommand : GD_Command<GameData>
 	{
 		for (int i = 0; i < list.Count; i++)
 		{
-			if (ToInt(((IDictionary)list[i])[key]) == id)
+			if (GD_DeserializeCommand.ToInt(((IDictionary)list[i])[key]) == id)
 			{
 				return i;
 			}
@@ -172,27 +172,12 @@ public class GD_MergeCommand : GD_Command<GameData>
 	{
 		for (int i = 0; i < list.Count; i++)
 		{
-			if (ToInt(list[i]) == value)
+			if (GD_DeserializeCommand.ToInt(list[i]) == value)
 			{
 				return i;
 			}
 		}
 		return -1;
-	}
-
-	private static int ToInt(object value)
-	{
-		return Convert.ToInt32(value, CultureInfo.InvariantCulture);
-	}
-
-	private static float ToFloat(object value)
-	{
-		return Convert.ToSingle(value, CultureInfo.InvariantCulture);
-	}
-
-	private static bool ToBool(object value)
-	{
-		return Convert.ToBoolean(value, CultureInfo.InvariantCulture);
 	}
 
 	private static long ToTicks(object value)

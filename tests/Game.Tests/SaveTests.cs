@@ -36,6 +36,32 @@ public class SaveTests : Scene
 	}
 
 	[Fact]
+	public void ACloudSyncAddsTheLocalChangesToTheServerCopy()
+	{
+		FF_GameData server = new FF_GameData();
+		server.SetPlayerSoftCashWithoutEvent(1000);
+		server.PurchaseItem(4002, 0, 1);
+		object serverSide = Serialize(server);
+
+		FF_GameData local = new FF_GameData();
+		local.PlayerSoftCash = 250;
+		local.PurchaseItem(4003, 0, 1);
+		object merged = null;
+		new GD_MergeCommand(local, serverSide, Serialize(local), result => merged = result, error => Assert.Fail(error)).Execute();
+		new GD_DeserializeCommand(local, merged, gd => { }, error => Assert.Fail(error)).Execute();
+		Assert.Equal(1250, local.PlayerSoftCash);
+		Assert.NotNull(local.GetItem(4002));
+		Assert.NotNull(local.GetItem(4003));
+	}
+
+	private static object Serialize(GameData gd)
+	{
+		object tree = null;
+		new GD_SerializeCommand(gd, result => tree = result, error => Assert.Fail(error)).Execute();
+		return tree;
+	}
+
+	[Fact]
 	public void AChangedSettingIsReadBackFromPlayerPrefs()
 	{
 		ConfigParams settings = ConfigParams.Instance;
