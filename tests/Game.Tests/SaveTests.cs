@@ -79,3 +79,20 @@ public class SaveTests : Scene
 		Assert.Equal(ConfigParams.Quality.HIGH, settings.GetQualitySettings());
 	}
 }
+
+public class BackendTests : Scene
+{
+	[Fact]
+	public void AWebStoreReadEndsInTheErrorPathWithNoNetwork()
+	{
+		GarvaRoDataStore store = new GarvaRoDataStore();
+		bool? answer = null;
+		store.ReadData("player", (res, data) => answer = res);
+		for (int frame = 0; frame < 10 && answer == null; frame++)
+		{
+			store.Update();
+			UnityEngine.Host.Step();
+		}
+		Assert.False(answer);
+	}
+}
