@@ -77,6 +77,11 @@ public class SaveTests : Scene
 		settings.LoadSettings();
 		Assert.False(settings.UseGore());
 		Assert.Equal(ConfigParams.Quality.HIGH, settings.GetQualitySettings());
+
+		SoundManager sound = new UnityEngine.GameObject("Sound").AddComponent<SoundManager>();
+		sound.MusicVolume = 0;
+		UnityEngine.Object.DestroyImmediate(sound.gameObject);
+		Assert.Equal(0, new UnityEngine.GameObject("Sound").AddComponent<SoundManager>().MusicVolume);
 	}
 }
 
