@@ -21,22 +21,14 @@ public class AirThingsSpawnerManager : MonoBehaviorSingleton<AirThingsSpawnerMan
 
 	public void Update()
 	{
-		TrackPath path = MonoBehaviorSingleton<TrackManager>.Instance.CurrentPath;
-		if (path == null || path.GetLastChunk() == null)
+		foreach (TrackChunkBehavior chunk in MonoBehaviorSingleton<TrackManager>.Instance.NewChunks(ref lastChunkId))
 		{
-			return;
-		}
-		int lastId = path.GetLastChunk().id;
-		for (int id = lastChunkId + 1; id <= lastId; id++)
-		{
-			TrackChunkBehavior chunk = path.GetChunkBehavior(id);
-			if (chunk != null && !MonoBehaviorSingleton<TrackManager>.Instance.TutorialActive
+			if (!MonoBehaviorSingleton<TrackManager>.Instance.TutorialActive
 				&& chunk.chunk.absoluteDistance >= startDistance && Random.value < arcChance)
 			{
 				PlaceArc(chunk);
 			}
 		}
-		lastChunkId = lastId;
 	}
 
 	/// <summary>

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -31,17 +30,9 @@ public class InGameMusicMgr : MonoBehaviorSingleton<InGameMusicMgr>
 			return;
 		}
 		SoundManager manager = MonoBehaviorSingleton<SoundManager>.Instance;
-		SoundList list = (manager != null) ? manager.GetActiveList("SoundListInGame") : null;
-		if (list == null)
+		if (manager != null)
 		{
-			return;
+			this.current = manager.PlayNextMusic("SoundListInGame", ref this.segment);
 		}
-		List<SoundList.SoundProp> music = list.GetProps(SndType.SND_MUSIC).FindAll(p => p.length > 0f);
-		if (music.Count == 0)
-		{
-			return;
-		}
-		this.segment = (this.segment + 1) % music.Count;
-		this.current = manager.Play(list, music[this.segment]);
 	}
 }

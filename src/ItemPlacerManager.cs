@@ -24,21 +24,10 @@ public class ItemPlacerManager : MonoBehaviorSingleton<ItemPlacerManager>
 
 	public void Update()
 	{
-		TrackPath path = MonoBehaviorSingleton<TrackManager>.Instance.CurrentPath;
-		if (path == null || path.GetLastChunk() == null)
+		foreach (TrackChunkBehavior chunk in MonoBehaviorSingleton<TrackManager>.Instance.NewChunks(ref lastChunkId))
 		{
-			return;
+			PlaceItems(chunk);
 		}
-		int lastId = path.GetLastChunk().id;
-		for (int id = lastChunkId + 1; id <= lastId; id++)
-		{
-			TrackChunkBehavior chunk = path.GetChunkBehavior(id);
-			if (chunk != null)
-			{
-				PlaceItems(chunk);
-			}
-		}
-		lastChunkId = lastId;
 	}
 
 	private void PlaceItems(TrackChunkBehavior chunkBehavior)

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -32,17 +31,9 @@ public class MainMenuMusicMgr : MonoBehaviorSingleton<MainMenuMusicMgr>
 			return;
 		}
 		SoundManager manager = MonoBehaviorSingleton<SoundManager>.Instance;
-		SoundList list = (manager != null) ? manager.GetActiveList("SoundListMenu") : null;
-		if (list == null)
+		if (manager != null)
 		{
-			return;
+			this.current = manager.PlayNextMusic("SoundListMenu", ref this.segment);
 		}
-		List<SoundList.SoundProp> music = list.GetProps(SndType.SND_MUSIC).FindAll(p => p.length > 0f);
-		if (music.Count == 0)
-		{
-			return;
-		}
-		this.segment = (this.segment + 1) % music.Count;
-		this.current = manager.Play(list, music[this.segment]);
 	}
 }

@@ -19,22 +19,14 @@ public class NpcManager : MonoBehaviorSingleton<NpcManager>
 
 	public void Update()
 	{
-		TrackPath path = MonoBehaviorSingleton<TrackManager>.Instance.CurrentPath;
-		if (path == null || path.GetLastChunk() == null)
+		foreach (TrackChunkBehavior chunk in MonoBehaviorSingleton<TrackManager>.Instance.NewChunks(ref lastChunkId))
 		{
-			return;
-		}
-		int lastId = path.GetLastChunk().id;
-		for (int id = lastChunkId + 1; id <= lastId; id++)
-		{
-			TrackChunkBehavior chunk = path.GetChunkBehavior(id);
-			if (chunk != null && GameModeManager.AllowCreateNpcs() && !MonoBehaviorSingleton<TrackManager>.Instance.TutorialActive
+			if (GameModeManager.AllowCreateNpcs() && !MonoBehaviorSingleton<TrackManager>.Instance.TutorialActive
 				&& chunk.chunk.absoluteDistance >= startDistance && Random.value < npcChance)
 			{
 				PlaceNpc(chunk);
 			}
 		}
-		lastChunkId = lastId;
 	}
 
 	private void PlaceNpc(TrackChunkBehavior chunkBehavior)

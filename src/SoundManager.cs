@@ -46,6 +46,26 @@ public class SoundManager : MonoBehaviorSingleton<SoundManager>
 	}
 
 	/// <summary>
+	/// Plays the music segment after segment in the named list (its music with a length, in order,
+	/// looping), or answers null when that list is not active or has none.
+	/// </summary>
+	public SoundChannel PlayNextMusic(string listName, ref int segment)
+	{
+		SoundList list = this.GetActiveList(listName);
+		if (list == null)
+		{
+			return null;
+		}
+		List<SoundList.SoundProp> music = list.GetProps(SndType.SND_MUSIC).FindAll(p => p.length > 0f);
+		if (music.Count == 0)
+		{
+			return null;
+		}
+		segment = (segment + 1) % music.Count;
+		return this.Play(list, music[segment]);
+	}
+
+	/// <summary>
 	/// True when a list of that class name is enabled in the scene.
 	/// </summary>
 	public bool IsSoundListActive(string listName)

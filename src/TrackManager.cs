@@ -32,6 +32,30 @@ public class TrackManager : MonoBehaviorSingleton<TrackManager>
 		get { return currentPath; }
 	}
 
+	/// <summary>
+	/// The chunks of the current path made since lastChunkId, which moves on to the newest: what a
+	/// spawner has not filled yet.
+	/// </summary>
+	public System.Collections.Generic.List<TrackChunkBehavior> NewChunks(ref int lastChunkId)
+	{
+		System.Collections.Generic.List<TrackChunkBehavior> chunks = new System.Collections.Generic.List<TrackChunkBehavior>();
+		if (currentPath == null || currentPath.GetLastChunk() == null)
+		{
+			return chunks;
+		}
+		int lastId = currentPath.GetLastChunk().id;
+		for (int id = lastChunkId + 1; id <= lastId; id++)
+		{
+			TrackChunkBehavior chunk = currentPath.GetChunkBehavior(id);
+			if (chunk != null)
+			{
+				chunks.Add(chunk);
+			}
+		}
+		lastChunkId = lastId;
+		return chunks;
+	}
+
 	public TrackGenerator MainTrackGenerator
 	{
 		get { return mainTrackGenerator; }
