@@ -16,155 +16,41 @@ using UnityEngine;
 
 public static class Program
 {
-	// Each scene: objects as "Name: Component, Component" lines; "Parent/Name" puts an object under
-	// another, "Name*N" makes N alike (Name1 to NameN), and "; field=Path, ..." sets the fields
-	// that the editor would set (see Wire). Only the objects that hold the scene's logic: no art,
-	// no layout. As in a loaded scene, each root object wakes once all objects are made, in the
-	// order of the lines; then the interface's screens other than its current one are hidden. The
-	// objects under a root named Prefabs stay asleep: they are the originals the scene copies. A
-	// component whose class is not in the build yet is skipped with a note.
-	private static readonly Dictionary<string, string[]> Scenes = new Dictionary<string, string[]>
-	{
-		{ "Startup", new[] {
-			"Startup: Startup",
-			"iCloudManager: iCloudManager",
-			"PlaynomicsManager: PlaynomicsManager",
-			"SolnoLioDataStore: SolnoLioDataStore",
-		} },
-		{ "MainMenu", new[] {
-			"GUI: GUI3DManager, GUI3DTransitionManager, MainMenuTransitions, GUI3DPopupManager, SocialChecker, ExitGame",
-			"GUI/LoginSocial: GUI3D",
-			"GUI/Incentives: GUI3D, MainMenuIncentives",
-			"GUI/MainMenu: GUI3D",
-			"GUI/MainMenu/PlayButton: GUI3DButton, PlayButton",
-			"GUI/MainMenu/SettingsButton: GUI3DButton",
-			"GUI/MainMenu/ShopButton: GUI3DButton",
-			"GUI/Settings: GUI3D",
-			"GUI/Settings/GoreCheckbox: GUI3DCheckbox, GoreCheckbox",
-			"GUI/Settings/QualityCheckbox: GUI3DCheckbox, QualitySettingCheckbox",
-			"GUI/Settings/CreditsButton: GUI3DButton",
-			"GUI/Settings/BackButton: GUI3DButton",
-			"GUI/Settings/QuitButton: GUI3DButton, QuitGameButton",
-			"GUI/Credits: GUI3D",
-			"GUI/Shop: GUI3D",
-			"GUI/Shop/BackButton: GUI3DButton",
-			"GUI/ExitGame: GUI3DPopup",
-			"GUI/ExitGame/Yes: GUI3DButton",
-			"GUI/ExitGame/No: GUI3DButton",
-			"GUI/Confirm: GUI3DPopup",
-			"GUI/Confirm/Yes: GUI3DButton",
-			"GUI/Confirm/No: GUI3DButton",
-			"Sound: SoundManager, SoundListMenu, MainMenuMusicMgr",
-		} },
-		{ "InGame", Run("DefaultTrackGenerator", "",
-			"GUI/InGameMenu: GUI3D",
-			"GUI/ResultScreen: GUI3D, ResultScreen; scoreAddition=GUI/ResultScreen/ScoreBonus, coinAddition=GUI/ResultScreen/CoinBonus, barExp=GUI/ResultScreen/ExpBar, barText=GUI/ResultScreen/Exp, highScore=GUI/ResultScreen/Highscore, button=GUI/ResultScreen/NextButton",
-			"GUI/ResultScreen/ScoreBonus: GUI3DText",
-			"GUI/ResultScreen/CoinBonus: GUI3DText",
-			"GUI/ResultScreen/ExpBar: GUI3DProgressBar",
-			"GUI/ResultScreen/Exp: GUI3DText",
-			"GUI/ResultScreen/Highscore: GUI3DText",
-			"GUI/ResultScreen/NextButton: GUI3DButton",
-			"GUI/MysteryBox: GUI3D",
-			"GUI/MysteryBox/SkipButton: GUI3DButton",
-			"GUI/TryAgain: GUI3D",
-			"GUI/TryAgain/RestartButton: GUI3DButton",
-			"GUI/TryAgain/MenuButton: GUI3DButton") },
-		// The race track is the main one (the first); the default generator is there because the
-		// player's score reads the run's location from it.
-		{ "Versus", Run("VersusTrackGenerator, DefaultTrackGenerator", ", GhostRecorder",
-			"GUI/VersusInGameMenu: GUI3D",
-			"GUI/VersusResultScreen: GUI3D, VersusResultScreen; title=GUI/VersusResultScreen/Title",
-			"GUI/VersusResultScreen/Title: GUI3DText",
-			"GUI/VersusTryAgain: GUI3D",
-			"GUI/VersusTryAgain/RestartButton: GUI3DButton",
-			"GUI/VersusTryAgain/MenuButton: GUI3DButton") },
-		{ "Credits", new[] {
-			"Credits: Credits",
-			"Sound: SoundManager, SoundListCredits",
-		} },
-	};
+	// Each scene is the folder of its name under Scenes/, its files read in name order: objects as
+	// "Name: Component, Component" lines; "Parent/Name" puts an object under another, "Name*N"
+	// makes N alike (Name1 to NameN), and "; field=Value, ..." sets the fields that the editor
+	// would set (see Wire). A line that names an object already made adds to it; "use Folder"
+	// reads another folder's files there (Run: what every run has); '#' starts a comment. Only the
+	// objects that hold the scene's logic: no art, no layout. As in a loaded scene, the root objects
+	// wake once all objects are made, all of them active before the first Awake, in the order of
+	// the lines; then the interface's screens other than its first one are hidden. An object whose
+	// line starts with '-' is saved hidden: it wakes only when shown. The objects under a root
+	// named Prefabs stay asleep: they are the originals the scene copies. A component whose class
+	// is not in the build yet is skipped with a note.
+	private static readonly string ScenesPath = System.IO.Path.Combine(AppContext.BaseDirectory, "Scenes");
 
-	// The objects of a run (InGame and Versus scenes): the player, the track with its main generator,
-	// the versus start lights (awake before VersusManager, which shows them), the game's managers,
-	// the world, the camera, the sounds, the interface with the screens both scenes show, the
-	// introduction and the originals the scene copies; then the scene's own lines.
-	private static string[] Run(string generator, string managers, params string[] lines)
+	private static List<string> SceneLines(string folder)
 	{
-		List<string> objects = new List<string>
+		List<string> lines = new List<string>();
+		string[] files = System.IO.Directory.GetFiles(System.IO.Path.Combine(ScenesPath, folder), "*.txt");
+		Array.Sort(files, StringComparer.Ordinal);
+		foreach (string file in files)
 		{
-			"Player: CharacterController, PlayerAvatarFlags, AvatarAttributes, PlayerInventory, AvatarPhysics, PlayerAvatarInput, AvatarAnimation, AvatarStateMachine, PlayerAvatarScore, PlayerAvatarAdrenaline, PlayerAvatarMagnet, PlayerAvatar, CharHelper; shadow=Player/Shadow, avatarGameObject=Player/Body",
-			"Player/Shadow: MeshFilter, MeshRenderer",
-			"Player/Body: Animator",
-			"Player/Collisions: PlayerCollisionBroadcaster",
-			"Track: TrackManager, " + generator + ", TutorialTrackGenerator, IntroductionTrackGenerator",
-			"Semaphore: GUI3DTransition, VersusSemaphoreGUI; transition=Semaphore, redLights=Semaphore/Red, yellowLights=Semaphore/Yellow, greenLights=Semaphore/Green",
-			"Semaphore/Red:",
-			"Semaphore/Red/Light*5:",
-			"Semaphore/Yellow:",
-			"Semaphore/Yellow/Light*5:",
-			"Semaphore/Green:",
-			"Semaphore/Green/Light*5:",
-			"Game: GameModeManager, GameLogic, PauseManager, MogaInput, DifficultyParameters, MissionsManager, MobMissionManager, VersusManager, VersusListManager, PowerUpManager, EarlyStartManager, GhostManager, LevelUpManager, RewardsManager, ScreenSplatManager, AccessoryManager, VehicleFactory, CharBuilder" + managers + "; splatPrefab=Prefabs/Splat",
-			"World: LightingManager, SurfaceLightingManager, LightningPool, FlashFX, FogShaderManager, ParticleSystemManager, NpcManager, ReaperManager, BirdManager, AirThingsSpawnerManager, ItemPlacerManager, PickupSpawnerManager, DecorationManager, WindManager, MeteorPool; skyboxMaterial=World/Sky",
-			"World/Sky: MeshRenderer",
-			"World/Weather: WeatherManager; weathers=World/Weather",
-			"World/Weather/Lightning: WeatherLightning; weatherType=Lightning, parametersPerLevel=1, meteorStormVortex=World/Weather/Lightning/Vortex, vortexMesh=World/Weather/Lightning/Vortex",
-			"World/Weather/Lightning/Vortex: MeshFilter, MeshRenderer",
-			"World/Weather/Blizzard: WeatherBlizzard; weatherType=Blizzard, parametersPerLevel=1",
-			"World/Weather/Meteors: WeatherMeteorShower; weatherType=Meteor, parametersPerLevel=1, meteorStormVortex=World/Weather/Meteors/Vortex, vortexMesh=World/Weather/Meteors/Vortex",
-			"World/Weather/Meteors/Vortex: MeshFilter, MeshRenderer",
-			"Sun: Light, SunCycleManager",
-			"Camera: Camera, CameraFollowPlayer, CameraWeatherEffects",
-			"Sound: SoundManager, SoundListInGame, InGameMusicMgr",
-			"GUI: GUI3DManager, GUI3DTransitionManager, InGameTransitions, GUI3DPopupManager",
-			"GUI/Hud: GUI3D, AccelerationManager, HudVisibilityManager; leftButton=GUI/Hud/leftbutton, rightButton=GUI/Hud/rightbutton, jumpButton=GUI/Hud/jump, addspeedButton=GUI/Hud/addspeed, brakeButton=GUI/Hud/brake, spurtButton=GUI/Hud/Spurt/spurt, spurt1Button=GUI/Hud/Spurt1/spurt1, spurtNumText=GUI/Hud/Spurt/Count, JetpackText=GUI/Hud/JetpackText, ChongciShowText=GUI/Hud/ChongciText, HuaxuecheShowText=GUI/Hud/HuaxuecheText",
-			"GUI/Hud/leftbutton: GUI3DButton",
-			"GUI/Hud/rightbutton: GUI3DButton",
-			"GUI/Hud/jump: GUI3DButton",
-			"GUI/Hud/addspeed: GUI3DButton",
-			"GUI/Hud/brake: GUI3DButton",
-			"GUI/Hud/Spurt: GUI3DObject",
-			"GUI/Hud/Spurt/spurt: GUI3DButton",
-			"GUI/Hud/Spurt/Count: GUI3DText",
-			"GUI/Hud/Spurt1: GUI3DObject",
-			"GUI/Hud/Spurt1/spurt1: GUI3DButton",
-			"GUI/Hud/JetpackText: GUI3DText",
-			"GUI/Hud/ChongciText: GUI3DText",
-			"GUI/Hud/HuaxuecheText: GUI3DText",
-			"GUI/Hud/Head: AvatarHeadGUI",
-			"GUI/LifeLost: GUI3D, GUI3DTransition, LifeLostManager; Container=GUI/LifeLost/Lives",
-			"GUI/LifeLost/Lives:",
-			"GUI/IntroHud: GUI3D",
-			"GUI/Resurrect: GUI3D, ResurrectGUI; Button=GUI/Resurrect/ResurrectButton, ClickToContinue=GUI/Resurrect/ContinueButton, ResurrectCost=GUI/Resurrect/Cost, Skully_Icon=GUI/Resurrect/SkullyIcon, Cost_Icon=GUI/Resurrect/CostIcon, ResrrectText=GUI/Resurrect/FreeText, TimeBar=GUI/Resurrect/TimeBar, TimingNum=GUI/Resurrect/Timing, RecordScore=GUI/Resurrect/Record",
-			"GUI/Resurrect/ResurrectButton: GUI3DButton",
-			"GUI/Resurrect/ContinueButton: GUI3DButton",
-			"GUI/Resurrect/Cost: GUI3DText",
-			"GUI/Resurrect/SkullyIcon: GUI3DObject",
-			"GUI/Resurrect/CostIcon: GUI3DObject",
-			"GUI/Resurrect/CostIcon/Coin_Icon: GUI3DObject",
-			"GUI/Resurrect/FreeText: GUI3DText",
-			"GUI/Resurrect/TimeBar: GUI3DProgressBar",
-			"GUI/Resurrect/Timing: GUI3DText",
-			"GUI/Resurrect/Record: GUI3DText",
-			"Intro: Animation, IntroductionManager; introductionContainer=Intro/Container, introCamera=Intro/Camera",
-			"Intro/Container:",
-			"Intro/Camera: Camera",
-			"Prefabs:",
-			"Prefabs/Splat: ScreenSplat; childMesh=Prefabs/Splat/Mesh",
-			"Prefabs/Splat/Mesh: MeshFilter, MeshRenderer",
-		};
-		objects.AddRange(lines);
-		return objects.ToArray();
+			foreach (string raw in System.IO.File.ReadAllLines(file))
+			{
+				string line = raw.Trim();
+				if (line.StartsWith("use "))
+				{
+					lines.AddRange(SceneLines(line.Substring(4).Trim()));
+				}
+				else if (line.Length > 0 && !line.StartsWith("#"))
+				{
+					lines.Add(line);
+				}
+			}
+		}
+		return lines;
 	}
-
-	// The transition that each button runs, and the state an InGame scene starts from.
-	private static readonly Dictionary<string, string> Transitions = new Dictionary<string, string>
-	{
-		{ "PlayButton", "LoadInGame" }, { "SettingsButton", "GoSettings" }, { "ShopButton", "GoShop" },
-		{ "CreditsButton", "GoCredits" }, { "BackButton", "Back" }, { "RestartButton", "LoadInGame" },
-		{ "MenuButton", "LoadMainMenu" }, { "SkipButton", "GoNext" },
-	};
 
 	public static void Main(string[] args)
 	{
@@ -186,7 +72,11 @@ public static class Program
 				break;
 			case "key":
 				string[] keyWords = arg.Split(' ');
-				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), keyWords[0], true);
+				KeyCode key;
+				if (!Enum.TryParse(keyWords[0], true, out key) || int.TryParse(keyWords[0], out _))
+				{
+					goto default;
+				}
 				Host.SetKey(key, true);
 				Host.Run(keyWords.Length > 1 ? (int)(float.Parse(keyWords[1], System.Globalization.CultureInfo.InvariantCulture) * 60f) : 1);
 				Host.SetKey(key, false);
@@ -214,43 +104,60 @@ public static class Program
 
 	public static void BuildScene(string name)
 	{
-		string[] objects;
-		if (!Scenes.TryGetValue(name, out objects))
+		if (!System.IO.Directory.Exists(System.IO.Path.Combine(ScenesPath, name)))
 		{
 			Console.WriteLine("[start] no objects for scene " + name);
 			return;
 		}
 		Console.WriteLine("[start] scene " + name);
 		List<string> entries = new List<string>();
-		foreach (string entry in objects)
+		foreach (string entry in SceneLines(name))
 		{
-			int star = entry.IndexOf('*');
-			int copies = star < 0 ? 1 : int.Parse(entry.Substring(star + 1, entry.IndexOf(':') - star - 1));
+			int colon = entry.IndexOf(':');
+			int star = entry.IndexOf('*', 0, colon);
+			int copies = star < 0 ? 1 : int.Parse(entry.Substring(star + 1, colon - star - 1));
 			for (int i = 1; i <= copies; i++)
 			{
-				entries.Add(star < 0 ? entry : entry.Substring(0, star) + i + entry.Substring(entry.IndexOf(':')));
+				entries.Add(star < 0 ? entry : entry.Substring(0, star) + i + entry.Substring(colon));
 			}
 		}
 		Dictionary<string, GameObject> made = new Dictionary<string, GameObject>();
 		List<GameObject> roots = new List<GameObject>();
 		List<GameObject> screens = new List<GameObject>();
+		List<GameObject> hidden = new List<GameObject>();
+		List<KeyValuePair<GameObject, string>> fields = new List<KeyValuePair<GameObject, string>>();
+		string startState = null;
 		float x = 100f;
 		foreach (string entry in entries)
 		{
-			string[] parts = entry.Split(':', ';');
-			string path = parts[0].Trim();
-			GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
-			if (path.Contains("/"))
+			int colon = entry.IndexOf(':');
+			string path = entry.Substring(0, colon).Trim().TrimStart('-');
+			string rest = entry.Substring(colon + 1);
+			int semicolon = rest.IndexOf(';');
+			GameObject go;
+			if (!made.TryGetValue(path, out go))
 			{
-				go.transform.parent = made[path.Substring(0, path.LastIndexOf('/'))].transform;
+				go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+				if (path.Contains("/"))
+				{
+					go.transform.parent = made[path.Substring(0, path.LastIndexOf('/'))].transform;
+				}
+				else
+				{
+					go.SetActive(false);
+					roots.Add(go);
+				}
+				made[path] = go;
 			}
-			else
+			if (entry.StartsWith("-"))
 			{
-				go.SetActive(false);
-				roots.Add(go);
+				hidden.Add(go);
 			}
-			made[path] = go;
-			foreach (string component in parts[1].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+			if (semicolon >= 0)
+			{
+				fields.Add(new KeyValuePair<GameObject, string>(go, rest.Substring(semicolon + 1)));
+			}
+			foreach (string component in (semicolon < 0 ? rest : rest.Substring(0, semicolon)).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
 			{
 				Type type = Type.GetType(component.Trim() + ", Game") ?? typeof(GameObject).Assembly.GetType("UnityEngine." + component.Trim());
 				if (type == null)
@@ -268,10 +175,6 @@ public static class Program
 				{
 					screens.Add(go);
 				}
-				if (c is GUI3DTransitionManager && name != "MainMenu")
-				{
-					((GUI3DTransitionManager)c).StartState = "Hud";
-				}
 				GUI3DInteractiveObject button = c as GUI3DInteractiveObject;
 				if (button != null)
 				{
@@ -279,87 +182,119 @@ public static class Program
 					go.transform.position = new Vector3(x, 100f, 0f);
 					button.ObjectSize = new Vector2(64f, 64f);
 					x += 80f;
-					string transition;
-					if (button is GUI3DButton && Transitions.TryGetValue(go.name, out transition))
-					{
-						((GUI3DButton)button).ExcuteTransition = transition;
-					}
 				}
 			}
 		}
-		foreach (string entry in entries)
+		foreach (KeyValuePair<GameObject, string> pair in fields)
 		{
-			string[] parts = entry.Split(':', ';');
-			if (parts.Length > 2)
+			Wire(pair.Key, pair.Value, made);
+			GUI3DTransitionManager manager = pair.Key.GetComponent<GUI3DTransitionManager>();
+			if (manager != null)
 			{
-				Wire(made[parts[0].Trim()], parts[2], made);
+				startState = manager.StartState;
 			}
 		}
-		foreach (GameObject root in roots)
+		foreach (GameObject asleep in hidden)
 		{
-			root.SetActive(root.name != "Prefabs");
+			asleep.SetActive(false);
 		}
+		roots.RemoveAll(root => root.name == "Prefabs");
+		Host.Wake(roots);
 		foreach (GameObject screen in screens)
 		{
-			if (screen.name != GUI3DManager.Instance.TransitionManager.ActiveGUI)
+			if (screen.name != (startState ?? "Start"))
 			{
 				screen.SetActive(false);
 			}
 		}
 	}
 
-	// "field=Path, field=Path": a field of the object's components that the editor would set, given
-	// the object at Path (as a GameObject, its renderer's material or its component of the field's
-	// type, Transform included; an array gets that of each child of Path). "field=N" gives an
-	// array field N elements with their default values, "field=Name" an enum field its value.
+	// "field=Value, field=Value": a field (or property) of the object's components that the editor
+	// would set. A string takes the value as it is, a number, bool or enum its parsed value, and an
+	// object the object at the path Value (as a GameObject, its renderer's material or its
+	// component of the field's type, Transform included). An array gets that of each child of the
+	// path; "field=N" gives an array N elements with their default values, and "field=a|b|c" an
+	// array of strings, numbers or enums the listed values.
 	private static void Wire(GameObject go, string fields, Dictionary<string, GameObject> made)
 	{
 		foreach (string pair in fields.Split(','))
 		{
-			string[] words = pair.Split('=');
-			string path = words[1].Trim();
+			int equals = pair.IndexOf('=');
+			string name = pair.Substring(0, equals).Trim();
+			string value = pair.Substring(equals + 1).Trim();
 			foreach (Component c in go.GetComponents<Component>())
 			{
-				System.Reflection.FieldInfo field = c.GetType().GetField(words[0].Trim());
-				if (field == null)
+				System.Reflection.FieldInfo field = c.GetType().GetField(name);
+				System.Reflection.PropertyInfo property = field == null ? c.GetType().GetProperty(name) : null;
+				if (field == null && (property == null || !property.CanWrite))
 				{
 					continue;
 				}
-				Type type = field.FieldType;
-				int count;
+				Type type = field != null ? field.FieldType : property.PropertyType;
+				object result;
 				if (type.IsArray)
 				{
+					Type element = type.GetElementType();
 					List<object> items = new List<object>();
-					if (int.TryParse(path, out count))
+					int count;
+					if (int.TryParse(value, out count))
 					{
 						for (int i = 0; i < count; i++)
 						{
-							items.Add(Activator.CreateInstance(type.GetElementType()));
+							items.Add(Activator.CreateInstance(element));
+						}
+					}
+					else if (!made.ContainsKey(value))
+					{
+						foreach (string item in value.Split('|'))
+						{
+							items.Add(Parse(element, item.Trim(), made));
 						}
 					}
 					else
 					{
-						foreach (Transform child in made[path].transform)
+						foreach (Transform child in made[value].transform)
 						{
-							items.Add(type.GetElementType() == typeof(GameObject) ? child.gameObject : (object)child.GetComponent(type.GetElementType()));
+							items.Add(element == typeof(GameObject) ? child.gameObject : (object)child.GetComponent(element));
 						}
 					}
-					Array array = Array.CreateInstance(type.GetElementType(), items.Count);
+					Array array = Array.CreateInstance(element, items.Count);
 					Array.Copy(items.ToArray(), array, items.Count);
-					field.SetValue(c, array);
-				}
-				else if (type.IsEnum)
-				{
-					field.SetValue(c, Enum.Parse(type, path));
+					result = array;
 				}
 				else
 				{
-					GameObject value = made[path];
-					field.SetValue(c, type == typeof(GameObject) ? value : type == typeof(Material) ? value.renderer.material : (object)value.GetComponent(type));
+					result = Parse(type, value, made);
+				}
+				if (field != null)
+				{
+					field.SetValue(c, result);
+				}
+				else
+				{
+					property.SetValue(c, result);
 				}
 				break;
 			}
 		}
+	}
+
+	private static object Parse(Type type, string value, Dictionary<string, GameObject> made)
+	{
+		if (type == typeof(string))
+		{
+			return value;
+		}
+		if (type.IsEnum)
+		{
+			return Enum.Parse(type, value);
+		}
+		if (type.IsPrimitive)
+		{
+			return Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+		}
+		GameObject target = made[value];
+		return type == typeof(GameObject) ? target : type == typeof(Material) ? target.renderer.material : (object)target.GetComponent(type);
 	}
 
 	public static void Tap(string name)

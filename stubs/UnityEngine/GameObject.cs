@@ -12,7 +12,7 @@ namespace UnityEngine
 
 		internal readonly List<Component> m_Components = new List<Component>();
 		private readonly Transform m_Transform;
-		private bool m_Active = true;
+		internal bool m_Active = true;
 		private string m_Tag = "Untagged";
 		internal bool m_KeepOnLoad;
 		internal bool m_Destroying;

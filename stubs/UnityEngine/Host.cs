@@ -81,6 +81,20 @@ namespace UnityEngine
 			HasQuit = false;
 		}
 
+		// Wakes a loaded scene's root objects as Unity does: all of them are active before the first
+		// Awake, which then run object by object in the given order.
+		public static void Wake(System.Collections.Generic.List<GameObject> roots)
+		{
+			foreach (GameObject root in roots)
+			{
+				root.m_Active = true;
+			}
+			foreach (GameObject root in roots)
+			{
+				root.Refresh();
+			}
+		}
+
 		public static void SetKey(KeyCode key, bool down)
 		{
 			Input.SetKey(key, down);
