@@ -118,7 +118,10 @@ public static class Program
 			int copies = star < 0 ? 1 : int.Parse(entry.Substring(star + 1, colon - star - 1));
 			for (int i = 1; i <= copies; i++)
 			{
-				entries.Add(star < 0 ? entry : entry.Substring(0, star) + i + entry.Substring(colon));
+				// A line holding '#' gets the copy's number there ('%': the number less one, an
+				// array index) instead of at the end of the name.
+				string copy = star < 0 ? entry : entry.Contains("#") ? (entry.Substring(0, star) + entry.Substring(colon)).Replace("#", i.ToString()).Replace("%", (i - 1).ToString()) : entry.Substring(0, star) + i + entry.Substring(colon);
+				entries.Add(copy);
 			}
 		}
 		Dictionary<string, GameObject> made = new Dictionary<string, GameObject>();
@@ -220,10 +223,28 @@ public static class Program
 		foreach (string pair in fields.Split(','))
 		{
 			int equals = pair.IndexOf('=');
-			string name = pair.Substring(0, equals).Trim();
+			string[] names = pair.Substring(0, equals).Trim().Split('.');
+			string name = names[names.Length - 1];
 			string value = pair.Substring(equals + 1).Trim();
-			foreach (Component c in go.GetComponents<Component>())
+			foreach (Component component in go.GetComponents<Component>())
 			{
+				if (component.GetType().GetField(names[0]) == null && component.GetType().GetProperty(names[0]) == null)
+				{
+					continue;
+				}
+				// "field.sub=Value": a field of a plain object that a field holds, made if missing as
+				// the editor's serialized classes are ("ghosts.0.characterId": of an array's element).
+				object c = component;
+				for (int i = 0; i < names.Length - 1; i++)
+				{
+					object owner = c;
+					System.Reflection.FieldInfo holder = owner.GetType().GetField(names[i]);
+					c = holder == null ? ((Array)owner).GetValue(int.Parse(names[i])) : holder.GetValue(owner) ?? Activator.CreateInstance(holder.FieldType);
+					if (holder != null)
+					{
+						holder.SetValue(owner, c);
+					}
+				}
 				System.Reflection.FieldInfo field = c.GetType().GetField(name);
 				System.Reflection.PropertyInfo property = field == null ? c.GetType().GetProperty(name) : null;
 				if (field == null && (property == null || !property.CanWrite))
