@@ -1,10 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// A rival of a versus race: an avatar that is not driven by input or physics but follows a
-/// recorded run through its GhostRecordingPlayer. It has the avatar's flags (health, finish time)
-/// and state machine (alive or not) so the race ranks it like the player; it does not collide
-/// and is not drawn.
+/// A rival of a versus race: an avatar made from the scene's ghost original, held at the start
+/// like the player. Without a recording it rides the track as any avatar does (no input); with
+/// one, its GhostRecordingPlayer replays it and the avatar's own steps stand still. Its flags
+/// (finish time) and state (alive or not) rank it like the player.
 /// </summary>
 public class GhostAvatar : Avatar
 {
@@ -29,48 +29,46 @@ public class GhostAvatar : Avatar
 	}
 
 	/// <summary>
-	/// Builds a ghost on a new object, standing at the first recorded position (or at position
-	/// when there is no recording).
+	/// A copy of original standing where the player stands, waiting for the race start.
 	/// </summary>
-	public static GhostAvatar Create(GhostAvatarDescription description, Vector3[] path, Vector3 position)
+	public static GhostAvatar Create(GhostAvatar original, GhostAvatarDescription description, GhostRecordedPosition[] path, Transform start)
 	{
-		GameObject go = new GameObject("Ghost");
-		go.transform.position = position;
-		go.AddComponent<AvatarFlags>();
-		go.AddComponent<AvatarStateMachine>();
-		go.AddComponent<GhostRecordingPlayer>();
-		GhostAvatar ghost = go.AddComponent<GhostAvatar>();
-		ghost.Setup(description, path);
+		GhostAvatar ghost = (GhostAvatar)Object.Instantiate(original);
+		ghost.gameObject.SetActive(true);
+		ghost.description = description;
+		ghost.Initialize();
+		ghost.trans.position = start.position;
+		ghost.trans.rotation = start.rotation;
+		ghost.recordingPlayer = ghost.GetComponent<GhostRecordingPlayer>();
+		ghost.recordingPlayer.Setup(ghost, path);
+		ghost.Reset(true, true);
 		return ghost;
 	}
 
-	private void Setup(GhostAvatarDescription description, Vector3[] path)
+	protected override void OnReset(bool newGame)
 	{
-		this.description = description;
-		this.trans = base.transform;
-		this.flags = GetComponent<AvatarFlags>();
-		this.flags.avatar = this;
-		this.flags.health = 100;
-		this.avatarStateMachine = GetComponent<AvatarStateMachine>();
-		this.avatarStateMachine.InitStateMachine();
-		this.recordingPlayer = GetComponent<GhostRecordingPlayer>();
-		this.recordingPlayer.Setup(this, path);
+		MonoBehaviorSingleton<VersusManager>.Instance.OnAvatarReset(this);
 	}
 
-	/// <summary>
-	/// Starts the playback from the player's distance along the track.
-	/// </summary>
-	public void StartGhostRace(float startDistance)
+	public void StartGhostRace()
 	{
-		this.recordingPlayer.StartPlayback(startDistance);
+		StartRace();
+		this.recordingPlayer.StartPlayback();
 	}
 
-	// The recording moves the ghost: the avatar's input, state and physics steps do not run.
 	private new void Update()
 	{
+		if (!this.recordingPlayer.HasRecording)
+		{
+			base.Update();
+		}
 	}
 
 	private new void FixedUpdate()
 	{
+		if (!this.recordingPlayer.HasRecording)
+		{
+			base.FixedUpdate();
+		}
 	}
 }

@@ -2,19 +2,20 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Records the player's run for a versus match: the player's position once every SampleInterval
-/// seconds of race time, from the race start until the end line. Sample i is at i * SampleInterval
-/// seconds, so a GhostRecordingPlayer can play the list back.
+/// Records the player's run for a versus match: once every SampleInterval seconds of race time,
+/// from the race start until the end line (that last sample marked EndRaceHit), the player's
+/// place on the track (chunk, normalised distance along it, offset and rotation in the track's
+/// frame there) and whether the player is dead or past the end line. A GhostRecordingPlayer plays the list back.
 /// </summary>
 public class GhostRecorder : MonoBehaviorSingleton<GhostRecorder>
 {
 	public const float SampleInterval = 0.1f;
 
-	private List<Vector3> recordedPositions = new List<Vector3>();
+	private List<GhostRecordedPosition> recordedPositions = new List<GhostRecordedPosition>();
 
 	private bool recording;
 
-	public List<Vector3> RecordedPositions
+	public List<GhostRecordedPosition> RecordedPositions
 	{
 		get
 		{
@@ -40,14 +41,40 @@ public class GhostRecorder : MonoBehaviorSingleton<GhostRecorder>
 			return;
 		}
 		PlayerAvatar avatar = CharHelper.GetAvatar();
+		TrackChunkHitInfo below = avatar.physics.lastChunkBelowHitInfo;
+		if (below.chunk == null)
+		{
+			return;
+		}
 		if (avatar.flags.versusEndHit)
 		{
 			this.recording = false;
-			return;
 		}
-		while (GameLogic.RaceTime >= this.recordedPositions.Count * SampleInterval)
+		if (avatar.flags.versusEndHit || GameLogic.RaceTime >= this.recordedPositions.Count * SampleInterval)
 		{
-			this.recordedPositions.Add(avatar.transform.position);
+			Quaternion frame = Quaternion.Inverse(Quaternion.LookRotation(below.waypoint.forward, below.waypoint.normal));
+			GhostRecordedPosition position = new GhostRecordedPosition();
+			position.time = avatar.flags.versusEndHit ? avatar.flags.versusEndHitRaceTimeMs / 1000f : GameLogic.RaceTime;
+			position.chunkNumber = below.chunk.id;
+			position.trackDistanceNormalized = (below.pathDistanceAbsolute - below.chunk.absoluteDistance) / below.chunk.Length();
+			position.trackPositionOffset = frame * (avatar.trans.position - below.waypoint.position);
+			position.localRotation = frame * avatar.trans.rotation;
+			position.animationFlags = AnimationFlags(avatar);
+			this.recordedPositions.Add(position);
 		}
+	}
+
+	private static GhostRecorderAnimationFlags AnimationFlags(PlayerAvatar avatar)
+	{
+		GhostRecorderAnimationFlags flags = GhostRecorderAnimationFlags.Idle;
+		if (!avatar.Alive)
+		{
+			flags |= GhostRecorderAnimationFlags.Dead;
+		}
+		if (avatar.flags.versusEndHit)
+		{
+			flags |= GhostRecorderAnimationFlags.EndRaceHit;
+		}
+		return flags;
 	}
 }

@@ -2,9 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// Plays a run recorded by GhostRecorder back on a ghost: at each race time it places the ghost
-/// between the two samples around that time. The distance along the track is the distance the
-/// player had at the race start plus the length of the path run so far. Once past the last sample
-/// the ghost stands at the end and its finish time is set.
+/// between the two samples around that time, on the chunks of the same number of this race's
+/// track (laid from the same seed). A ghost without a recording rides by itself, and its distance
+/// is the one its physics finds under it.
 /// </summary>
 public class GhostRecordingPlayer : MonoBehaviour
 {
@@ -12,70 +12,80 @@ public class GhostRecordingPlayer : MonoBehaviour
 
 	private GhostAvatar ghost;
 
-	private Vector3[] path;
+	private GhostRecordedPosition[] path;
 
-	private float[] pathDistances;
-
-	private float startDistance;
+	private int index;
 
 	private bool playing;
 
-	public void Setup(GhostAvatar ghost, Vector3[] path)
+	public bool HasRecording
 	{
-		this.ghost = ghost;
-		this.path = path;
-		this.playing = false;
-		if (path == null)
+		get
 		{
-			return;
-		}
-		this.pathDistances = new float[path.Length];
-		for (int i = 1; i < path.Length; i++)
-		{
-			this.pathDistances[i] = this.pathDistances[i - 1] + Vector3.Distance(path[i - 1], path[i]);
-		}
-		if (path.Length > 0)
-		{
-			base.transform.position = path[0];
+			return this.path != null && this.path.Length > 0;
 		}
 	}
 
-	/// <summary>
-	/// Starts once; a second call during the same race changes nothing.
-	/// </summary>
-	public void StartPlayback(float startDistance)
+	public void Setup(GhostAvatar ghost, GhostRecordedPosition[] path)
 	{
-		if (this.playing)
-		{
-			return;
-		}
+		this.ghost = ghost;
+		this.path = path;
+		this.index = 0;
+		this.playing = false;
+	}
+
+	public void StartPlayback()
+	{
 		this.playing = true;
-		this.startDistance = startDistance;
-		this.travelledDistanceAbsolute = startDistance;
 	}
 
 	public void Update()
 	{
-		if (!this.playing || this.path == null || this.path.Length == 0)
+		if (!this.HasRecording)
+		{
+			this.travelledDistanceAbsolute = this.ghost.physics.lastChunkBelowHitInfo.pathDistanceAbsolute;
+			return;
+		}
+		if (!this.playing || !this.ghost.Alive)
 		{
 			return;
 		}
-		float sample = GameLogic.RaceTime / GhostRecorder.SampleInterval;
-		int last = this.path.Length - 1;
-		if (sample >= last)
+		while (this.index + 1 < this.path.Length && this.path[this.index + 1].time <= GameLogic.RaceTime)
 		{
-			base.transform.position = this.path[last];
-			this.travelledDistanceAbsolute = this.startDistance + this.pathDistances[last];
-			if (!this.ghost.flags.versusEndHit)
-			{
-				this.ghost.flags.versusEndHit = true;
-				this.ghost.flags.versusEndHitRaceTimeMs = (int)(last * GhostRecorder.SampleInterval * 1000f);
-			}
-			return;
+			this.index++;
 		}
-		int index = (int)sample;
-		float t = sample - index;
-		base.transform.position = Vector3.Lerp(this.path[index], this.path[index + 1], t);
-		this.travelledDistanceAbsolute = this.startDistance + Mathf.Lerp(this.pathDistances[index], this.pathDistances[index + 1], t);
+		GhostRecordedPosition a = this.path[this.index];
+		GhostRecordedPosition b = this.path[Mathf.Min(this.index + 1, this.path.Length - 1)];
+		float t = b.time > a.time ? Mathf.Clamp01((GameLogic.RaceTime - a.time) / (b.time - a.time)) : 1f;
+		TrackPath track = MonoBehaviorSingleton<TrackManager>.Instance.CurrentPath;
+		this.travelledDistanceAbsolute = Mathf.Lerp(track.GetTrackDistanceUpToChunk(a.chunkNumber, a.trackDistanceNormalized), track.GetTrackDistanceUpToChunk(b.chunkNumber, b.trackDistanceNormalized), t);
+		TrackChunkBehavior chunkA = track.GetChunkBehavior(a.chunkNumber);
+		TrackChunkBehavior chunkB = track.GetChunkBehavior(b.chunkNumber);
+		if (chunkA != null && chunkB != null)
+		{
+			Quaternion rotationA;
+			Quaternion rotationB;
+			Vector3 positionA = Place(chunkA.chunk, a, out rotationA);
+			Vector3 positionB = Place(chunkB.chunk, b, out rotationB);
+			this.ghost.trans.position = Vector3.Lerp(positionA, positionB, t);
+			this.ghost.trans.rotation = t < 1f ? rotationA : rotationB;
+		}
+		GhostRecorderAnimationFlags reached = t < 1f ? a.animationFlags : b.animationFlags;
+		if ((reached & GhostRecorderAnimationFlags.Dead) != 0)
+		{
+			this.ghost.Kill(0);
+		}
+		else if ((reached & GhostRecorderAnimationFlags.EndRaceHit) != 0)
+		{
+			this.ghost.flags.VersusEndHit();
+		}
+	}
+
+	private static Vector3 Place(TrackChunk chunk, GhostRecordedPosition sample, out Quaternion rotation)
+	{
+		TrackWaypoint waypoint = chunk.CalculateHitInfo(sample.trackDistanceNormalized * chunk.Length()).waypoint;
+		Quaternion frame = Quaternion.LookRotation(waypoint.forward, waypoint.normal);
+		rotation = frame * sample.localRotation;
+		return waypoint.position + frame * sample.trackPositionOffset;
 	}
 }

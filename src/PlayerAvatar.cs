@@ -127,6 +127,11 @@ public class PlayerAvatar : Avatar
 		{
 			magnet.Reset();
 		}
+		if (GameModeManager.IsAnyVersusMode())
+		{
+			// A race holds the player until the countdown ends.
+			MonoBehaviorSingleton<VersusManager>.Instance.OnAvatarReset(this);
+		}
 	}
 
 	protected override void OnKilled()

@@ -29,7 +29,7 @@ public class VersusMatchData
 
 	private GhostAvatarDescription senderDescription;
 
-	private Vector3[] senderPath;
+	private GhostRecordedPosition[] senderPath;
 
 	public GhostAvatarDescription GetSenderDescription()
 	{
@@ -42,14 +42,14 @@ public class VersusMatchData
 	}
 
 	/// <summary>
-	/// The sender's positions, one every GhostRecorder.SampleInterval seconds of race time.
+	/// The sender's recorded run (GhostRecorder), in race time order.
 	/// </summary>
-	public Vector3[] GetSenderPath()
+	public GhostRecordedPosition[] GetSenderPath()
 	{
 		return this.senderPath;
 	}
 
-	public void SetSenderPath(Vector3[] path)
+	public void SetSenderPath(GhostRecordedPosition[] path)
 	{
 		this.senderPath = path;
 	}

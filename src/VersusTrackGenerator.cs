@@ -1,13 +1,26 @@
+using UnityEngine;
+
 /// <summary>
-/// The track of a versus race: laid like any track, with the start and end flags of the race at
-/// fixed distances along it.
+/// The track of a versus race, laid from the race's VersusTrackData: after the start straight the
+/// start chunk (the first of chunksIds), then chunks of the other ids in an order drawn from the
+/// track's seed, so every race of that track is laid alike (a recorded ghost replays on the same
+/// chunks). Segments are set on the component, each named by its id; an id with no segment gets
+/// the default one. The race starts at the player's start and its end line is the level's length
+/// along the track: an avatar that passes it (a ghost by its ridden or replayed distance) has hit
+/// the end. The track is laid ahead of a leading ghost too.
 /// </summary>
 public class VersusTrackGenerator : TrackGenerator
 {
 	private static VersusTrackGenerator instance;
 
-	public float startFlagPosition = 50f;
-	public float endFlagPosition = 3000f;
+	public float startFlagPosition;
+	public float endFlagPosition;
+
+	private System.Random random;
+
+	private string[] chunksIds;
+
+	private int laidChunks;
 
 	public static VersusTrackGenerator Instance
 	{
@@ -27,5 +40,62 @@ public class VersusTrackGenerator : TrackGenerator
 	private void Awake()
 	{
 		instance = this;
+	}
+
+	public override void ResetGenerator()
+	{
+		base.ResetGenerator();
+		VersusData versus = LevelStartPreferences.VersusData;
+		VersusTrackData track = versus != null && versus.track != null ? versus.track : new VersusTrackData();
+		this.random = new System.Random(track.seed);
+		this.chunksIds = track.chunksIds;
+		this.laidChunks = 0;
+		this.startFlagPosition = MonoBehaviorSingleton<TrackManager>.Instance.playerStartDistance;
+		LevelDataInfo level = LevelsDataManager.Instance.GetLevelDataById(LevelStartPreferences.CurrentLevelSelect);
+		if (level != null)
+		{
+			this.endFlagPosition = level.Length;
+		}
+	}
+
+	protected override Segment PickSegment()
+	{
+		string id = this.laidChunks == 0 ? this.chunksIds[0] : this.chunksIds[2 + this.random.Next(this.chunksIds.Length - 2)];
+		this.laidChunks++;
+		foreach (Segment segment in this.segments)
+		{
+			if (segment.id == id)
+			{
+				return segment;
+			}
+		}
+		return this.segments[0];
+	}
+
+	private void Update()
+	{
+		TrackPath track = MonoBehaviorSingleton<TrackManager>.Instance.CurrentPath;
+		if (!MonoBehaviorSingleton<VersusManager>.Instance.IsVersusActive || !CharHelper.Available || track == null || track.Generator != this)
+		{
+			return;
+		}
+		PlayerAvatar player = CharHelper.GetAvatar();
+		if (player.Alive && player.physics.lastChunkBelowHitInfo.pathDistanceAbsolute >= this.endFlagPosition)
+		{
+			player.flags.VersusEndHit();
+		}
+		foreach (GhostAvatar ghost in MonoBehaviorSingleton<GhostManager>.Instance.GetGhosts())
+		{
+			// The track is laid ahead of a ghost that leads as it is ahead of the player.
+			while (track.GetLastChunk().absoluteDistance + track.GetLastChunk().Length() - ghost.ghostRecordingPlayer.travelledDistanceAbsolute < MonoBehaviorSingleton<TrackManager>.Instance.aheadDistance)
+			{
+				track.AddChunk();
+			}
+			if (ghost.Alive && !ghost.flags.versusEndHit && ghost.ghostRecordingPlayer.travelledDistanceAbsolute >= this.endFlagPosition)
+			{
+				ghost.flags.VersusEndHit();
+				ghost.avatarStateMachine.SwitchTo(ActionCode.VERSUS_FINISHED);
+			}
+		}
 	}
 }

@@ -342,6 +342,25 @@ public static class Program
 		{
 			PlayerAvatar avatar = CharHelper.GetAvatar();
 			Console.WriteLine("[start] player " + avatar.avatarStateMachine.GetCurrentState() + " at " + avatar.trans.position + ", " + (int)avatar.flags.travelledDistance + " m, score " + avatar.flags.score + ", skullies " + avatar.flags.collectedCoins + ", lives " + avatar.inventory.GetLives());
+			if (MonoBehaviorSingleton<VersusManager>.IsAvailable() && VersusManager.Instance.IsVersusActive)
+			{
+				// A race: its clock, and where the player and the ghosts are on the track.
+				string race = "[start] race " + GameLogic.RaceTime.ToString("0.00") + " s, end line at " + (int)VersusTrackGenerator.Instance.EndFlagPosition + " m, player at " + (int)avatar.physics.lastChunkBelowHitInfo.pathDistanceAbsolute + " m";
+				foreach (GhostAvatar ghost in GhostManager.Instance.GetGhosts())
+				{
+					race += ", ghost " + ghost.ghostDescription.characterId + " " + ghost.avatarStateMachine.GetCurrentState() + " at " + (int)ghost.ghostRecordingPlayer.travelledDistanceAbsolute + " m";
+				}
+				Console.WriteLine(race);
+			}
+		}
+		// The texts that the current screen shows.
+		GameObject screen = GameObject.Find("GUI/" + state);
+		foreach (GUI3DText text in screen != null ? screen.GetComponentsInChildren<GUI3DText>() : new GUI3DText[0])
+		{
+			if (!string.IsNullOrEmpty(text.Text))
+			{
+				Console.WriteLine("[start] " + text.transform.parent.name + "/" + text.name + ": " + text.Text);
+			}
 		}
 	}
 }
