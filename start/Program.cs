@@ -359,7 +359,12 @@ public static class Program
 		{
 			if (!string.IsNullOrEmpty(text.Text))
 			{
-				Console.WriteLine("[start] " + text.transform.parent.name + "/" + text.name + ": " + text.Text);
+				string label = text.name;
+				for (Transform parent = text.transform.parent; parent != screen.transform; parent = parent.parent)
+				{
+					label = parent.name + "/" + label;
+				}
+				Console.WriteLine("[start] " + label + ": " + text.Text);
 			}
 		}
 	}
