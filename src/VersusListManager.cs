@@ -3,8 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// The versus races the game offers. Single-player stages are the levels of the versus levels
-/// table (LevelsDataManager), one stage per level in the table's order, with no ghost rivals,
-/// requirement or versus reward of their own (a level pays through its stars). Multiplayer races
+/// table (LevelsDataManager), one stage per level in the table's order, with no requirement; their
+/// ghost rivals and rewards are those of the map's race data (VersuslevelSelect, set in the
+/// editor), the data every level race of the map starts with. Multiplayer races
 /// are set on the component (none by default). The match lists come from VersusMatchListDataCache.
 /// </summary>
 public class VersusListManager : MonoBehaviorSingleton<VersusListManager>
@@ -91,9 +92,10 @@ public class VersusListManager : MonoBehaviorSingleton<VersusListManager>
 			stage.track.weatherLevel = level.WeatherLevel;
 			stage.track.vehicle = VehicleType.None;
 			stage.requirements = new VersusRequirementsData();
-			stage.reward1 = NoReward();
-			stage.reward2 = NoReward();
-			stage.ghosts = new GhostAvatarDescription[0];
+			VersusSinglePlayerData map = VersuslevelSelect.CurrentVersusData_;
+			stage.reward1 = map != null ? map.reward1 : NoReward();
+			stage.reward2 = map != null ? map.reward2 : NoReward();
+			stage.ghosts = map != null ? map.ghosts : new GhostAvatarDescription[0];
 			stages.Add(stage);
 		}
 		return stages.ToArray();
