@@ -353,14 +353,21 @@ public static class Program
 				Console.WriteLine(race);
 			}
 		}
-		// The texts that the current screen shows.
+		// The texts that the current screen and popup show.
 		GameObject screen = GameObject.Find("GUI/" + state);
-		foreach (GUI3DText text in screen != null ? screen.GetComponentsInChildren<GUI3DText>() : new GUI3DText[0])
+		List<GUI3DText> texts = new List<GUI3DText>(screen != null ? screen.GetComponentsInChildren<GUI3DText>() : new GUI3DText[0]);
+		if (GUI3DPopupManager.Instance != null && GUI3DPopupManager.Instance.CurrentPopup != null)
+		{
+			Console.WriteLine("[start] popup " + GUI3DPopupManager.Instance.CurrentPopupName());
+			screen = GUI3DPopupManager.Instance.CurrentPopup.gameObject;
+			texts.AddRange(screen.GetComponentsInChildren<GUI3DText>());
+		}
+		foreach (GUI3DText text in texts)
 		{
 			if (!string.IsNullOrEmpty(text.Text))
 			{
 				string label = text.name;
-				for (Transform parent = text.transform.parent; parent != screen.transform; parent = parent.parent)
+				for (Transform parent = text.transform.parent; parent.parent != null && parent.parent.parent != null; parent = parent.parent)
 				{
 					label = parent.name + "/" + label;
 				}
