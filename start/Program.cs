@@ -342,7 +342,11 @@ public static class Program
 		{
 			PlayerAvatar avatar = CharHelper.GetAvatar();
 			Console.WriteLine("[start] player " + avatar.avatarStateMachine.GetCurrentState() + " at " + avatar.trans.position + ", " + (int)avatar.flags.travelledDistance + " m, score " + avatar.flags.score + ", skullies " + avatar.flags.collectedCoins + ", lives " + avatar.inventory.GetLives());
-			if (MonoBehaviorSingleton<VersusManager>.IsAvailable() && VersusManager.Instance.IsVersusActive)
+			if (GameModeManager.GetMode() == GameMode.Normal)
+			{
+				Console.WriteLine("[start] run " + LevelStartPreferences.Location + ", " + MonoBehaviorSingleton<DifficultyParameters>.Instance.CurrentDifficulty);
+			}
+			else if (MonoBehaviorSingleton<VersusManager>.IsAvailable() && VersusManager.Instance.IsVersusActive)
 			{
 				// A race: its clock, and where the player and the ghosts are on the track.
 				string race = "[start] race " + GameLogic.RaceTime.ToString("0.00") + " s, end line at " + (int)VersusTrackGenerator.Instance.EndFlagPosition + " m, player at " + (int)avatar.physics.lastChunkBelowHitInfo.pathDistanceAbsolute + " m";
