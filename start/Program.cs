@@ -327,6 +327,10 @@ public static class Program
 			Console.WriteLine("[start] no interface object " + name);
 			return;
 		}
+		if (!target.enabled)
+		{
+			Console.WriteLine("[start] " + name + " is disabled");
+		}
 		Vector3 position = target.RealPosition();
 		Host.SetMouse(position, true);
 		Host.Step();
