@@ -18,7 +18,7 @@ public static class Program
 {
 	// Each scene is the folder of its name under Scenes/, its files read in name order: objects as
 	// "Name: Component, Component" lines; "Parent/Name" puts an object under another, "Name*N"
-	// makes N alike (Name1 to NameN), and "; field=Value, ..." sets the fields that the editor
+	// makes N alike (Name1 to NameN; in a line holding '#', the copy's number goes there), and "; field=Value, ..." sets the fields that the editor
 	// would set (see Wire). A line that names an object already made adds to it; "use Folder"
 	// reads another folder's files there (Run: what every run has); '#' starts a comment. Only the
 	// objects that hold the scene's logic: no art, no layout. As in a loaded scene, the root objects
