@@ -11,7 +11,7 @@ public class ExitGame : MonoBehaviour {
         {
             if (Input.GetKeyDown(KeyCode.Escape) )
             {
-                GUI3DPopupManager.Instance.ShowPopup("ExitGame", OnExit);
+
             }
 
         }
@@ -22,7 +22,6 @@ public class ExitGame : MonoBehaviour {
     {
         if (res == GUI3DPopupManager.PopupResult.Yes)
         {
-            Application.Quit();
         }
 	}
 }

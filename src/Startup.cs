@@ -14,10 +14,5 @@ public class Startup : MonoBehaviour
         ConfigParams.Instance.LoadSettings();
         PlayerAccount.GameData.Load();
     }
-
-    private void Start()
-    {
-        Loader.LoadLevel(Loader.GetMainMenuLevelName());
-    }
 		
 }

@@ -7,7 +7,8 @@
 //   key NAME [S]  press a key (a UnityEngine.KeyCode name, e.g. Escape) and release it at once or
 //                 after S seconds; in a run: arrows steer, X jumps, Z brakes, Space swipes
 //   tap NAME      press and release the mouse at the named interface object's position
-//   state         print the loaded scene, the interface's current state and where the player is
+//   state         print the loaded scene, the interface's current state, the popup showing and
+//                 where the player is
 //   quit          leave the game
 // At the end of the input the game quits.
 using System;
@@ -316,7 +317,8 @@ public static class Program
 	private static void PrintState()
 	{
 		string state = GUI3DManager.IsAvailable() ? GUI3DManager.Instance.TransitionManager.CurrentState : "-";
-		Console.WriteLine("[start] scene " + Application.loadedLevelName + ", state " + state);
+		string popup = GUI3DPopupManager.Instance != null ? GUI3DPopupManager.Instance.CurrentPopupName() : null;
+		Console.WriteLine("[start] scene " + Application.loadedLevelName + ", state " + state + (popup != null ? ", popup " + popup : ""));
 		if (MonoBehaviorSingleton<CharHelper>.IsAvailable() && CharHelper.GetAvatar() != null)
 		{
 			PlayerAvatar avatar = CharHelper.GetAvatar();

@@ -10,6 +10,9 @@ public class InterfaceTests : Scene
 		Program.BuildScene("Startup");
 		Host.Run(30);
 		Assert.False(ConfigParams.Instance.UseGore());
+		Assert.NotEqual("MainMenu", Application.loadedLevelName);
+		// The loader waits for the quality plugin (no reply here: its timeout), then the splash.
+		Host.Run((int)((LoadScene.QUALITY_PLUGIN_TIMEOUT + 2.5f) * 60f));
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Equal("MainMenu", State);
 	}
@@ -56,23 +59,17 @@ public class InterfaceTests : Scene
 	public void TheExitPopupHandsItsResultToItsHandler()
 	{
 		Load("MainMenu");
-		PressEscape();
-		Assert.Equal("ExitGame", GUI3DPopupManager.Instance.CurrentPopupName());
+		MainMenuQuit quit = GameObject.Find("MainMenu").GetComponent<MainMenuQuit>();
+		GUI3DPopupManager.Instance.ShowPopup("ExitGame", "?", "?", quit.OnClose);
+		Host.Step();
 		Tap("No");
 		Assert.Null(GUI3DPopupManager.Instance.CurrentPopup);
 		Assert.False(Host.HasQuit);
 
-		PressEscape();
+		GUI3DPopupManager.Instance.ShowPopup("ExitGame", "?", "?", quit.OnClose);
+		Host.Step();
 		Tap("Yes");
 		Assert.True(Host.HasQuit);
-	}
-
-	private static void PressEscape()
-	{
-		Host.SetKey(KeyCode.Escape, true);
-		Host.Step();
-		Host.SetKey(KeyCode.Escape, false);
-		Host.Run(10);
 	}
 
 	[Fact]

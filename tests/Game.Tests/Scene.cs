@@ -17,6 +17,8 @@ public abstract class Scene
 		Host.Reset(true);
 		Host.SceneBuilder = Program.BuildScene;
 		PlayerAccount.GameData = new FF_GameData();
+		// Today's daily sign-in is taken: the main menu stays (MainMenuQuit opens LogIn_New otherwise).
+		PlayerPrefs.SetInt("SignInTimeLast", System.DateTime.Now.DayOfYear);
 	}
 
 	/// <summary>
