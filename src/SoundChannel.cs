@@ -43,6 +43,19 @@ public class SoundChannel
 	public bool Paused { get; set; }
 
 	/// <summary>
+	/// What is heard: the fade times the music volume for music, the effects volume for any other
+	/// sound (0: silent).
+	/// </summary>
+	public float Volume
+	{
+		get
+		{
+			SoundManager manager = MonoBehaviorSingleton<SoundManager>.Instance;
+			return this.fade * (this.prop.type == SndType.SND_MUSIC ? manager.MusicVolume : manager.FxVolume);
+		}
+	}
+
+	/// <summary>
 	/// Lowers the volume to nothing over the given seconds, then stops.
 	/// </summary>
 	public void FadeOut(float seconds)

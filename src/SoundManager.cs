@@ -7,22 +7,19 @@ using UnityEngine;
 /// enum picks the list (SndIdInGame plays from SoundListInGame, SndIdMenu from SoundListMenu) and
 /// the value the entry. The stand-in has no audio device: each played sound is a SoundChannel
 /// that keeps its state until it ends. The music and effects volumes (1 on, 0 off) are settings
-/// kept in PlayerPrefs.
+/// kept in PlayerPrefs; a channel plays at the volume of its kind (music or effects).
 /// </summary>
 public class SoundManager : MonoBehaviorSingleton<SoundManager>
 {
 	private readonly List<SoundChannel> channels = new List<SoundChannel>();
 
-	private int musicVolume = 1;
-
-	private int fxVolume = 1;
-
+	// The volumes are read from PlayerPrefs when asked, so that they are right before this
+	// object's Awake too (the settings boxes read them in theirs).
 	public int MusicVolume
 	{
-		get { return this.musicVolume; }
+		get { return PlayerPrefsWrapper.GetInt("MusicVolume", 1); }
 		set
 		{
-			this.musicVolume = value;
 			PlayerPrefsWrapper.SetInt("MusicVolume", value);
 			PlayerPrefsWrapper.Save();
 		}
@@ -30,19 +27,12 @@ public class SoundManager : MonoBehaviorSingleton<SoundManager>
 
 	public int FxVolume
 	{
-		get { return this.fxVolume; }
+		get { return PlayerPrefsWrapper.GetInt("FxVolume", 1); }
 		set
 		{
-			this.fxVolume = value;
 			PlayerPrefsWrapper.SetInt("FxVolume", value);
 			PlayerPrefsWrapper.Save();
 		}
-	}
-
-	protected override void Initialize()
-	{
-		this.musicVolume = PlayerPrefsWrapper.GetInt("MusicVolume", 1);
-		this.fxVolume = PlayerPrefsWrapper.GetInt("FxVolume", 1);
 	}
 
 	/// <summary>
@@ -62,7 +52,9 @@ public class SoundManager : MonoBehaviorSingleton<SoundManager>
 			return null;
 		}
 		segment = (segment + 1) % music.Count;
-		return this.Play(list, music[segment]);
+		SoundChannel channel = this.Play(list, music[segment]);
+		Debug.Log("SoundManager: music " + listName + " " + music[segment].id + ", volume " + channel.Volume);
+		return channel;
 	}
 
 	/// <summary>

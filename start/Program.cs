@@ -7,8 +7,8 @@
 //   key NAME [S]  press a key (a UnityEngine.KeyCode name, e.g. Escape) and release it at once or
 //                 after S seconds; in a run: arrows steer, X jumps, Z brakes, Space swipes
 //   tap NAME      press and release the mouse at the named interface object's position
-//   state         print the loaded scene, the interface's current state, the popup showing and
-//                 where the player is
+//   state         print the loaded scene, the interface's current state, the popup showing, the
+//                 saved game's cash and high score, and where the player is
 //   quit          leave the game
 // At the end of the input the game quits.
 using System;
@@ -319,6 +319,11 @@ public static class Program
 		string state = GUI3DManager.IsAvailable() ? GUI3DManager.Instance.TransitionManager.CurrentState : "-";
 		string popup = GUI3DPopupManager.Instance != null ? GUI3DPopupManager.Instance.CurrentPopupName() : null;
 		Console.WriteLine("[start] scene " + Application.loadedLevelName + ", state " + state + (popup != null ? ", popup " + popup : ""));
+		GameData data = GameDataBase<GameData>.Instance;
+		if (data != null)
+		{
+			Console.WriteLine("[start] saved game: skullies " + data.PlayerSoftCash + ", bucks " + data.PlayerHardCash + ", high score " + data.GetHighscore());
+		}
 		if (MonoBehaviorSingleton<CharHelper>.IsAvailable() && CharHelper.GetAvatar() != null)
 		{
 			PlayerAvatar avatar = CharHelper.GetAvatar();

@@ -21,4 +21,22 @@ public class MainMenuTests : Scene
 		Assert.False(GUI3DPopupManager.Instance.HasQueuedPopUps());
 		Assert.False(Host.HasQuit);
 	}
+
+	[Fact]
+	public void SettingsAreSavedWhenTheScreenClosesMusicOffIsSilentAndResetsTakeTheCash()
+	{
+		Load("MainMenu");
+		GameDataBase<GameData>.Instance.PlayerSoftCash = 500;
+		Go("GoSettings");
+		Tap("GoreCheckbox");
+		Tap("MusicCheckbox");
+		Tap("QualityHigh");
+		Tap("ResetSkulliesButton");
+		Go("Back");
+		Assert.Equal(0, PlayerPrefs.GetInt("Gore", 1));
+		Assert.Equal((int)ConfigParams.Quality.HIGH, PlayerPrefs.GetInt("Quality", 0));
+		Assert.Equal(0, GameDataBase<GameData>.Instance.PlayerSoftCash);
+		int segment = -1;
+		Assert.Equal(0f, SoundManager.Instance.PlayNextMusic("SoundListMenu", ref segment).Volume);
+	}
 }
