@@ -39,4 +39,16 @@ public class MainMenuTests : Scene
 		int segment = -1;
 		Assert.Equal(0f, SoundManager.Instance.PlayNextMusic("SoundListMenu", ref segment).Volume);
 	}
+
+	[Fact]
+	public void TheMainMenusCloudSyncEndsInItsErrorAndTheLocalSaveGoesOn()
+	{
+		Load("MainMenu");
+		GameDataBase<GameData>.Instance.PlayerSoftCash = 321;
+		bool? synced = null;
+		GD_SyncManager.Instance.SyncEvent += res => synced = res;
+		GD_SyncManager.Instance.SendMessage("OnApplicationPause", false);
+		Assert.False(synced);
+		Assert.Equal(321, GameDataBase<GameData>.Instance.PlayerSoftCash);
+	}
 }
