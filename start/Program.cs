@@ -7,6 +7,7 @@
 //   key NAME [S]  press a key (a UnityEngine.KeyCode name, e.g. Escape) and release it at once or
 //                 after S seconds; in a run: arrows steer, X jumps, Z brakes, Space swipes
 //   tap NAME      press and release the mouse at the named interface object's position
+//   text NAME     print the texts shown in the named interface object and under it
 //   state         print the loaded scene, the interface's current state, the popup showing, the
 //                 saved game's cash and high score, and where the player is
 //   quit          leave the game
@@ -89,11 +90,28 @@ public static class Program
 			case "state":
 				PrintState();
 				break;
+			case "text":
+				// One line for the texts under each object (a list's row, a popup).
+				GameObject shown = GameObject.Find(arg);
+				string row = null;
+				Transform rowParent = null;
+				foreach (GUI3DText text in shown != null ? shown.GetComponentsInChildren<GUI3DText>() : new GUI3DText[0])
+				{
+					if (row != null && text.transform.parent != rowParent)
+					{
+						Console.WriteLine(row);
+						row = null;
+					}
+					rowParent = text.transform.parent;
+					row = (row ?? "[start] " + (text.gameObject == shown ? arg : rowParent.name) + ":") + " " + text.name + "=" + text.Text;
+				}
+				Console.WriteLine(row ?? "[start] no texts in " + arg);
+				break;
 			case "quit":
 				Host.Quit();
 				break;
 			default:
-				Console.WriteLine("? wait S | key NAME [S] | tap NAME | state | quit");
+				Console.WriteLine("? wait S | key NAME [S] | tap NAME | text NAME | state | quit");
 				break;
 			}
 		}

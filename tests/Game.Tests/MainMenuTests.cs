@@ -51,4 +51,20 @@ public class MainMenuTests : Scene
 		Assert.False(synced);
 		Assert.Equal(321, GameDataBase<GameData>.Instance.PlayerSoftCash);
 	}
+
+	[Fact]
+	public void LeaderboardsOfflineShowTheErrorAndTheRankingPagesThroughItsButtons()
+	{
+		Load("MainMenu");
+		Tap("LeaderboardsButton");
+		Assert.Equal("Error", GUI3DPopupManager.Instance.CurrentPopupName());
+		Tap("Yes");
+		Tap("RankingButton");
+		Assert.Equal("Leaderboard", State);
+		LeaderboardGUI leaderboard = LeaderboardGUI.Instance;
+		Assert.Equal(4, leaderboard.pageSlider.PagesCount);
+		Assert.False(leaderboard.retryButton.IsVisible());
+		Tap("NextPageButton");
+		Assert.Equal(1, leaderboard.pageSlider.CurrentPage);
+	}
 }
