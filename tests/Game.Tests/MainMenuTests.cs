@@ -67,4 +67,20 @@ public class MainMenuTests : Scene
 		Tap("NextPageButton");
 		Assert.Equal(1, leaderboard.pageSlider.CurrentPage);
 	}
+
+	[Fact]
+	public void SignInFromTheSettingsFailsCleanlyAndItsBoxesAreSavedOff()
+	{
+		Load("MainMenu");
+		Go("GoSettings");
+		Tap("LoginSocialCheckbox");
+		Assert.Equal("Error", GUI3DPopupManager.Instance.CurrentPopupName());
+		Assert.False(GameObject.Find("LoginSocialCheckbox").GetComponent<GUI3DCheckbox>().Checked);
+		Tap("Yes");
+		Tap("ICloudCheckbox");
+		Assert.False(GameObject.Find("ICloudCheckbox").GetComponent<GUI3DCheckbox>().Checked);
+		Go("Back");
+		Assert.Equal("MainMenu", State);
+		Assert.Equal(0, PlayerPrefs.GetInt("UseCloud", 1));
+	}
 }
