@@ -83,4 +83,36 @@ public class MainMenuTests : Scene
 		Assert.Equal("MainMenu", State);
 		Assert.Equal(0, PlayerPrefs.GetInt("UseCloud", 1));
 	}
+
+	[Fact]
+	public void HelpShowsAboutAndTheCreditsSceneLeadsBackToTheMainMenu()
+	{
+		Load("MainMenu");
+		Tap("HelpButton");
+		Assert.Equal("About", GUI3DPopupManager.Instance.CurrentPopupName());
+		Tap("Yes");
+		Tap("LoadCreditsButton");
+		Host.Run(60);
+		Assert.Equal("Credits", Application.loadedLevelName);
+		Tap("BackButton");
+		Host.Run(60);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Equal("MainMenu", State);
+	}
+
+	[Fact]
+	public void TheRateUsIncentiveShowsItsPopupAndCancelRecordsTheQuestion()
+	{
+		PlayerPrefs.SetInt("PlaysCount", 5);
+		PlayerPrefs.SetInt("SessionsCount", 1);
+		PlayerPrefs.SetString("InstallDateTime", System.DateTime.Now.AddDays(-2).Ticks.ToString());
+		ConfigParams.Instance.LoadSettings();
+		Load("MainMenu");
+		Assert.True(IncentivesManager.CheckForIncentive());
+		IncentivesManager.ShowCurrentIncentive(null);
+		Host.Step();
+		Assert.Equal("RateUs", GUI3DPopupManager.Instance.CurrentPopupName());
+		Tap("Cancel");
+		Assert.True(ConfigParams.Instance.rateAsked);
+	}
 }
