@@ -316,7 +316,14 @@ public static class Program
 	private static void PrintState()
 	{
 		string state = GUI3DManager.IsAvailable() ? GUI3DManager.Instance.TransitionManager.CurrentState : "-";
-		Console.WriteLine("[start] scene " + Application.loadedLevelName + ", state " + state);
+		string popup = GUI3DPopupManager.Instance != null ? GUI3DPopupManager.Instance.CurrentPopupName() : null;
+		Console.WriteLine("[start] scene " + Application.loadedLevelName + ", state " + state + (popup != null ? ", popup " + popup : string.Empty));
+		if (MonoBehaviorSingletonCreate<Shop>.IsAvailable())
+		{
+			GameData data = GameDataBase<GameData>.Instance;
+			Shop shop = Shop.Instance;
+			Console.WriteLine("[start] skullies " + data.PlayerSoftCash + ", bucks " + data.PlayerHardCash + ", stamina " + data.PlayerStrength + ", character " + shop.GetCurrentCharacter().Id + ", board " + shop.GetCurrentSnowboard().Id);
+		}
 		if (MonoBehaviorSingleton<CharHelper>.IsAvailable() && CharHelper.GetAvatar() != null)
 		{
 			PlayerAvatar avatar = CharHelper.GetAvatar();
