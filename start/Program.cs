@@ -7,7 +7,9 @@
 //   key NAME [S]  press a key (a UnityEngine.KeyCode name, e.g. Escape) and release it at once or
 //                 after S seconds; in a run: arrows steer, X jumps, Z brakes, Space swipes
 //   tap NAME      press and release the mouse at the named interface object's position
-//   state         print the loaded scene, the interface's current state and where the player is
+//   state         print the loaded scene, the interface's current state and popup, the player's
+//                 money, stamina and gear, and where the player is
+//   text NAME     print the text of the named interface object
 //   quit          leave the game
 // At the end of the input the game quits.
 using System;
@@ -88,11 +90,15 @@ public static class Program
 			case "state":
 				PrintState();
 				break;
+			case "text":
+				GameObject text = GameObject.Find(arg);
+				Console.WriteLine("[start] " + arg + ": " + (text != null && text.GetComponent<GUI3DText>() != null ? text.GetComponent<GUI3DText>().Text : "no text"));
+				break;
 			case "quit":
 				Host.Quit();
 				break;
 			default:
-				Console.WriteLine("? wait S | key NAME [S] | tap NAME | state | quit");
+				Console.WriteLine("? wait S | key NAME [S] | tap NAME | state | text NAME | quit");
 				break;
 			}
 		}
@@ -316,8 +322,8 @@ public static class Program
 	private static void PrintState()
 	{
 		string state = GUI3DManager.IsAvailable() ? GUI3DManager.Instance.TransitionManager.CurrentState : "-";
-		string popup = GUI3DPopupManager.Instance != null ? GUI3DPopupManager.Instance.CurrentPopupName() : null;
-		Console.WriteLine("[start] scene " + Application.loadedLevelName + ", state " + state + (popup != null ? ", popup " + popup : string.Empty));
+		GUI3DPopup popup = GUI3DPopupManager.Instance != null ? GUI3DPopupManager.Instance.CurrentPopup : null;
+		Console.WriteLine("[start] scene " + Application.loadedLevelName + ", state " + state + (popup != null ? ", popup " + popup.name + (popup.TextField != null ? ": " + popup.TextField.Text : string.Empty) : string.Empty));
 		if (MonoBehaviorSingletonCreate<Shop>.IsAvailable())
 		{
 			GameData data = GameDataBase<GameData>.Instance;
