@@ -644,7 +644,7 @@ public abstract class ShopBase<T> : MonoBehaviorSingletonCreate<T> where T : Mon
 						
 						PurchaseMessage[0] = this.marketItem.Type;
 						PurchaseMessage[1] = marketid;
-						
+						_marketItemPre = marketItem;
 						IDData = marketid;
 						MM.Buy(marketItem.MarketId);
 						
@@ -769,6 +769,9 @@ public abstract class ShopBase<T> : MonoBehaviorSingletonCreate<T> where T : Mon
 		{
 			int snow = PlayerPrefs.GetInt("CJhave_snowmobiles",1);
 			PlayerPrefs.SetInt("CJhave_snowmobiles",snow+1);
+		}else if(info.Tag.Equals("Bucks"))
+		{
+			GameDataBase<GameData>.Instance.PlayerHardCash += _marketItem.PackCount;
 		}
 
 

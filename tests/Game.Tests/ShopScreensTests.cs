@@ -1,0 +1,135 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The shop's screens as the start builds them: Preferences_New, SelectItem, the shop's tabs,
+/// the bucks packs, stamina and the guess.
+/// </summary>
+public class ShopScreensTests : Scene
+{
+	private static GameData Data
+	{
+		get { return GameDataBase<GameData>.Instance; }
+	}
+
+	private static string Popup
+	{
+		get { return GUI3DPopupManager.Instance.CurrentPopupName(); }
+	}
+
+	private static string Text(string path)
+	{
+		return GameObject.Find(path).GetComponent<GUI3DText>().Text;
+	}
+
+	[Fact]
+	public void TheStartButtonSpendsAStaminaPointAndWithNoneLeftOffersTheStaminaPacks()
+	{
+		StaminaManager.SetLogInTime(DateTime.Now);
+		Data.PlayerStrength = 1;
+		Load("MainMenu");
+		Go("GoPreferences_New");
+		Tap("GUI/Preferences_New/Start_Game");
+		Assert.Equal("InGame", Application.loadedLevelName);
+		Assert.Equal(0, Data.PlayerStrength);
+
+		Load("MainMenu");
+		Go("GoPreferences_New");
+		Tap("GUI/Preferences_New/Start_Game");
+		Assert.Equal("StrengthWarn", Popup);
+		Tap("GUI/StrengthWarn/Yes");
+		Assert.Equal("StaminaSupply", Popup);
+		Tap("GUI/StaminaSupply/Yes");
+		Assert.Equal(0, Data.PlayerStrength);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void StaminaRefillsAPointEachHalfHour()
+	{
+		StaminaManager.SetLogInTime(DateTime.Now.AddMinutes(-75));
+		Data.PlayerStrength = 0;
+		Load("MainMenu");
+		Go("GoPreferences_New");
+		Assert.Equal(2, Data.PlayerStrength);
+	}
+
+	[Fact]
+	public void ACharacterAndABoardAreBoughtWithSkulliesAndStayEquippedAfterARestart()
+	{
+		Load("MainMenu");
+		Go("GoPreferences_New");
+		Tap("GUI/Preferences_New/Btn_Right");
+		Data.PlayerSoftCash = 1999;
+		Tap("GUI/Preferences_New/BuyPanel/Buy_Button");
+		Assert.Equal("ConfirmWarn", Popup);
+		Assert.False(Shop.Instance.HasPurchasedItem(2));
+		Tap("GUI/ConfirmWarn/No");
+		Data.PlayerSoftCash = 4000;
+		Tap("GUI/Preferences_New/BuyPanel/Buy_Button");
+		Assert.Equal(2, Shop.Instance.GetCurrentCharacter().Id);
+
+		Tap("GUI/Preferences_New/SelectSnowboard");
+		Tap("GUI/SelectItem/btn_Right");
+		Tap("GUI/SelectItem/BuyItem_Btn");
+		Tap("GUI/SelectItem/btn_Equip");
+		Assert.Equal(0, Data.PlayerSoftCash);
+		Assert.Equal(4002, Shop.Instance.GetCurrentSnowboard().Id);
+
+		Host.Quit();
+		Host.Reset();
+		Host.PrefsPath = Host.PrefsPath;
+		PlayerAccount.GameData = new FF_GameData();
+		Program.BuildScene("Startup");
+		Host.Run(30);
+		Assert.Equal(2, Shop.Instance.GetCurrentCharacter().Id);
+		Assert.Equal(4002, Shop.Instance.GetCurrentSnowboard().Id);
+	}
+
+	[Fact]
+	public void AnUpgradeBoughtInTheShopShowsItsNextPrice()
+	{
+		Load("MainMenu");
+		Data.PlayerSoftCash = 500;
+		Go("GoShop");
+		Tap("GUI/Shop/Tabs/Upgrades");
+		Tap("GUI/Shop/Tabs/UpgradesPage/Page/ShopItem(Clone)/BuyButton");
+		Assert.Equal(1, Shop.Instance.GetItem(101).Upgrades);
+		Assert.Equal(0, Data.PlayerSoftCash);
+		Assert.Equal("1,000", Text("GUI/Shop/Tabs/UpgradesPage/Page/ShopItem(Clone)/Price"));
+	}
+
+	[Fact]
+	public void ABucksPackCreditsItsBucksOnlyWhenTheBillingConfirmsIt()
+	{
+		Load("MainMenu");
+		Go("GoShop");
+		Go("GoHardCashShop");
+		Tap("GUI/HardCashShop/BucksPage/Page/ShopItem(Clone)/Button");
+		Tap("GUI/ConfirmWarn/Yes");
+		Host.Run(5);
+		Assert.Equal(0, Data.PlayerHardCash);
+
+		Shop.Instance.SendMessage("ConfirmPurchase", "0|1");
+		Assert.Equal(20, Data.PlayerHardCash);
+	}
+
+	[Fact]
+	public void TheFirstGuessOfTheDayPaysItsPrizeAndTheNextAsksItsPrice()
+	{
+		Load("MainMenu");
+		Go("GoGuess_one");
+		Tap("GUI/Guess_one/Guess2");
+		Host.Run(90);
+		Assert.Equal("Guess_two", State);
+		Assert.StartsWith("您获得", Text("GUI/Guess_two/Reward"));
+
+		Go("GoMainMenu");
+		Data.PlayerSoftCash = 300;
+		Go("GoGuess_one");
+		Tap("GUI/Guess_one/Guess3");
+		Assert.Equal("NotEnoughSoftCash", Popup);
+		Assert.Equal(700, (int)GUI3DPopupManager.Instance.CurrentPopup.Params[0]);
+	}
+}
