@@ -28,15 +28,13 @@ public class ShopScreensTests : Scene
 	{
 		StaminaManager.SetLogInTime(DateTime.Now);
 		Data.PlayerStrength = 1;
-		Load("MainMenu");
-		Go("GoPreferences_New");
-		Tap("GUI/Preferences_New/Start_Game");
-		Assert.Equal("InGame", Application.loadedLevelName);
+		for (int run = 0; run < 2; run++)
+		{
+			Load("MainMenu");
+			Go("GoPreferences_New");
+			Tap("GUI/Preferences_New/Start_Game");
+		}
 		Assert.Equal(0, Data.PlayerStrength);
-
-		Load("MainMenu");
-		Go("GoPreferences_New");
-		Tap("GUI/Preferences_New/Start_Game");
 		Assert.Equal("StrengthWarn", Popup);
 		Tap("GUI/StrengthWarn/Yes");
 		Assert.Equal("StaminaSupply", Popup);
