@@ -130,4 +130,35 @@ public class ShopScreensTests : Scene
 		Assert.Equal("NotEnoughSoftCash", Popup);
 		Assert.Equal(700, (int)GUI3DPopupManager.Instance.CurrentPopup.Params[0]);
 	}
+
+	[Fact]
+	public void TheFreeGiftsPayOutInTurnAndLeadToAPaidPackThatStaysUnpaid()
+	{
+		Load("MainMenu");
+		GiftManager.Instance.ShowGiftByID(GiftType.FreeA, false, 2);
+		Tap("GUI/BuyItemGift9991_0/Yes");
+		Assert.Equal(250, Data.PlayerSoftCash);
+		Assert.Equal(2, Data.PlayerHardCash);
+		Tap("GUI/BuyItemGift9992_0/Yes");
+		Assert.Equal(650, Data.PlayerSoftCash);
+		Assert.StartsWith("BuyItemGift9003_", Popup);
+		Tap("GUI/" + Popup + "/Yes");
+		Assert.False(Shop.Instance.HasPurchasedItem(9003));
+		Assert.Equal(12, Data.PlayerHardCash);
+	}
+
+	[Fact]
+	public void TheDailyOfferPanelSellsItsItemAtTheOfferPrice()
+	{
+		long end = DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds();
+		MonoBehaviorSingletonCreate<SalesManager>.Instance.SetDailyOffer(new DailyOfferInfo("{\"itemId\":4003,\"discount\":50,\"endTime\":" + end + "}"));
+		Load("MainMenu");
+		Data.PlayerSoftCash = 2000;
+		Tap("DailyOfferButton");
+		Assert.Equal("DailyOffer", Popup);
+		Tap("GUI/DailyOffer/Yes");
+		Assert.True(Shop.Instance.HasPurchasedItem(4003));
+		Assert.Equal(0, Data.PlayerSoftCash);
+		Assert.Equal(4003, Shop.Instance.GetCurrentSnowboard().Id);
+	}
 }
