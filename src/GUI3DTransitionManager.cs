@@ -133,6 +133,15 @@ public class GUI3DTransitionManager : MonoBehaviour
 
 	private void Update()
 	{
+		// The target is shown first, so that a screen whose outro ends now is no longer the active one.
+		if (phase == Phase.WaitOutro && !AnyIn(waitFor, GUI3DTransition.States.Outro))
+		{
+			ShowTarget();
+		}
+		else if (phase == Phase.WaitIntro && !AnyIn(waitFor, GUI3DTransition.States.START) && !AnyIn(waitFor, GUI3DTransition.States.Intro))
+		{
+			Finish();
+		}
 		for (int i = pendingHides.Count - 1; i >= 0; i--)
 		{
 			if (!AnyIn(pendingHides[i].Transitions, GUI3DTransition.States.Outro))
@@ -144,14 +153,6 @@ public class GUI3DTransitionManager : MonoBehaviour
 					HideGUI(hide.Gui);
 				}
 			}
-		}
-		if (phase == Phase.WaitOutro && !AnyIn(waitFor, GUI3DTransition.States.Outro))
-		{
-			ShowTarget();
-		}
-		else if (phase == Phase.WaitIntro && !AnyIn(waitFor, GUI3DTransition.States.START) && !AnyIn(waitFor, GUI3DTransition.States.Intro))
-		{
-			Finish();
 		}
 	}
 
