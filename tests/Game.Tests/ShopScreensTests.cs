@@ -92,6 +92,8 @@ public class ShopScreensTests : Scene
 		Data.PlayerSoftCash = 500;
 		Go("GoShop");
 		Tap("GUI/Shop/Tabs/Upgrades");
+		// SelectItem, saved hidden, has not woken: the buy button's refresh of it is skipped.
+		Assert.False(SelectItem.Instance);
 		Tap("GUI/Shop/Tabs/UpgradesPage/Page/ShopItem(Clone)/BuyButton");
 		Assert.Equal(1, Shop.Instance.GetItem(101).Upgrades);
 		Assert.Equal(0, Data.PlayerSoftCash);
