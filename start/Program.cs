@@ -8,8 +8,8 @@
 //                 after S seconds; in a run: arrows steer, X jumps, Z brakes, Space swipes
 //   tap NAME      press and release the mouse at the named interface object's position
 //   text NAME     print the texts shown in the named interface object and under it
-//   state         print the loaded scene, the interface's current state, the popup showing, the
-//                 saved game's cash and high score, and where the player is
+//   state         print the loaded scene, the interface's current state and popup, the saved
+//                 game's cash, stamina, high score and gear, and where the player is
 //   quit          leave the game
 // At the end of the input the game quits.
 using System;
@@ -360,12 +360,13 @@ public static class Program
 	private static void PrintState()
 	{
 		string state = GUI3DManager.IsAvailable() ? GUI3DManager.Instance.TransitionManager.CurrentState : "-";
-		string popup = GUI3DPopupManager.Instance != null ? GUI3DPopupManager.Instance.CurrentPopupName() : null;
-		Console.WriteLine("[start] scene " + Application.loadedLevelName + ", state " + state + (popup != null ? ", popup " + popup : ""));
+		GUI3DPopup popup = GUI3DPopupManager.Instance != null ? GUI3DPopupManager.Instance.CurrentPopup : null;
+		Console.WriteLine("[start] scene " + Application.loadedLevelName + ", state " + state + (popup != null ? ", popup " + popup.name + (popup.TextField != null ? ": " + popup.TextField.Text : string.Empty) : string.Empty));
 		GameData data = GameDataBase<GameData>.Instance;
 		if (data != null)
 		{
-			Console.WriteLine("[start] saved game: skullies " + data.PlayerSoftCash + ", bucks " + data.PlayerHardCash + ", high score " + data.GetHighscore());
+			string gear = MonoBehaviorSingletonCreate<Shop>.IsAvailable() ? ", character " + Shop.Instance.GetCurrentCharacter().Id + ", board " + Shop.Instance.GetCurrentSnowboard().Id : string.Empty;
+			Console.WriteLine("[start] saved game: skullies " + data.PlayerSoftCash + ", bucks " + data.PlayerHardCash + ", stamina " + data.PlayerStrength + ", high score " + data.GetHighscore() + gear);
 		}
 		if (MonoBehaviorSingleton<CharHelper>.IsAvailable() && CharHelper.GetAvatar() != null)
 		{
