@@ -37,8 +37,14 @@ public class LevelUpManager : MonoBehaviorSingleton<LevelUpManager>
         currentLevelInfo = GetLeveInfoById(GameDataBase<GameData>.Instance.PlayerLevel);
     }
     void OnEnable() {
+        if (MissionsManager.IsAvailable()) {
+            MissionsManager.Instance.OnMissionCompleted += OnMissionCompleted;
+        }
     }
     void OnDisable() {
+        if (MissionsManager.IsAvailable()) {
+            MissionsManager.Instance.OnMissionCompleted -= OnMissionCompleted;
+        }
     }
     public LevelUpInfo GetLeveInfoById(int id) {
         foreach (LevelUpInfo info in mylevelupinfos) {

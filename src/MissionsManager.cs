@@ -81,7 +81,7 @@ public class MissionsManager : MonoBehaviorSingleton<MissionsManager>, IMissionP
 
 	/// <summary>
 	/// A run starts: the missions completed in the last run are recorded and replaced, and the
-	/// active ones count again.
+	/// active ones count again: each hears its events.
 	/// </summary>
 	public void SessionStarted()
 	{
@@ -97,6 +97,13 @@ public class MissionsManager : MonoBehaviorSingleton<MissionsManager>, IMissionP
 			}
 		}
 		FillEmptySlots();
+		foreach (Mission mission in activeMissions)
+		{
+			if (mission != null)
+			{
+				mission.Listen(this);
+			}
+		}
 	}
 
 	/// <summary>

@@ -5,9 +5,9 @@ using UnityEngine;
 /// mob, its mission (the Mission under this object) and how the run ends. The run is won when the
 /// mission is completed, and lost when the mob's time limit or its timed bomb runs out first.
 /// A won run counts one more qualification for the mob; reaching the objective completes the mob.
-/// The end of the run is announced with a MobFinishedEvent.
+/// The end of the run is announced with a MobFinishedEvent. The mission reports to this manager.
 /// </summary>
-public class MobMissionManager : MonoBehaviorSingleton<MobMissionManager>
+public class MobMissionManager : MonoBehaviorSingleton<MobMissionManager>, IMissionProgressReceiver
 {
 	private Mission mission;
 
@@ -75,7 +75,17 @@ public class MobMissionManager : MonoBehaviorSingleton<MobMissionManager>
 			mission.progress = 0;
 			mission.completed = false;
 			mission.missionActive = IsMobActive;
+			mission.Listen(this);
 		}
+	}
+
+	public void MissionProgress(Mission mission, bool reportProgress)
+	{
+	}
+
+	public void MissionCompleted(Mission mission, bool isSkip)
+	{
+		mission.completed = true;
 	}
 
 	private void Update()

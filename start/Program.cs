@@ -8,6 +8,7 @@
 //                 after S seconds; in a run: arrows steer, X jumps, Z brakes, Space swipes
 //   tap NAME      press and release the mouse at the named interface object's position
 //   state         print the loaded scene, the interface's current state and where the player is
+//   show NAME     print the texts shown under the named object
 //   quit          leave the game
 // At the end of the input the game quits.
 using System;
@@ -87,6 +88,16 @@ public static class Program
 				break;
 			case "state":
 				PrintState();
+				break;
+			case "show":
+				GameObject shown = GameObject.Find(arg);
+				foreach (GUI3DText text in shown != null ? shown.GetComponentsInChildren<GUI3DText>() : new GUI3DText[0])
+				{
+					if (text.IsVisible())
+					{
+						Console.WriteLine("[start] " + text.transform.parent.name + "/" + text.name + ": " + text.Text);
+					}
+				}
 				break;
 			case "quit":
 				Host.Quit();
