@@ -17,6 +17,8 @@ public abstract class Scene
 		Host.Reset(true);
 		Host.SceneBuilder = Program.BuildScene;
 		PlayerAccount.GameData = new FF_GameData();
+		// Today's daily reward is paid: its popup shows only where a test asks for it.
+		PlayerAccount.GameData.LastDailyReward = System.DateTime.Now;
 	}
 
 	/// <summary>
