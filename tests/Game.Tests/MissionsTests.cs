@@ -8,13 +8,31 @@ public class MissionsTests : Scene
 		return GameObject.Find(path).GetComponent<GUI3DText>().Text;
 	}
 
-	[Fact]
-	public void ARunCountsTheActiveMissionsOnTheHudAndACompletedOneEarnsAStar()
+	/// <summary>
+	/// Loads the InGame scene and skips its introduction: the run goes on.
+	/// </summary>
+	private static void StartRun()
 	{
 		Load("InGame");
 		Host.SetKey(KeyCode.Space, true);
 		Host.Run(2);
 		Host.SetKey(KeyCode.Space, false);
+	}
+
+	/// <summary>
+	/// From a run to the screen after its end.
+	/// </summary>
+	private static void GoToTheResult()
+	{
+		StartRun();
+		Go("GoResurrect");
+		Go("GoResult");
+	}
+
+	[Fact]
+	public void ARunCountsTheActiveMissionsOnTheHudAndACompletedOneEarnsAStar()
+	{
+		StartRun();
 		Host.Run(600);
 		Assert.Equal("100/100", Shown("GUI/Hud/Active1/Progress"));
 		Assert.True(MissionsManager.Instance.GetActiveMission(0).completed);
@@ -81,5 +99,31 @@ public class MissionsTests : Scene
 		PlayerPrefs.SetInt("CJGetScoresAll", 2500);
 		Go("GoAchievementSystem_New");
 		Assert.Equal("2500 / 10000", Shown("GUI/AchievementSystem_New/Achieve1/Progress"));
+	}
+
+	[Fact]
+	public void AFinishedStarMissionPaysItsStarsOnce()
+	{
+		GoToTheResult();
+		Go("GoMissionMonthDay");
+		Assert.Equal("MissionMonthDay", State);
+		MissionMonthDayGUI day = GameObject.Find("GUI/MissionMonthDay/_Day/Day1").GetComponent<MissionMonthDayGUI>();
+		day.Refresh("GetScores");
+		MissionMonthDayManager.GetScores = PlayerPrefs.GetInt("GetScores_0") + 30000;
+		day.Init();
+		int stars = MissionMonthDayManager.MyStarNum;
+		Tap("GUI/MissionMonthDay/_Day/Day1/Claim");
+		Tap("GUI/MissionMonthDay/_Day/Day1/Claim");
+		Assert.Equal(stars + 1, MissionMonthDayManager.MyStarNum);
+	}
+
+	[Fact]
+	public void AfterTheResultScreenTheIncentivesShowAHintBeforeTryAgain()
+	{
+		GoToTheResult();
+		Go("GoNext");
+		Assert.Equal("InfoPopup", GUI3DPopupManager.Instance.CurrentPopupName());
+		Tap("Cancel");
+		Assert.Equal("TryAgain", State);
 	}
 }
