@@ -145,6 +145,11 @@ public class LogIn : MonoBehaviour
 				jianglis[i].SetVisible(true);
 			}
 		}
+		// The first visit of a day takes that day's reward, as a yes to it.
+		if (PlayerPrefs.GetString("LOGINTIME", string.Empty) != System.DateTime.Now.ToString("yyyyMMdd"))
+		{
+			OnGetRewards(GUI3DPopupManager.PopupResult.Yes);
+		}
     }
 
 	public void OnGetRewards(GUI3DPopupManager.PopupResult result)

@@ -225,7 +225,7 @@ public static class Program
 	// object the object at the path Value (as a GameObject, its renderer's material or its
 	// component of the field's type, Transform included). An array gets that of each child of the
 	// path; "field=N" gives an array N elements with their default values, and "field=a|b|c" an
-	// array of strings, numbers or enums the listed values.
+	// array of strings, numbers or enums the listed values (see WireElements for arrays of records).
 	private static void Wire(GameObject go, string fields, Dictionary<string, GameObject> made)
 	{
 		foreach (string pair in fields.Split(','))
@@ -233,6 +233,11 @@ public static class Program
 			int equals = pair.IndexOf('=');
 			string name = pair.Substring(0, equals).Trim();
 			string value = pair.Substring(equals + 1).Trim();
+			if (name.Contains("."))
+			{
+				WireElements(go, name, value, made);
+				continue;
+			}
 			foreach (Component c in go.GetComponents<Component>())
 			{
 				System.Reflection.FieldInfo field = c.GetType().GetField(name);
@@ -287,6 +292,40 @@ public static class Program
 				}
 				break;
 			}
+		}
+	}
+
+	// "field.member=a|b|c": an array of plain records (as the editor shows them), element i's member
+	// set to the i-th value; the array is made as long as the list.
+	private static void WireElements(GameObject go, string name, string value, Dictionary<string, GameObject> made)
+	{
+		string[] names = name.Split('.');
+		string[] values = value.Split('|');
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			System.Reflection.FieldInfo field = c.GetType().GetField(names[0]);
+			if (field == null || !field.FieldType.IsArray)
+			{
+				continue;
+			}
+			Type element = field.FieldType.GetElementType();
+			Array array = (Array)field.GetValue(c);
+			if (array == null || array.Length < values.Length)
+			{
+				Array longer = Array.CreateInstance(element, values.Length);
+				for (int i = 0; i < values.Length; i++)
+				{
+					longer.SetValue(array != null && i < array.Length ? array.GetValue(i) : Activator.CreateInstance(element), i);
+				}
+				array = longer;
+				field.SetValue(c, array);
+			}
+			System.Reflection.FieldInfo member = element.GetField(names[1]);
+			for (int i = 0; i < values.Length; i++)
+			{
+				member.SetValue(array.GetValue(i), Parse(member.FieldType, values[i].Trim(), made));
+			}
+			return;
 		}
 	}
 

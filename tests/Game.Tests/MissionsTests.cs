@@ -126,4 +126,29 @@ public class MissionsTests : Scene
 		Tap("Cancel");
 		Assert.Equal("TryAgain", State);
 	}
+
+	[Fact]
+	public void TheSignInPaysOnceADay()
+	{
+		Load("MainMenu");
+		int cash = GameDataBase<GameData>.Instance.PlayerSoftCash;
+		Tap("SignButton");
+		Assert.Equal("LogInReward", GUI3DPopupManager.Instance.CurrentPopupName());
+		Tap("Ok");
+		Tap("SignButton");
+		Assert.Equal(cash + 100, GameDataBase<GameData>.Instance.PlayerSoftCash);
+	}
+
+	[Fact]
+	public void TheLoginCalendarPaysItsDayOnTheFirstVisitOfADay()
+	{
+		Load("MainMenu");
+		int cash = GameDataBase<GameData>.Instance.PlayerSoftCash;
+		Go("GoLogin");
+		Assert.Equal(cash + 300, GameDataBase<GameData>.Instance.PlayerSoftCash);
+		Assert.Equal(1, PlayerPrefs.GetInt("LOGINCount"));
+		Load("MainMenu");
+		Go("GoLogin");
+		Assert.Equal(1, PlayerPrefs.GetInt("LOGINCount"));
+	}
 }
