@@ -12,6 +12,13 @@ public class MobDescriptionGUI : MonoBehaviour {
 		UpdateMobData();
 	}
 
+	// GameLogic pauses the run while this screen shows; leaving it resumes the run.
+	void OnDisable(){
+		if(MonoBehaviorSingleton<PauseManager>.IsAvailable() && PauseManager.Pause){
+			MonoBehaviorSingleton<PauseManager>.Instance.ResumeWithCountDown();
+		}
+	}
+
 	/// <summary>
 	/// Fills the title and description from the current mob only in Mob mode; in other modes the
 	/// texts keep whatever they held.

@@ -151,4 +151,25 @@ public class MissionsTests : Scene
 		Go("GoLogin");
 		Assert.Equal(1, PlayerPrefs.GetInt("LOGINCount"));
 	}
+
+	[Fact]
+	public void TheMobButtonEndsInItsErrorPopup()
+	{
+		Load("MainMenu");
+		Tap("MobButton");
+		Assert.Equal("Error", GUI3DPopupManager.Instance.CurrentPopupName());
+	}
+
+	[Fact]
+	public void AMobRunCountsItsOwnMissionOnTheHud()
+	{
+		LevelStartPreferences.SelectMob(new FredMobData());
+		StartRun();
+		Tap("GUI/MobDescription/ContinueButton");
+		Host.Run(300);
+		Mission mission = MobMissionManager.Instance.CurrentMission;
+		Assert.Equal("MobMissions", mission.transform.parent.name);
+		Assert.True(mission.progress > 0);
+		Assert.Equal(mission.progress + "/1000", Shown("GUI/Hud/MobMission/Progress"));
+	}
 }
