@@ -367,10 +367,15 @@ public static class Program
 	{
 		string state = GUI3DManager.IsAvailable() ? GUI3DManager.Instance.TransitionManager.CurrentState : "-";
 		Console.WriteLine("[start] scene " + Application.loadedLevelName + ", state " + state);
+		if (GameDataBase<GameData>.Instance != null)
+		{
+			Console.WriteLine("[start] skullies " + GameDataBase<GameData>.Instance.PlayerSoftCash + ", bucks " + GameDataBase<GameData>.Instance.PlayerHardCash);
+		}
 		if (MonoBehaviorSingleton<CharHelper>.IsAvailable() && CharHelper.GetAvatar() != null)
 		{
 			PlayerAvatar avatar = CharHelper.GetAvatar();
 			Console.WriteLine("[start] player " + avatar.avatarStateMachine.GetCurrentState() + " at " + avatar.trans.position + ", " + (int)avatar.flags.travelledDistance + " m, score " + avatar.flags.score + ", skullies " + avatar.flags.collectedCoins + ", lives " + avatar.inventory.GetLives());
+			Console.WriteLine("[start] level " + LevelUpManager.Instance.CurrentLevel + ", mission stars " + LevelUpManager.Instance.CurrentXP);
 		}
 	}
 }
