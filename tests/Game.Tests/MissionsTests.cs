@@ -172,4 +172,31 @@ public class MissionsTests : Scene
 		Assert.True(mission.progress > 0);
 		Assert.Equal(mission.progress + "/1000", Shown("GUI/Hud/MobMission/Progress"));
 	}
+
+	[Fact]
+	public void ATaggedMissionShowsItsTagInAPopup()
+	{
+		StartRun();
+		Host.Run(60);
+		Tap("GUI/Hud/Active3/Tag");
+		Assert.Equal("TaggedMission", GUI3DPopupManager.Instance.CurrentPopupName());
+		Assert.Equal("Press X to jump", Shown("GUI/TaggedMission/Text"));
+	}
+
+	[Fact]
+	public void AMissionCountsOnlyItsOwnEventsAndCompletesOnceAtItsAmount()
+	{
+		StartRun();
+		Mission skullies = MissionsManager.Instance.GetActiveMission(1);
+		int completions = 0;
+		MissionsManager.Instance.OnMissionCompleted += (mission, isSkip) => completions++;
+		skullies.progress = 0;
+		MissionEventFactory.DispatchMissionSkulliesEvent(MissionSkulliesEvent.SKULLIES_COLLECTED_COMBO, 500, PickupLocationType.Floor);
+		MissionEventFactory.DispatchMissionSkulliesEvent(MissionSkulliesEvent.SKULLIES_COLLECTED, 150, PickupLocationType.Floor);
+		Assert.Equal(150, skullies.progress);
+		MissionEventFactory.DispatchMissionSkulliesEvent(MissionSkulliesEvent.SKULLIES_COLLECTED, 150, PickupLocationType.Air);
+		MissionEventFactory.DispatchMissionSkulliesEvent(MissionSkulliesEvent.SKULLIES_COLLECTED, 150, PickupLocationType.Floor);
+		Assert.Equal(200, skullies.progress);
+		Assert.Equal(1, completions);
+	}
 }
