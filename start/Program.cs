@@ -97,6 +97,10 @@ public static class Program
 				Transform rowParent = null;
 				foreach (GUI3DText text in shown != null ? shown.GetComponentsInChildren<GUI3DText>() : new GUI3DText[0])
 				{
+					if (!text.IsVisible())
+					{
+						continue;
+					}
 					if (row != null && text.transform.parent != rowParent)
 					{
 						Console.WriteLine(row);
@@ -319,6 +323,8 @@ public static class Program
 		}
 	}
 
+	// "field.member=a|b|c": an array of plain records (as the editor shows them), element i's member
+	// set to the i-th value; the array is made as long as the list.
 	private static object Parse(Type type, string value, Dictionary<string, GameObject> made)
 	{
 		if (type == typeof(string))
@@ -372,6 +378,7 @@ public static class Program
 		{
 			PlayerAvatar avatar = CharHelper.GetAvatar();
 			Console.WriteLine("[start] player " + avatar.avatarStateMachine.GetCurrentState() + " at " + avatar.trans.position + ", " + (int)avatar.flags.travelledDistance + " m, score " + avatar.flags.score + ", skullies " + avatar.flags.collectedCoins + ", lives " + avatar.inventory.GetLives());
+			Console.WriteLine("[start] level " + LevelUpManager.Instance.CurrentLevel + ", mission stars " + LevelUpManager.Instance.CurrentXP);
 			if (GameModeManager.GetMode() == GameMode.Normal)
 			{
 				Console.WriteLine("[start] run " + LevelStartPreferences.Location + ", " + MonoBehaviorSingleton<DifficultyParameters>.Instance.CurrentDifficulty);

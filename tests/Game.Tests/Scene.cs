@@ -19,6 +19,8 @@ public abstract class Scene
 		PlayerAccount.GameData = new FF_GameData();
 		// Today's daily sign-in is taken: the main menu stays (MainMenuQuit opens LogIn_New otherwise).
 		PlayerPrefs.SetInt("SignInTimeLast", System.DateTime.Now.DayOfYear);
+		// Today's daily reward is paid: its popup shows only where a test asks for it.
+		PlayerAccount.GameData.LastDailyReward = System.DateTime.Now;
 	}
 
 	/// <summary>

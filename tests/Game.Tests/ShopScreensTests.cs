@@ -8,6 +8,12 @@ using Xunit;
 /// </summary>
 public class ShopScreensTests : Scene
 {
+	public ShopScreensTests()
+	{
+		// Not the first launch, whose stamina gift would count in.
+		PlayerPrefs.SetString("Givetili", "Has");
+	}
+
 	private static GameData Data
 	{
 		get { return GameDataBase<GameData>.Instance; }
@@ -137,6 +143,7 @@ public class ShopScreensTests : Scene
 	public void TheFreeGiftsPayOutInTurnAndLeadToAPaidPackThatStaysUnpaid()
 	{
 		Load("MainMenu");
+		Data.PlayerSoftCash = 100;
 		GiftManager.Instance.ShowGiftByID(GiftType.FreeA, false, 2);
 		Tap("GUI/BuyItemGift9991_0/Yes");
 		Assert.Equal(250, Data.PlayerSoftCash);
