@@ -2,9 +2,10 @@ using UnityEngine;
 
 /// <summary>
 /// Moves the avatar: along its heading at a speed that eases toward the speed the action asks for,
-/// sideways by the steering, and down by gravity while in the air. There is no collision engine.
-/// The floor is the track chunk below, as the track's GetChunkBelowInfo finds it. Before the
-/// avatar has met any chunk, the floor is flat at the height the avatar was placed on. Past the
+/// sideways by the steering, and down by gravity while in the air. There is no collision engine:
+/// the track's own check (TrackPath.CheckTrackCollisionAvatar) keeps it inside the walls. The
+/// floor is the track chunk below, as the track's GetChunkBelowInfo finds it. Before the avatar
+/// has met any chunk, the floor is flat at the height the avatar was placed on. Past the
 /// track's edge there is no floor: the avatar drops, and fallDeathDepth below the last floor it
 /// dies.
 /// </summary>
@@ -87,6 +88,11 @@ public class AvatarPhysics : MonoBehaviour
 
 	private float verticalSpeed;
 
+	/// <summary>
+	/// The upward part that velocity was last made with.
+	/// </summary>
+	private float velocityVertical;
+
 	private bool onFloor = true;
 
 	private float floorY;
@@ -101,9 +107,12 @@ public class AvatarPhysics : MonoBehaviour
 		return maxSpeed * flags.maxSpeedMultiplier;
 	}
 
+	/// <summary>
+	/// The speed along the heading, the vertical speed left out.
+	/// </summary>
 	public float GetSpeedForward()
 	{
-		return Vector3.Dot(velocity, trans.forward);
+		return Vector3.Dot(velocity - Vector3.up * velocityVertical, trans.forward);
 	}
 
 	public bool IsOnFloor()
@@ -137,7 +146,7 @@ public class AvatarPhysics : MonoBehaviour
 		}
 		float deltaTime = Time.deltaTime;
 		Vector3 forward = trans.forward;
-		float speed = Vector3.Dot(velocity, forward);
+		float speed = GetSpeedForward();
 		float rate = (speed < targetSpeed) ? acceleration * flags.accelerationMultiplier : deceleration;
 		speed = Mathf.MoveTowards(speed, targetSpeed, rate * deltaTime);
 		if (useGravity && !onFloor)
@@ -145,6 +154,7 @@ public class AvatarPhysics : MonoBehaviour
 			verticalSpeed -= gravity * flags.gravityMultiplier * deltaTime;
 		}
 		velocity = forward * speed + trans.right * (avatarInput.HorizontalRotation * steerSpeed) + Vector3.up * verticalSpeed;
+		velocityVertical = verticalSpeed;
 		Vector3 motion = velocity * deltaTime;
 		if (charController != null)
 		{
@@ -153,6 +163,16 @@ public class AvatarPhysics : MonoBehaviour
 		else
 		{
 			trans.position = trans.position + motion;
+		}
+		if (MonoBehaviorSingleton<TrackManager>.IsAvailable() && MonoBehaviorSingleton<TrackManager>.Instance.CurrentPath != null)
+		{
+			// The track's walls, ceiling and floor push the avatar back.
+			Vector3 position = trans.position;
+			Quaternion rotation = trans.rotation;
+			CollisionFlags collisionFlags = CollisionFlags.None;
+			MonoBehaviorSingleton<TrackManager>.Instance.CurrentPath.CheckTrackCollisionAvatar(ref position, ref rotation, ref collisionFlags, -trans.up, forward, onFloor);
+			trans.position = position;
+			trans.rotation = rotation;
 		}
 		if (speed > 0f)
 		{
@@ -175,13 +195,18 @@ public class AvatarPhysics : MonoBehaviour
 			{
 				GetInNewRoadHandler();
 			}
+			// The last contact with the track stays when the avatar leaves it.
+			lastChunkBelowHitInfo = hitInfo;
+		}
+		// The floor reaches as far across as the track's own floor check (CheckTrackCollisionAvatar).
+		if (hitInfo.chunk != null && hitInfo.chunk.trackMeshGenerator.hasFloor && Mathf.Abs(hitInfo.pathTangetDistance) <= hitInfo.waypoint.halfWidth + 0.5f)
+		{
 			floorY = hitInfo.hitPoint.y;
 		}
 		else if (lastFloorHitInfo.chunk != null)
 		{
 			hasFloor = false;
 		}
-		lastChunkBelowHitInfo = hitInfo;
 		Vector3 position = trans.position;
 		float height = position.y - radius - floorY;
 		if (hasFloor && verticalSpeed <= 0f && height <= (onFloor ? snapDistance : 0f))
@@ -241,6 +266,7 @@ public class AvatarPhysics : MonoBehaviour
 	{
 		floorY = trans.position.y - radius;
 		verticalSpeed = 0f;
+		velocityVertical = 0f;
 		onFloor = true;
 	}
 }

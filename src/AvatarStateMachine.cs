@@ -6,8 +6,9 @@ using UnityEngine;
 /// moves on to the next action, and moves the avatar through AvatarPhysics at the speed the action
 /// asks for. On foot, on the snowball and on the snowmobile the avatar slides, brakes, jumps, double
 /// jumps and stomps; the jetpack lifts while jump is held; the bird climbs while brake is held.
-/// Ridden vehicles burn fuel and are dropped when empty or on UseVehicle. A dead avatar stays in
-/// its dead action until RESPAWNING revives it.
+/// On the ground the snowball is the sprint. Ridden vehicles burn fuel where the game mode says
+/// so, and are dropped when empty or on UseVehicle. A dead avatar stays in its dead action until
+/// RESPAWNING revives it. The player's sliding, jump and brake sounds play as the actions start.
 /// </summary>
 public class AvatarStateMachine : MonoBehaviour
 {
@@ -28,7 +29,8 @@ public class AvatarStateMachine : MonoBehaviour
 	// Codes of each way of riding, in Phase order.
 	private static readonly ActionCode[] FootCodes = { ActionCode.SLIDING, ActionCode.ON_AIR, ActionCode.JUMPING, ActionCode.DOUBLE_JUMPING, ActionCode.BRAKING };
 
-	private static readonly ActionCode[] SnowballCodes = { ActionCode.SNOWBALL_SLIDING, ActionCode.SNOWBALL_ON_AIR, ActionCode.SNOWBALL_JUMPING, ActionCode.SNOWBALL_JUMPING, ActionCode.SNOWBALL_SLIDING };
+	// On the ground the snowball (the Hud's spurt) is the sprint.
+	private static readonly ActionCode[] SnowballCodes = { ActionCode.SPRINTING, ActionCode.SNOWBALL_ON_AIR, ActionCode.SNOWBALL_JUMPING, ActionCode.SNOWBALL_JUMPING, ActionCode.SPRINTING };
 
 	private static readonly ActionCode[] SnowmobileCodes = { ActionCode.SNOWMOBILE_SLIDING, ActionCode.SNOWMOBILE_ON_AIR, ActionCode.SNOWMOBILE_JUMPING, ActionCode.SNOWMOBILE_DOUBLE_JUMPING, ActionCode.SNOWMOBILE_BRAKING };
 
@@ -87,6 +89,16 @@ public class AvatarStateMachine : MonoBehaviour
 		current = new AvatarAction { Code = code };
 		actionTime = 0f;
 		Enter(code);
+		// The sliding sound loops while the avatar slides on the ground (again from the start of a
+		// new run, which switches to the action it is in).
+		if (avatar.IsPlayer && (IsGroundCode(code) != IsGroundCode(previous) || code == previous))
+		{
+			MonoBehaviorSingleton<SoundManager>.Instance.StopFx(SndIdInGame.SND_SLIDING);
+			if (IsGroundCode(code))
+			{
+				Play(SndIdInGame.SND_SLIDING);
+			}
+		}
 		AvatarChangeState changeEvent = new AvatarChangeState();
 		changeEvent.CurrentState = current;
 		GameEventDispatcher.Dispatch(this, changeEvent);
@@ -381,7 +393,7 @@ public class AvatarStateMachine : MonoBehaviour
 			{
 				physics.Jump(physics.jumpSpeed);
 				SwitchTo(ActionCode.GRINDING_JUMPING);
-				Report(MissionEvent.ACTION_JUMP);
+				Report(MissionEvent.ACTION_JUMP, SndIdInGame.SND_JUMP);
 			}
 			else if (grindLeft <= 0f)
 			{
@@ -411,11 +423,15 @@ public class AvatarStateMachine : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Burns fuel; an empty vehicle, or a UseVehicle command, drops it. Returns true when dropped.
+	/// Burns fuel in the game modes where vehicles consume it; an empty vehicle, or a UseVehicle
+	/// command, drops it. Returns true when dropped.
 	/// </summary>
 	private bool UpdateVehicle(Vehicle vehicle, float deltaTime)
 	{
-		vehicle.fuel = Mathf.Max(0f, vehicle.fuel - fuelPerSecond * deltaTime);
+		if (GameModeManager.VehiclesConsumeFuel())
+		{
+			vehicle.fuel = Mathf.Max(0f, vehicle.fuel - fuelPerSecond * deltaTime);
+		}
 		switch (vehicle.vehicleType)
 		{
 		case VehicleType.Snowball:
@@ -501,13 +517,17 @@ public class AvatarStateMachine : MonoBehaviour
 			{
 				physics.Jump(physics.jumpSpeed);
 				SwitchTo(GetRideCode(Phase.Jump));
-				Report(MissionEvent.ACTION_JUMP);
+				Report(MissionEvent.ACTION_JUMP, SndIdInGame.SND_JUMP);
 			}
 			else if (input.Brake)
 			{
 				ActionCode brakeCode = (vehicle == null && input.BrakeSlalom) ? ActionCode.SLALOMING : GetRideCode(Phase.Brake);
 				if (brakeCode != code)
 				{
+					if (!IsBrakeCode(code))
+					{
+						Play(SndIdInGame.SND_BRAKE);
+					}
 					SwitchTo(brakeCode);
 					if (brakeCode == ActionCode.SLALOMING)
 					{
@@ -524,7 +544,7 @@ public class AvatarStateMachine : MonoBehaviour
 		{
 			physics.Jump(physics.jumpSpeed);
 			SwitchTo(GetRideCode(Phase.DoubleJump));
-			Report(MissionEvent.ACTION_DOUBLEJUMP);
+			Report(MissionEvent.ACTION_DOUBLEJUMP, SndIdInGame.SND_DOUBLE_JUMP);
 		}
 		else if (input.Swipe && vehicle == null && code != ActionCode.STOMPING)
 		{
@@ -546,6 +566,20 @@ public class AvatarStateMachine : MonoBehaviour
 		if (avatar.IsPlayer)
 		{
 			MissionEventFactory.DispatchMissionEvent(eventId, 1);
+		}
+	}
+
+	private void Report(string eventId, SndIdInGame sound)
+	{
+		Report(eventId);
+		Play(sound);
+	}
+
+	private void Play(SndIdInGame sound)
+	{
+		if (avatar.IsPlayer)
+		{
+			MonoBehaviorSingleton<SoundManager>.Instance.PlayFx(sound);
 		}
 	}
 }

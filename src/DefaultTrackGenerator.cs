@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The endless track of a normal run. After the first segment the next one is drawn at random
 /// from the segments from loopFromSegment on. Without segments set it lays a straight start, then
-/// straight runs and bends to either side.
+/// straight runs, bends to either side and open straights without walls.
 /// </summary>
 public class DefaultTrackGenerator : TrackGenerator
 {
@@ -33,7 +33,11 @@ public class DefaultTrackGenerator : TrackGenerator
 			left.turnPerChunk = -15f;
 			Segment right = new Segment();
 			right.turnPerChunk = 15f;
-			segments = new Segment[] { new Segment(), left, right };
+			// A straight run along a cliff: no walls, so the avatar can fall off either side.
+			Segment open = new Segment();
+			open.hasLeftWall = false;
+			open.hasRightWall = false;
+			segments = new Segment[] { new Segment(), left, right, open };
 			loopFromSegment = 0;
 		}
 	}

@@ -43,6 +43,7 @@ public class LightningPool : MonoBehaviorSingleton<LightningPool>
 			go.tag = "Lightning";
 			go.layer = DAMAGER_LAYER;
 			go.transform.parent = transform;
+			go.AddComponent<Collider>();
 			lightning = go.AddComponent<Lightning>();
 			lightnings.Add(lightning);
 		}

@@ -4,13 +4,15 @@ using UnityEngine;
 /// One meteor handed out by MeteorPool. It flies straight ahead at speed and lands after
 /// travelDistance (the weather puts it that far from its impact, facing it). If asked, it leaves a
 /// meteor rock on the chunk it lands on, as a trap item of that chunk. Landing switches it off,
-/// which gives it back to the pool.
+/// which gives it back to the pool. A meteor that reaches the player (within hitRadius times its
+/// scale) hits him.
 /// </summary>
 public class Meteor : MonoBehaviour
 {
 	public float speed = 150f;
 	public float travelDistance = 200f;
 	public int meteorType;
+	public float hitRadius = 2f;
 
 	[HideInInspector]
 	public TrackChunk targetChunk;
@@ -24,6 +26,10 @@ public class Meteor : MonoBehaviour
 	public void OnEnable()
 	{
 		travelled = 0f;
+		if (collider != null)
+		{
+			collider.enabled = true;
+		}
 	}
 
 	public void Update()
@@ -35,6 +41,7 @@ public class Meteor : MonoBehaviour
 		float step = Mathf.Min(speed * Time.deltaTime, travelDistance - travelled);
 		transform.position += transform.forward * step;
 		travelled += step;
+		Lightning.HitPlayerInReach(this, hitRadius * transform.localScale.x);
 		if (travelled >= travelDistance)
 		{
 			Land();

@@ -35,6 +35,9 @@ public class MeteorPool : MonoBehaviorSingleton<MeteorPool>
 		{
 			GameObject go = new GameObject("Meteor" + meteorType);
 			go.transform.parent = transform;
+			// On the damaging layer 15, so a meteor that reaches the avatar hits it.
+			go.layer = 15;
+			go.AddComponent<Collider>();
 			meteor = go.AddComponent<Meteor>();
 			meteor.meteorType = meteorType;
 			meteors.Add(meteor);

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Grimmy the reaper chases the player down the track at reaperSpeed. How far behind he is grows
-/// while the player goes faster (up to startDistance, where each run starts him) and shrinks while
-/// the player is slower or stopped; under closeDistance he is close (the player shows terror and
+/// while the player goes faster (up to startDistance, where each run and each respawn starts him)
+/// and shrinks while the player is slower or stopped; under closeDistance he is close (the player shows terror and
 /// the distance run with him close counts in the flags), and at 0 he has caught the player.
 /// He only chases where the game mode allows him, outside the introduction and the tutorial.
 /// </summary>
@@ -21,6 +21,13 @@ public class ReaperManager : MonoBehaviorSingleton<ReaperManager>
 	}
 
 	protected override void Initialize()
+	{
+		Reset();
+		// A respawned player starts again with the reaper as far behind as at the run's start.
+		GameEventDispatcher.AddListener(PlayerRespawnEvent.NAME, OnPlayerRespawn);
+	}
+
+	private void OnPlayerRespawn(object sender, GameEvent e)
 	{
 		Reset();
 	}

@@ -55,9 +55,15 @@ public class TrackChunkBehavior : MonoBehaviour
 		Item item = itemObject.AddComponent<Item>();
 		item.itemId = queued.itemId;
 		item.itemType = queued.itemType;
-		// The player's broadcaster touches it (no collision engine): traps on the damaging layer 15.
-		itemObject.AddComponent<PlayerCollisionReceiver>().collisionLayer = (queued.itemType == ItemType.Trap || queued.itemType == ItemType.Breakable) ? PlayerCollisionLayer.Item : PlayerCollisionLayer.Pickup;
-		itemObject.layer = (queued.itemType == ItemType.Trap) ? 15 : 0;
+		// The player's broadcaster touches it (no collision engine): traps on the damaging layer 15,
+		// pickups with a collider on the magnet's layer 14.
+		bool pickup = queued.itemType != ItemType.Trap && queued.itemType != ItemType.Breakable;
+		itemObject.AddComponent<PlayerCollisionReceiver>().collisionLayer = pickup ? PlayerCollisionLayer.Pickup : PlayerCollisionLayer.Item;
+		itemObject.layer = (queued.itemType == ItemType.Trap) ? 15 : (pickup ? 14 : 0);
+		if (pickup)
+		{
+			itemObject.AddComponent<Collider>();
+		}
 		itemObject.SetActive(true);
 		items.Add(item);
 		return true;

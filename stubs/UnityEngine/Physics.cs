@@ -1,4 +1,7 @@
-// Stand-in for the Unity engine's Physics (plain: an empty world where nothing is hit, see README).
+// Stand-in for the Unity engine's Physics (plain: rays hit nothing; the sphere checks test the
+// colliders of the scene, each at its object's position, see README).
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public class Physics
@@ -17,12 +20,28 @@ namespace UnityEngine
 
 		public static bool CheckSphere(Vector3 position, float radius, int layerMask)
 		{
-			return false;
+			return OverlapSphere(position, radius, layerMask).Length > 0;
 		}
 
+		// The enabled colliders of active objects on the mask's layers whose position lies in the sphere.
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
 		{
-			return new Collider[0];
+			List<Collider> found = new List<Collider>();
+			for (int i = 0; i < GameObject.s_All.Count; i++)
+			{
+				GameObject go = GameObject.s_All[i];
+				if ((layerMask & (1 << go.layer)) != 0 && go.activeInHierarchy && (go.transform.position - position).sqrMagnitude <= radius * radius)
+				{
+					foreach (Collider collider in go.GetComponents<Collider>())
+					{
+						if (collider.enabled)
+						{
+							found.Add(collider);
+						}
+					}
+				}
+			}
+			return found.ToArray();
 		}
 	}
 }
