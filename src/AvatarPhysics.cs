@@ -89,9 +89,11 @@ public class AvatarPhysics : MonoBehaviour
 	private float verticalSpeed;
 
 	/// <summary>
-	/// The upward part that velocity was last made with.
+	/// The velocity as Move last made it, and its upward part (a velocity set from outside has none).
 	/// </summary>
-	private float velocityVertical;
+	private Vector3 movedVelocity;
+
+	private float movedVertical;
 
 	private bool onFloor = true;
 
@@ -112,7 +114,7 @@ public class AvatarPhysics : MonoBehaviour
 	/// </summary>
 	public float GetSpeedForward()
 	{
-		return Vector3.Dot(velocity - Vector3.up * velocityVertical, trans.forward);
+		return Vector3.Dot((velocity == movedVelocity) ? velocity - Vector3.up * movedVertical : velocity, trans.forward);
 	}
 
 	public bool IsOnFloor()
@@ -154,7 +156,8 @@ public class AvatarPhysics : MonoBehaviour
 			verticalSpeed -= gravity * flags.gravityMultiplier * deltaTime;
 		}
 		velocity = forward * speed + trans.right * (avatarInput.HorizontalRotation * steerSpeed) + Vector3.up * verticalSpeed;
-		velocityVertical = verticalSpeed;
+		movedVelocity = velocity;
+		movedVertical = verticalSpeed;
 		Vector3 motion = velocity * deltaTime;
 		if (charController != null)
 		{
@@ -266,7 +269,6 @@ public class AvatarPhysics : MonoBehaviour
 	{
 		floorY = trans.position.y - radius;
 		verticalSpeed = 0f;
-		velocityVertical = 0f;
 		onFloor = true;
 	}
 }

@@ -91,7 +91,7 @@ public class AvatarStateMachine : MonoBehaviour
 		Enter(code);
 		// The sliding sound loops while the avatar slides on the ground (again from the start of a
 		// new run, which switches to the action it is in).
-		if (avatar.IsPlayer && (IsGroundCode(code) != IsGroundCode(previous) || code == previous))
+		if (avatar.IsPlayer && previous != ActionCode.NONE && (IsGroundCode(code) != IsGroundCode(previous) || code == previous))
 		{
 			MonoBehaviorSingleton<SoundManager>.Instance.StopFx(SndIdInGame.SND_SLIDING);
 			if (IsGroundCode(code))

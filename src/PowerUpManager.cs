@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Places the power-up of the avatar's skill at the start of a run: powerUpPrefabs[i] is the
-/// object of skill powerUpIds[i]. The power-ups placed are removed when a new run starts.
+/// object of skill powerUpIds[i]; the avatar, on it, takes it. The power-ups placed are removed when
+/// a new run starts.
 /// </summary>
 public class PowerUpManager : MonoBehaviorSingleton<PowerUpManager>
 {
@@ -22,7 +23,14 @@ public class PowerUpManager : MonoBehaviorSingleton<PowerUpManager>
 			Debug.Log("PowerUpManager: no power-up for skill " + skillId);
 			return;
 		}
-		powerUps.Add((GameObject)Instantiate(powerUpPrefabs[index], position, rotation));
+		GameObject powerUp = (GameObject)Instantiate(powerUpPrefabs[index], position, rotation);
+		powerUps.Add(powerUp);
+		// Placed on the avatar, it touches it: the avatar takes it as the engine hands on a touch.
+		Collider touched = powerUp.GetComponent<Collider>();
+		if (CharHelper.Available && touched != null)
+		{
+			CharHelper.GetAvatar().SendMessage("OnTriggerEnter", touched);
+		}
 	}
 
 	public void Reset()

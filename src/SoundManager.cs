@@ -101,6 +101,13 @@ public class SoundManager : MonoBehaviorSingleton<SoundManager>
 		this.Play(id);
 	}
 
+	public bool IsPlaying<T>(T id) where T : struct, Enum
+	{
+		SoundList list = this.ListFor<T>();
+		int value = Convert.ToInt32(id);
+		return this.channels.Exists(c => c.List == list && c.Prop.id == value && c.Playing);
+	}
+
 	public void StopFx<T>(T id) where T : struct, Enum
 	{
 		this.Stop(id);

@@ -7,7 +7,8 @@
 //   key NAME [S]  press a key (a UnityEngine.KeyCode name, e.g. Escape) and release it at once or
 //                 after S seconds; in a run: arrows steer, X jumps, Z brakes, Space swipes
 //   tap NAME      press and release the mouse at the named interface object's position
-//   state         print the loaded scene, the interface's current state and where the player is
+//   state         print the loaded scene, the interface's current state, where the player is and
+//                 the sounds playing
 //   quit          leave the game
 // At the end of the input the game quits.
 using System;
@@ -321,6 +322,15 @@ public static class Program
 		{
 			PlayerAvatar avatar = CharHelper.GetAvatar();
 			Console.WriteLine("[start] player " + avatar.avatarStateMachine.GetCurrentState() + " at " + avatar.trans.position + ", " + avatar.physics.lastChunkBelowHitInfo.pathTangetDistance.ToString("0.0") + " m off centre, speed " + avatar.physics.GetSpeedForward().ToString("0.0") + ", " + (int)avatar.flags.travelledDistance + " m, score " + avatar.flags.score + ", skullies " + avatar.flags.collectedCoins + ", lives " + avatar.inventory.GetLives());
+			List<string> sounds = new List<string>();
+			foreach (SndIdInGame sound in Enum.GetValues(typeof(SndIdInGame)))
+			{
+				if (MonoBehaviorSingleton<SoundManager>.Instance.IsPlaying(sound))
+				{
+					sounds.Add(sound.ToString());
+				}
+			}
+			Console.WriteLine("[start] sounds playing: " + string.Join(", ", sounds));
 		}
 	}
 }

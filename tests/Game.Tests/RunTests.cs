@@ -1,0 +1,159 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The rules of a run, played in the InGame scene as the start builds it.
+/// </summary>
+public class RunTests : Scene
+{
+	private static PlayerAvatar StartRun()
+	{
+		Load("InGame");
+		Key(KeyCode.Space, 0f);
+		Host.Run(60);
+		return CharHelper.GetAvatar();
+	}
+
+	private static void Key(KeyCode key, float seconds)
+	{
+		Host.SetKey(key, true);
+		Host.Run(Mathf.Max(1, (int)(seconds * 60f)));
+		Host.SetKey(key, false);
+		Host.Step();
+	}
+
+	/// <summary>
+	/// Queues an item on the track 10 m ahead of the avatar, where it passes, and runs a second;
+	/// answers the points it gave.
+	/// </summary>
+	private static int Touch(PlayerAvatar player, string itemId, ItemType itemType)
+	{
+		int score = player.flags.score;
+		TrackChunkHitInfo below = player.physics.lastChunkBelowHitInfo;
+		TrackChunkHitInfo ahead = TrackManager.Instance.CurrentPath.GetChunkAheadInfo(below.chunk, below.waypoint.trackDistanceAbsolute, 10f);
+		TrackManager.Instance.CurrentPath.GetChunkBehavior(ahead.chunk).QueueItem(itemId, itemType, ahead.hitPoint + ahead.hitNormal);
+		Host.Run(60);
+		return player.flags.score - score;
+	}
+
+	[Fact]
+	public void TheWallsKeepASteeredAvatarOnTheTrack()
+	{
+		PlayerAvatar player = StartRun();
+		Key(KeyCode.LeftArrow, 3f);
+		TrackChunkHitInfo below = player.physics.lastChunkBelowHitInfo;
+		Assert.True(Mathf.Abs(below.pathTangetDistance) < below.waypoint.halfWidth);
+		Assert.True(player.Alive);
+	}
+
+	[Fact]
+	public void AJumpKeepsTheForwardSpeed()
+	{
+		PlayerAvatar player = StartRun();
+		float speed = player.physics.GetSpeedForward();
+		Key(KeyCode.X, 0f);
+		Host.Run(18);
+		Assert.Equal(ActionCode.JUMPING, player.avatarStateMachine.GetCurrentState());
+		Assert.True(player.physics.GetSpeedForward() > speed - 1f);
+	}
+
+	[Fact]
+	public void TheReaperStartsAgainBehindARespawnedPlayer()
+	{
+		PlayerAvatar player = StartRun();
+		player.physics.CanMove = false;
+		Host.Run(300);
+		Assert.Equal(AvatarDeathType.KilledByReaper, player.flags.deathType);
+		player.physics.CanMove = true;
+		Host.Run(300);
+		Assert.True(player.Alive);
+	}
+
+	[Fact]
+	public void AFallKeepsTheLastTrackContactThatPaysTheExperience()
+	{
+		PlayerAvatar player = StartRun();
+		player.trans.position += player.trans.right * 40f;
+		Host.Run(120);
+		Assert.Equal(AvatarDeathType.FallIntoAbyss, player.flags.deathType);
+		Assert.True(player.physics.lastChunkBelowHitInfo.pathDistanceAbsolute > 0f);
+	}
+
+	[Fact]
+	public void PickupsGiveTheirPointsAndCounts()
+	{
+		PlayerAvatar player = StartRun();
+		Assert.True(Touch(player, "banana", ItemType.Fruit) >= 1000);
+		Assert.Equal(1, player.flags.GetFruitsAll);
+		Touch(player, "warp", ItemType.Warp);
+		Assert.Equal(ActionCode.WARP, player.avatarStateMachine.GetCurrentState());
+	}
+
+	[Fact]
+	public void ATrapTouchedCountsAsTriggered()
+	{
+		PlayerAvatar player = StartRun();
+		Touch(player, "spikes", ItemType.Trap);
+		Assert.Equal(1, player.flags.TriggerTraps);
+		Assert.Equal(1, player.flags.TriggerTrapsAll);
+	}
+
+	[Fact]
+	public void APenguinTouchedIsKnockedDownAndScored()
+	{
+		PlayerAvatar player = StartRun();
+		Assert.True(Touch(player, "penguin", ItemType.Breakable) >= player.score.KillPenguinValue);
+		Assert.Equal(1, player.flags.collectedPenguins);
+	}
+
+	[Fact]
+	public void ALightningStrikeOnTheAvatarElectrocutesIt()
+	{
+		PlayerAvatar player = StartRun();
+		GameObject strike = LightningPool.Instance.GetLightning(5f, 5f);
+		strike.transform.position = player.trans.position + player.trans.forward * 10f;
+		Host.Run(60);
+		Assert.Equal(AvatarDeathType.Electrocuted, player.flags.deathType);
+	}
+
+	[Fact]
+	public void TheSnowballIsTheSprint()
+	{
+		PlayerAvatar player = StartRun();
+		Key(KeyCode.F4, 0f);
+		Host.Run(60);
+		Assert.Equal(ActionCode.SPRINTING, player.avatarStateMachine.GetCurrentState());
+		Assert.True(player.flags.sprintingDistance > 0f);
+	}
+
+	[Fact]
+	public void TheMagnetPullsSkulliesThroughTheSphereCheck()
+	{
+		PlayerAvatar player = StartRun();
+		// Without the broadcaster's touch, only the magnet collects.
+		player.collisionBroadcaster.enabled = false;
+		int skullies = player.flags.collectedCoins;
+		Host.Run(120);
+		Assert.True(player.flags.collectedCoins > skullies);
+	}
+
+	[Fact]
+	public void ThePowerUpOfTheSkillIsCopiedAndTaken()
+	{
+		PlayerAvatar player = StartRun();
+		PowerUpManager.Instance.AddPowerUpForAvatar(1, player.trans.position, Quaternion.identity);
+		Host.Run(10);
+		Assert.Equal(VehicleType.Jetpack, player.ActiveVehicleType);
+	}
+
+	[Fact]
+	public void TheSlidingSoundPlaysOnlyOnTheGround()
+	{
+		PlayerAvatar player = StartRun();
+		Assert.True(SoundManager.Instance.IsPlaying(SndIdInGame.SND_SLIDING));
+		Key(KeyCode.X, 0f);
+		Assert.False(SoundManager.Instance.IsPlaying(SndIdInGame.SND_SLIDING));
+		Host.Run(120);
+		Assert.True(SoundManager.Instance.IsPlaying(SndIdInGame.SND_SLIDING));
+	}
+}
