@@ -110,9 +110,14 @@ public class AvatarStateMachine : MonoBehaviour
 		switch (code)
 		{
 		case ActionCode.RESPAWNING:
-			// Revives a dead avatar where it last stood on the track.
+			// Revives a dead avatar where it last stood on the track, cleared of the damaging item
+			// that killed it.
 			if (flags.health <= 0)
 			{
+				if (flags.lastItemHit != null && flags.lastItemHit.gameObject.layer == 15)
+				{
+					flags.lastItemHit.gameObject.SetActive(false);
+				}
 				flags.health = 100;
 				flags.deathType = AvatarDeathType.None;
 				flags.deadTime = 0f;

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// One meteor handed out by MeteorPool. It flies straight ahead at speed and lands after
-/// travelDistance (the weather puts it that far from its impact, facing it). If asked, it leaves a
+/// One meteor handed out by MeteorPool. It flies straight ahead at speed and lands on the floor of
+/// its target chunk (the weather aims it at its impact there), or at the latest after
+/// travelDistance. If asked, it leaves a
 /// meteor rock on the chunk it lands on, as a trap item of that chunk. Landing switches it off,
 /// which gives it back to the pool. A meteor that reaches the player (within hitRadius times its
 /// scale) hits him.
@@ -42,7 +43,14 @@ public class Meteor : MonoBehaviour
 		transform.position += transform.forward * step;
 		travelled += step;
 		Lightning.HitPlayerInReach(this, hitRadius * transform.localScale.x);
-		if (travelled >= travelDistance)
+		TrackChunkHitInfo below = (targetChunk != null) ? targetChunk.CalculateHitInfo(transform.position) : new TrackChunkHitInfo();
+		if (below.chunk != null && below.pathPlaneDistance <= 0f)
+		{
+			// It lands on its chunk's floor.
+			transform.position = below.hitPoint;
+			Land();
+		}
+		else if (travelled >= travelDistance)
 		{
 			Land();
 		}

@@ -215,7 +215,8 @@ public static class Program
 	// object the object at the path Value (as a GameObject, its renderer's material or its
 	// component of the field's type, Transform included). An array gets that of each child of the
 	// path; "field=N" gives an array N elements with their default values, and "field=a|b|c" an
-	// array of strings, numbers or enums the listed values.
+	// array of strings, numbers or enums the listed values. "field.member=Value" sets a plain
+	// member of each element of an array field.
 	private static void Wire(GameObject go, string fields, Dictionary<string, GameObject> made)
 	{
 		foreach (string pair in fields.Split(','))
@@ -223,8 +224,18 @@ public static class Program
 			int equals = pair.IndexOf('=');
 			string name = pair.Substring(0, equals).Trim();
 			string value = pair.Substring(equals + 1).Trim();
+			int dot = name.IndexOf('.');
 			foreach (Component c in go.GetComponents<Component>())
 			{
+				if (dot > 0 && c.GetType().GetField(name.Substring(0, dot)) != null)
+				{
+					foreach (object element in (Array)c.GetType().GetField(name.Substring(0, dot)).GetValue(c))
+					{
+						System.Reflection.FieldInfo member = element.GetType().GetField(name.Substring(dot + 1));
+						member.SetValue(element, Parse(member.FieldType, value, made));
+					}
+					break;
+				}
 				System.Reflection.FieldInfo field = c.GetType().GetField(name);
 				System.Reflection.PropertyInfo property = field == null ? c.GetType().GetProperty(name) : null;
 				if (field == null && (property == null || !property.CanWrite))

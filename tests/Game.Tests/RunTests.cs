@@ -6,10 +6,16 @@ using Xunit;
 /// </summary>
 public class RunTests : Scene
 {
+	/// <summary>
+	/// A run past its introduction, with no weather and no luck, which would come at random.
+	/// </summary>
 	private static PlayerAvatar StartRun()
 	{
 		Load("InGame");
 		Key(KeyCode.Space, 0f);
+		WeatherManager.Instance.Reset();
+		WeatherManager.Instance.enabled = false;
+		CharHelper.GetAvatar().attributes.Luck = 0f;
 		Host.Run(60);
 		return CharHelper.GetAvatar();
 	}
