@@ -73,8 +73,8 @@ public class Item : MonoBehaviour
 
 	/// <summary>
 	/// The avatar touched the item. A pickup gives the avatar what it holds, sounds (for the
-	/// player), is reported as collected and disappears; an NPC is knocked down and disappears; a trap is counted as
-	/// triggered; anything else stays (the avatar itself handles damage).
+	/// player), is reported as collected and disappears; an NPC is knocked down and disappears; a
+	/// trap is counted as triggered; anything else stays (the avatar itself handles damage).
 	/// </summary>
 	public void HitByAvatar(Avatar avatar, Collider collider)
 	{
