@@ -5,7 +5,8 @@ using UnityEngine;
 /// The avatar the player rides. Besides what every avatar does, it wires its score, adrenaline,
 /// magnet and collision broadcaster, feeds the missions (distances, points, skullies, vehicles),
 /// and handles its death: "PlayerDead" is sent, and deathDelay seconds later it takes a life and
-/// respawns, or, with no life left, ends the run through GameLogic (versus matches end their own).
+/// respawns (a death while respawning respawns again), or, with no life left, ends the run through
+/// GameLogic (versus matches end their own).
 /// </summary>
 public class PlayerAvatar : Avatar
 {
@@ -49,6 +50,11 @@ public class PlayerAvatar : Avatar
 	private bool initialized;
 
 	private bool deathHandled;
+
+	/// <summary>
+	/// Whether the death being handled ends in a respawn, as the Hud was told when it happened.
+	/// </summary>
+	private bool respawnAfterDeath;
 
 	public bool IsInitialized
 	{
@@ -137,6 +143,7 @@ public class PlayerAvatar : Avatar
 			return;
 		}
 		deathHandled = false;
+		respawnAfterDeath = WillRespawn;
 		GameEventDispatcher.Dispatch(this, new GameEvent("PlayerDead"));
 	}
 
@@ -155,9 +162,14 @@ public class PlayerAvatar : Avatar
 			return;
 		}
 		deathHandled = true;
-		if (inventory.GetLives() > 0)
+		// As the Hud was told (WillRespawn): a death while respawning respawns too, with a life if
+		// one is left.
+		if (respawnAfterDeath)
 		{
-			inventory.ConsumeLife();
+			if (inventory.GetLives() > 0)
+			{
+				inventory.ConsumeLife();
+			}
 			avatarStateMachine.SwitchTo(ActionCode.RESPAWNING);
 			// A new life: its own counters start again.
 			flags.Reset(false, true);

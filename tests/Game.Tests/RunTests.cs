@@ -76,6 +76,19 @@ public class RunTests : Scene
 	}
 
 	[Fact]
+	public void ADeathWhileRespawningRespawnsAsTheHudWasTold()
+	{
+		PlayerAvatar player = StartRun();
+		player.Kill(AvatarDeathType.Cut, 0);
+		Host.Run(130);
+		Assert.Equal(ActionCode.RESPAWNING, player.avatarStateMachine.GetCurrentState());
+		player.Kill(AvatarDeathType.Cut, 0);
+		Host.Run(200);
+		Assert.Equal("Hud", State);
+		Assert.True(player.Alive);
+	}
+
+	[Fact]
 	public void AFallKeepsTheLastTrackContactThatPaysTheExperience()
 	{
 		PlayerAvatar player = StartRun();
