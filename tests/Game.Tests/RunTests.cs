@@ -29,15 +29,15 @@ public class RunTests : Scene
 	}
 
 	/// <summary>
-	/// Queues an item on the track 10 m ahead of the avatar, where it passes, and runs a second;
-	/// answers the points it gave.
+	/// Queues an item on the track 10 m ahead of the avatar, side metres off the centre line where
+	/// it passes, and runs a second; answers the points it gave.
 	/// </summary>
-	private static int Touch(PlayerAvatar player, string itemId, ItemType itemType)
+	private static int Touch(PlayerAvatar player, string itemId, ItemType itemType, float side = 0f)
 	{
 		int score = player.flags.score;
 		TrackChunkHitInfo below = player.physics.lastChunkBelowHitInfo;
 		TrackChunkHitInfo ahead = TrackManager.Instance.CurrentPath.GetChunkAheadInfo(below.chunk, below.waypoint.trackDistanceAbsolute, 10f);
-		TrackManager.Instance.CurrentPath.GetChunkBehavior(ahead.chunk).QueueItem(itemId, itemType, ahead.hitPoint + ahead.hitNormal);
+		TrackManager.Instance.CurrentPath.GetChunkBehavior(ahead.chunk).QueueItem(itemId, itemType, ahead.waypoint.GetTrackPosition(side) + ahead.hitNormal);
 		Host.Run(60);
 		return player.flags.score - score;
 	}
@@ -123,6 +123,19 @@ public class RunTests : Scene
 		PlayerAvatar player = StartRun();
 		Assert.True(Touch(player, "penguin", ItemType.Breakable) >= player.score.KillPenguinValue);
 		Assert.Equal(1, player.flags.collectedPenguins);
+	}
+
+	[Fact]
+	public void APenguinPassedIsReportedBehind()
+	{
+		PlayerAvatar player = StartRun();
+		int behind = 0;
+		OnGameEvent count = (sender, e) => behind++;
+		GameEventDispatcher.AddListener(NpcBehidEvent.EVENT_ID, count);
+		Touch(player, "penguin", ItemType.Breakable, 5f);
+		GameEventDispatcher.RemoveListener(NpcBehidEvent.EVENT_ID, count);
+		Assert.Equal(1, behind);
+		Assert.Equal(0, player.flags.collectedPenguins);
 	}
 
 	[Fact]
