@@ -9,7 +9,8 @@
 //   tap NAME      press and release the mouse at the named interface object's position
 //   text NAME     print the texts shown in the named interface object and under it
 //   state         print the loaded scene, the interface's current state and popup, the saved
-//                 game's cash, stamina, high score and gear, and where the player is
+//                 game's cash, stamina, high score and gear, where the player is and the sounds
+//                 playing
 //   quit          leave the game
 // At the end of the input the game quits.
 using System;
@@ -240,7 +241,8 @@ public static class Program
 	// object the object at the path Value (as a GameObject, its renderer's material or its
 	// component of the field's type, Transform included). An array gets that of each child of the
 	// path; "field=N" gives an array N elements with their default values, and "field=a|b|c" an
-	// array of strings, numbers or enums the listed values.
+	// array of strings, numbers or enums the listed values. "field.member=Value" sets a plain
+	// member of each element of an array field.
 	private static void Wire(GameObject go, string fields, Dictionary<string, GameObject> made)
 	{
 		foreach (string pair in fields.Split(','))
@@ -377,7 +379,16 @@ public static class Program
 		if (MonoBehaviorSingleton<CharHelper>.IsAvailable() && CharHelper.GetAvatar() != null)
 		{
 			PlayerAvatar avatar = CharHelper.GetAvatar();
-			Console.WriteLine("[start] player " + avatar.avatarStateMachine.GetCurrentState() + " at " + avatar.trans.position + ", " + (int)avatar.flags.travelledDistance + " m, score " + avatar.flags.score + ", skullies " + avatar.flags.collectedCoins + ", lives " + avatar.inventory.GetLives());
+			Console.WriteLine("[start] player " + avatar.avatarStateMachine.GetCurrentState() + " at " + avatar.trans.position + ", " + avatar.physics.lastChunkBelowHitInfo.pathTangetDistance.ToString("0.0") + " m off centre, speed " + avatar.physics.GetSpeedForward().ToString("0.0") + ", " + (int)avatar.flags.travelledDistance + " m, score " + avatar.flags.score + ", skullies " + avatar.flags.collectedCoins + ", lives " + avatar.inventory.GetLives());
+			List<string> sounds = new List<string>();
+			foreach (SndIdInGame sound in Enum.GetValues(typeof(SndIdInGame)))
+			{
+				if (MonoBehaviorSingleton<SoundManager>.Instance.IsPlaying(sound))
+				{
+					sounds.Add(sound.ToString());
+				}
+			}
+			Console.WriteLine("[start] sounds playing: " + string.Join(", ", sounds));
 			Console.WriteLine("[start] level " + LevelUpManager.Instance.CurrentLevel + ", mission stars " + LevelUpManager.Instance.CurrentXP);
 			if (GameModeManager.GetMode() == GameMode.Normal)
 			{
