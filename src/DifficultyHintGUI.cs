@@ -136,7 +136,7 @@ public class DifficultyHintGUI : MonoBehaviour
 
     void GiveAvatarSkill(GUI3DOnTransitionEndEvent evt)
     {
-        Debug.Log("英雄技能+++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++" + _player.transform.position);
+        Debug.Log("英雄技能+++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++" + CharHelper.GetAvatarPosition());
 
         Shop.Instance.UnEquipSkill(CharHelper.GetAvatar().inventory.GetSkillItem(true), false);
         Shop.Instance.EquipSkill(CharHelper.GetAvatar().inventory.GetSkillItem(false));

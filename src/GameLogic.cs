@@ -48,7 +48,19 @@ public class GameLogic : MonoBehaviorSingleton<GameLogic>
         Application.targetFrameRate = 60;
         // -1 keeps the screen from dimming or sleeping during play.
         Screen.sleepTimeout = -1;
+        MonoBehaviorSingleton<GUI3DManager>.Instance.TransitionManager.OnChangeState += OnChangeState;
         Reset();
+    }
+
+    /// <summary>
+    /// Back on the Hud from a pause menu, the run goes on after the countdown.
+    /// </summary>
+    void OnChangeState(string state)
+    {
+        if (state == "Hud" && PauseManager.Pause)
+        {
+            MonoBehaviorSingleton<PauseManager>.Instance.ResumeWithCountDown();
+        }
     }
 
     public static AvatarDeathType _DeathType = AvatarDeathType.None;   

@@ -7,7 +7,8 @@
 //   key NAME [S]  press a key (a UnityEngine.KeyCode name, e.g. Escape) and release it at once or
 //                 after S seconds; in a run: arrows steer, X jumps, Z brakes, Space swipes
 //   tap NAME      press and release the mouse at the named interface object's position
-//   state         print the loaded scene, the interface's current state and where the player is
+//   state         print the loaded scene, the interface's current state and its screen's texts,
+//                 and where the player is
 //   quit          leave the game
 // At the end of the input the game quits.
 using System;
@@ -25,8 +26,9 @@ public static class Program
 	// wake once all objects are made, all of them active before the first Awake, in the order of
 	// the lines; then the interface's screens other than its first one are hidden. An object whose
 	// line starts with '-' is saved hidden: it wakes only when shown. The objects under a root
-	// named Prefabs stay asleep: they are the originals the scene copies. A component whose class
-	// is not in the build yet is skipped with a note.
+	// named Prefabs stay asleep: they are the originals the scene copies (those under
+	// Prefabs/Resources/ are the ones Resources.Load finds by the rest of their path). A component
+	// whose class is not in the build yet is skipped with a note.
 	private static readonly string ScenesPath = System.IO.Path.Combine(AppContext.BaseDirectory, "Scenes");
 
 	private static List<string> SceneLines(string folder)
@@ -198,6 +200,13 @@ public static class Program
 		{
 			asleep.SetActive(false);
 		}
+		foreach (KeyValuePair<string, GameObject> original in made)
+		{
+			if (original.Key.StartsWith("Prefabs/Resources/"))
+			{
+				Host.Prefabs[original.Key.Substring(18)] = original.Value;
+			}
+		}
 		roots.RemoveAll(root => root.name == "Prefabs");
 		Host.Wake(roots);
 		foreach (GameObject screen in screens)
@@ -317,6 +326,20 @@ public static class Program
 	{
 		string state = GUI3DManager.IsAvailable() ? GUI3DManager.Instance.TransitionManager.CurrentState : "-";
 		Console.WriteLine("[start] scene " + Application.loadedLevelName + ", state " + state);
+		GUI3D screen = GUI3DManager.IsAvailable() ? GUI3DManager.Instance.GetGUI(state) : null;
+		if (screen != null && screen.IsShowing)
+		{
+			// What the screen shows: the texts of its visible objects.
+			List<string> texts = new List<string>();
+			foreach (GUI3DText text in screen.GetComponentsInChildren<GUI3DText>())
+			{
+				if (!string.IsNullOrEmpty(text.Text))
+				{
+					texts.Add(text.name + " " + text.Text);
+				}
+			}
+			Console.WriteLine("[start] " + state + ": " + string.Join(", ", texts));
+		}
 		if (MonoBehaviorSingleton<CharHelper>.IsAvailable() && CharHelper.GetAvatar() != null)
 		{
 			PlayerAvatar avatar = CharHelper.GetAvatar();

@@ -9,6 +9,10 @@ namespace UnityEngine
 		// Builds the named scene's objects; called by Application.LoadLevel.
 		public static Action<string> SceneBuilder;
 
+		// The originals that Resources.Load finds by path (a prefab "Reward/RewardWarn"), as the
+		// scene builder provides them.
+		public static readonly System.Collections.Generic.Dictionary<string, Object> Prefabs = new System.Collections.Generic.Dictionary<string, Object>();
+
 		// Set by Application.Quit / Host.Quit: the start's loop stops.
 		public static bool HasQuit { get; private set; }
 
@@ -78,6 +82,7 @@ namespace UnityEngine
 			Input.Reset();
 			Screen.SetResolution(1280, 720, true);
 			PlayerPrefs.Clear(deletePrefsFile);
+			Prefabs.Clear();
 			HasQuit = false;
 		}
 

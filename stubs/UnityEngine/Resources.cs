@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's Resources (plain, see README): loads from the folder Resources
 // beside the running assembly. Text files (.txt, .xml, .json, .bytes, .csv) come back as TextAsset;
-// no art is shipped, so a texture asked for by type is a blank placeholder and anything else is null.
+// a prefab is the original that the scene builder put in Host.Prefabs under its path; no art is
+// shipped, so a texture asked for by type is a blank placeholder and anything else is null.
 using System;
 using System.IO;
 
@@ -17,6 +18,11 @@ namespace UnityEngine
 
 		public static Object Load(string path, Type systemTypeInstance)
 		{
+			Object prefab;
+			if (Host.Prefabs.TryGetValue(path, out prefab) && prefab != null && systemTypeInstance.IsInstanceOfType(prefab))
+			{
+				return prefab;
+			}
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
 			if (systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
 			{

@@ -1,0 +1,54 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The InGame scene's screens as the start builds them: pause and resume, the Hud's figures,
+/// level-up, the mystery box, the tutorial, hints and the weather banner.
+/// </summary>
+public class InGameScreensTests : Scene
+{
+	// A run on the main track: the InGame scene with the introduction skipped.
+	private static void StartRun()
+	{
+		PlayerPrefs.SetString("HasFnishedTutorial", "Has");
+		Load("InGame");
+		Host.SetKey(KeyCode.Space, true);
+		Host.Run(2);
+		Host.SetKey(KeyCode.Space, false);
+		Host.Run(120);
+	}
+
+	private static string HudText(string name)
+	{
+		return GameObject.Find(name).GetComponent<GUI3DText>().Text;
+	}
+
+	[Fact]
+	public void ThePauseButtonStopsTimeAndResumeGoesOnAfterTheCountdown()
+	{
+		StartRun();
+		Tap("PauseButton");
+		Assert.Equal("InGameMenu", State);
+		Assert.Equal(0f, Time.timeScale);
+		Tap("ResumeButton");
+		Assert.Equal("Hud", State);
+		Assert.True(ResumeCountDownGUI.Instance.IsCounting());
+		Assert.Equal(0f, Time.timeScale);
+		Host.Run(180);
+		Assert.False(PauseManager.Pause);
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void TheHudShowsTheRunsFigures()
+	{
+		StartRun();
+		Host.Run(550);
+		PlayerAvatar avatar = CharHelper.GetAvatar();
+		Assert.True(avatar.flags.travelledDistance > 0f);
+		// The meters are shown at most 20 times a second.
+		Assert.InRange(int.Parse(HudText("Meters")), (int)avatar.flags.travelledDistance - 5, (int)avatar.flags.travelledDistance);
+		Assert.Equal(avatar.score.Score.ToString(), HudText("ScoreText"));
+		Assert.NotNull(GameObject.Find("RewardWarn(Clone)"));
+	}
+}
