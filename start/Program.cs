@@ -159,7 +159,7 @@ public static class Program
 			{
 				fields.Add(new KeyValuePair<GameObject, string>(go, rest.Substring(semicolon + 1)));
 			}
-			foreach (string component in (semicolon < 0 ? rest : rest.Substring(0, semicolon)).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+			foreach (string component in (semicolon < 0 ? rest : rest.Substring(0, semicolon)).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
 			{
 				Type type = Type.GetType(component.Trim() + ", Game") ?? typeof(GameObject).Assembly.GetType("UnityEngine." + component.Trim());
 				if (type == null)
@@ -223,7 +223,8 @@ public static class Program
 	// object the object at the path Value (as a GameObject, its renderer's material or its
 	// component of the field's type, Transform included). An array gets that of each child of the
 	// path; "field=N" gives an array N elements with their default values, and "field=a|b|c" an
-	// array of strings, numbers or enums the listed values.
+	// array of strings, numbers or enums the listed values; "field[i].member=Value" sets a member of
+	// the array's element i (an array of plain records, made before with "field=N").
 	private static void Wire(GameObject go, string fields, Dictionary<string, GameObject> made)
 	{
 		foreach (string pair in fields.Split(','))
@@ -231,9 +232,10 @@ public static class Program
 			int equals = pair.IndexOf('=');
 			string name = pair.Substring(0, equals).Trim();
 			string value = pair.Substring(equals + 1).Trim();
+			int bracket = name.IndexOf('[');
 			foreach (Component c in go.GetComponents<Component>())
 			{
-				System.Reflection.FieldInfo field = c.GetType().GetField(name);
+				System.Reflection.FieldInfo field = c.GetType().GetField(bracket < 0 ? name : name.Substring(0, bracket));
 				System.Reflection.PropertyInfo property = field == null ? c.GetType().GetProperty(name) : null;
 				if (field == null && (property == null || !property.CanWrite))
 				{
@@ -241,6 +243,13 @@ public static class Program
 				}
 				Type type = field != null ? field.FieldType : property.PropertyType;
 				object result;
+				if (bracket >= 0)
+				{
+					object element = ((Array)field.GetValue(c)).GetValue(int.Parse(name.Substring(bracket + 1, name.IndexOf(']') - bracket - 1)));
+					System.Reflection.FieldInfo member = element.GetType().GetField(name.Substring(name.IndexOf("].") + 2));
+					member.SetValue(element, Parse(member.FieldType, value, made));
+					break;
+				}
 				if (type.IsArray)
 				{
 					Type element = type.GetElementType();

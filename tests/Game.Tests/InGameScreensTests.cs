@@ -51,4 +51,24 @@ public class InGameScreensTests : Scene
 		Assert.Equal(avatar.score.Score.ToString(), HudText("ScoreText"));
 		Assert.NotNull(GameObject.Find("RewardWarn(Clone)"));
 	}
+
+	[Fact]
+	public void ACollectedMysteryBoxOpensAndPaysItsPrize()
+	{
+		StartRun();
+		RewardsManager rewards = MonoBehaviorSingleton<RewardsManager>.Instance;
+		rewards.MysteryBoxRewards = new RewardsManager.Reward[] { rewards.MysteryBoxRewards[1] };
+		int bucks = GameDataBase<GameData>.Instance.PlayerHardCash;
+		CharHelper.GetAvatarFlags().collectedMysteryBoxes = 1;
+		MonoBehaviorSingleton<GameLogic>.Instance.EndGameNoResurrect();
+		Host.Run(60);
+		Assert.Equal("MysteryBox", State);
+		Tap("TapToContinue");
+		Host.Run(180);
+		Assert.Equal(bucks + 5, GameDataBase<GameData>.Instance.PlayerHardCash);
+		Assert.Equal("5 bucks", HudText("RewardName"));
+		Tap("TapToContinue");
+		Host.Run(60);
+		Assert.Equal("ResultScreen", State);
+	}
 }
