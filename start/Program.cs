@@ -7,8 +7,7 @@
 //   key NAME [S]  press a key (a UnityEngine.KeyCode name, e.g. Escape) and release it at once or
 //                 after S seconds; in a run: arrows steer, X jumps, Z brakes, Space swipes
 //   tap NAME      press and release the mouse at the named interface object's position
-//   state         print the loaded scene, the interface's current state and its screen's texts,
-//                 and where the player is
+//   state         print the loaded scene, the interface's current state and where the player is
 //   quit          leave the game
 // At the end of the input the game quits.
 using System;
@@ -223,19 +222,35 @@ public static class Program
 	// object the object at the path Value (as a GameObject, its renderer's material or its
 	// component of the field's type, Transform included). An array gets that of each child of the
 	// path; "field=N" gives an array N elements with their default values, and "field=a|b|c" an
-	// array of strings, numbers or enums the listed values; "field[i].member=Value" sets a member of
-	// the array's element i (an array of plain records, made before with "field=N").
+	// array of strings, numbers or enums the listed values.
 	private static void Wire(GameObject go, string fields, Dictionary<string, GameObject> made)
 	{
 		foreach (string pair in fields.Split(','))
 		{
 			int equals = pair.IndexOf('=');
-			string name = pair.Substring(0, equals).Trim();
+			string[] names = pair.Substring(0, equals).Trim().Split('.');
+			string name = names[names.Length - 1];
 			string value = pair.Substring(equals + 1).Trim();
-			int bracket = name.IndexOf('[');
-			foreach (Component c in go.GetComponents<Component>())
+			foreach (Component component in go.GetComponents<Component>())
 			{
-				System.Reflection.FieldInfo field = c.GetType().GetField(bracket < 0 ? name : name.Substring(0, bracket));
+				if (component.GetType().GetField(names[0]) == null && component.GetType().GetProperty(names[0]) == null)
+				{
+					continue;
+				}
+				// "field.sub=Value": a field of a plain object that a field holds, made if missing as
+				// the editor's serialized classes are ("ghosts.0.characterId": of an array's element).
+				object c = component;
+				for (int i = 0; i < names.Length - 1; i++)
+				{
+					object owner = c;
+					System.Reflection.FieldInfo holder = owner.GetType().GetField(names[i]);
+					c = holder == null ? ((Array)owner).GetValue(int.Parse(names[i])) : holder.GetValue(owner) ?? Activator.CreateInstance(holder.FieldType);
+					if (holder != null)
+					{
+						holder.SetValue(owner, c);
+					}
+				}
+				System.Reflection.FieldInfo field = c.GetType().GetField(name);
 				System.Reflection.PropertyInfo property = field == null ? c.GetType().GetProperty(name) : null;
 				if (field == null && (property == null || !property.CanWrite))
 				{
@@ -243,13 +258,6 @@ public static class Program
 				}
 				Type type = field != null ? field.FieldType : property.PropertyType;
 				object result;
-				if (bracket >= 0)
-				{
-					object element = ((Array)field.GetValue(c)).GetValue(int.Parse(name.Substring(bracket + 1, name.IndexOf(']') - bracket - 1)));
-					System.Reflection.FieldInfo member = element.GetType().GetField(name.Substring(name.IndexOf("].") + 2));
-					member.SetValue(element, Parse(member.FieldType, value, made));
-					break;
-				}
 				if (type.IsArray)
 				{
 					Type element = type.GetElementType();
@@ -335,24 +343,19 @@ public static class Program
 	{
 		string state = GUI3DManager.IsAvailable() ? GUI3DManager.Instance.TransitionManager.CurrentState : "-";
 		Console.WriteLine("[start] scene " + Application.loadedLevelName + ", state " + state);
-		GUI3D screen = GUI3DManager.IsAvailable() ? GUI3DManager.Instance.GetGUI(state) : null;
-		if (screen != null && screen.IsShowing)
-		{
-			// What the screen shows: the texts of its visible objects.
-			List<string> texts = new List<string>();
-			foreach (GUI3DText text in screen.GetComponentsInChildren<GUI3DText>())
-			{
-				if (!string.IsNullOrEmpty(text.Text))
-				{
-					texts.Add(text.name + " " + text.Text);
-				}
-			}
-			Console.WriteLine("[start] " + state + ": " + string.Join(", ", texts));
-		}
 		if (MonoBehaviorSingleton<CharHelper>.IsAvailable() && CharHelper.GetAvatar() != null)
 		{
 			PlayerAvatar avatar = CharHelper.GetAvatar();
 			Console.WriteLine("[start] player " + avatar.avatarStateMachine.GetCurrentState() + " at " + avatar.trans.position + ", " + (int)avatar.flags.travelledDistance + " m, score " + avatar.flags.score + ", skullies " + avatar.flags.collectedCoins + ", lives " + avatar.inventory.GetLives());
+		}
+		// The texts that the current screen shows.
+		GameObject screen = GameObject.Find("GUI/" + state);
+		foreach (GUI3DText text in screen != null ? screen.GetComponentsInChildren<GUI3DText>() : new GUI3DText[0])
+		{
+			if (!string.IsNullOrEmpty(text.Text))
+			{
+				Console.WriteLine("[start] " + text.transform.parent.name + "/" + text.name + ": " + text.Text);
+			}
 		}
 	}
 }

@@ -71,4 +71,31 @@ public class InGameScreensTests : Scene
 		Host.Run(60);
 		Assert.Equal("ResultScreen", State);
 	}
+
+	[Fact]
+	public void AWeatherStartsAfterTheSceneGapAndShowsItsBanner()
+	{
+		StartRun();
+		if (MobMissionInGameGUI.Instance == null)
+		{
+			// The Hud's mob mission panel that the banner hides comes with the missions' scene
+			// lines; until they are there, a bare one.
+			GameObject panel = new GameObject("MobMission");
+			panel.SetActive(false);
+			MobMissionInGameGUI mob = panel.AddComponent<MobMissionInGameGUI>();
+			mob.transition = panel.AddComponent<GUI3DTransition>();
+			mob.missionDescriptionText = mob.progressText = panel.AddComponent<GUI3DText>();
+			mob.progressBar = panel.AddComponent<GUI3DProgressBar>();
+			mob.Icon = mob.progressBar;
+			panel.SetActive(true);
+		}
+		WeatherManager weathers = MonoBehaviorSingleton<WeatherManager>.Instance;
+		Assert.Null(weathers.ActiveWeather);
+		Assert.InRange(weathers.nextWeatherTime, 10f, 40f);
+		Host.Run((int)(weathers.nextWeatherTime * 60f) + 60);
+		Weather weather = weathers.ActiveWeather;
+		Assert.NotNull(weather);
+		Assert.Equal("Level " + (weather.Level + 1), HudText("WeatherLevel"));
+		Assert.EndsWith("is coming!", HudText("WeatherDescription"));
+	}
 }
