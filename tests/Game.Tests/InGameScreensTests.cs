@@ -98,4 +98,18 @@ public class InGameScreensTests : Scene
 		Assert.Equal("Level " + (weather.Level + 1), HudText("WeatherLevel"));
 		Assert.EndsWith("is coming!", HudText("WeatherDescription"));
 	}
+
+	[Fact]
+	public void TheTryAgainScreenShowsAHintFromTheTable()
+	{
+		StartRun();
+		MonoBehaviorSingleton<GameLogic>.Instance.EndGameNoResurrect();
+		Host.Run(60);
+		Tap("NextButton");
+		Host.Run(60);
+		Assert.Equal("TryAgain", State);
+		// A new player's level picks among the table's first-level hints.
+		Assert.Contains(HudText("Hint"), new[] { HintsManager.Instance.GetHintById(0).Text, HintsManager.Instance.GetHintById(1).Text });
+		Assert.NotEqual(GUI3DSkinType.None, GameObject.Find("HintIcon").GetComponent<GUI3DObject>().Skin);
+	}
 }
