@@ -78,8 +78,13 @@ public class TutorialTrackGenerator : TrackGenerator
 		}
 	}
 
+	/// <summary>
+	/// Keeps the tutorial as done and hands the run over to the Hud.
+	/// </summary>
 	public void FinishTutorial()
 	{
+		guiActive = false;
+		MonoBehaviorSingleton<GUI3DManager>.Instance.ExecuteTransition("GoHud");
 		PlayerPrefs.SetString(FINISHED_KEY, FINISHED_VALUE);
 		PlayerPrefs.Save();
 		LevelStartPreferences.ResetStartTutorialFlag();
@@ -96,10 +101,8 @@ public class TutorialTrackGenerator : TrackGenerator
 			steps[stepIndex].DisableTutorialStep();
 			stepIndex = -1;
 		}
-		guiActive = false;
-		FinishTutorial();
 		MonoBehaviorSingleton<PauseManager>.Instance.SetPause(false);
-		MonoBehaviorSingleton<GUI3DManager>.Instance.ExecuteTransition("GoHud");
+		FinishTutorial();
 		MonoBehaviorSingleton<GameLogic>.Instance.Reset(false);
 	}
 

@@ -18,6 +18,14 @@ public class InGameScreensTests : Scene
 		Host.Run(120);
 	}
 
+	private static void Press(KeyCode key, int frames)
+	{
+		Host.SetKey(key, true);
+		Host.Run(frames);
+		Host.SetKey(key, false);
+		Host.Run(1);
+	}
+
 	private static string HudText(string name)
 	{
 		return GameObject.Find(name).GetComponent<GUI3DText>().Text;
@@ -111,5 +119,27 @@ public class InGameScreensTests : Scene
 		// A new player's level picks among the table's first-level hints.
 		Assert.Contains(HudText("Hint"), new[] { HintsManager.Instance.GetHintById(0).Text, HintsManager.Instance.GetHintById(1).Text });
 		Assert.NotEqual(GUI3DSkinType.None, GameObject.Find("HintIcon").GetComponent<GUI3DObject>().Skin);
+	}
+
+	[Fact]
+	public void TheTutorialPlaysItsStepsEndsAndTheNextRunHasNoIntroduction()
+	{
+		LevelStartPreferences.SetStartTutorialFlag();
+		Load("InGame");
+		Assert.Equal("IntroHud", State);
+		Press(KeyCode.Space, 2);
+		Host.Run(120);
+		Assert.Equal("TutorialHud", State);
+		// Texts go on with a tap, then each step's task: jumps, skullies, a brake.
+		for (int i = 0; i < 200 && !TutorialTrackGenerator.Instance.TutorialFinished; i++)
+		{
+			Press(PauseManager.Pause ? KeyCode.Space : i % 3 == 0 ? KeyCode.Z : KeyCode.X, 40);
+		}
+		Assert.True(TutorialTrackGenerator.Instance.TutorialFinished);
+		Host.Run(60);
+		Assert.Equal("Hud", State);
+		Load("InGame");
+		Assert.Equal("Hud", State);
+		Assert.False(MonoBehaviorSingleton<TrackManager>.Instance.TutorialActive);
 	}
 }
