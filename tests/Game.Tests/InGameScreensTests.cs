@@ -142,4 +142,22 @@ public class InGameScreensTests : Scene
 		Assert.Equal("Hud", State);
 		Assert.False(MonoBehaviorSingleton<TrackManager>.Instance.TutorialActive);
 	}
+
+	[Fact]
+	public void ARisenLevelPaysItsRewardAndShowsTheLevelUpScreen()
+	{
+		StartRun();
+		GameData data = GameDataBase<GameData>.Instance;
+		data.PlayerExp = 1500;
+		MonoBehaviorSingleton<GameLogic>.Instance.EndGameNoResurrect();
+		Host.Run(30);
+		int cash = data.PlayerSoftCash;
+		Host.Run(120);
+		Assert.Equal("LevelUpReward1", GUI3DPopupManager.Instance.CurrentPopupName());
+		Assert.Equal(2, data.PlayerLevel);
+		Assert.Equal(cash + 1000, data.PlayerSoftCash);
+		Tap("Ok");
+		Host.Run(60);
+		Assert.Equal("LevelUp", State);
+	}
 }
