@@ -12,9 +12,7 @@ public class InGameScreensTests : Scene
 	{
 		PlayerPrefs.SetString("HasFnishedTutorial", "Has");
 		Load("InGame");
-		Host.SetKey(KeyCode.Space, true);
-		Host.Run(2);
-		Host.SetKey(KeyCode.Space, false);
+		Press(KeyCode.Space, 2);
 		Host.Run(120);
 	}
 
@@ -45,6 +43,15 @@ public class InGameScreensTests : Scene
 		Host.Run(180);
 		Assert.False(PauseManager.Pause);
 		Assert.Equal(1f, Time.timeScale);
+
+		// Restart, once asked: a new run at the game's speed.
+		Tap("PauseButton");
+		Tap("RestartButton");
+		Tap("Yes");
+		Host.Run(60);
+		Assert.Equal("Hud", State);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(CharHelper.GetAvatar().flags.travelledDistance > 0f);
 	}
 
 	[Fact]
