@@ -1,5 +1,6 @@
 // Not a Unity type: the one class that drives the engine stand-in (see README). It runs the frame
-// loop, feeds input, holds the scene builder hook and the PlayerPrefs file's place.
+// loop, feeds input, holds the scene builder hook, the prefabs found by path and the PlayerPrefs
+// file's place.
 using System;
 
 namespace UnityEngine
