@@ -49,6 +49,18 @@ public class GameLogic : MonoBehaviorSingleton<GameLogic>
         // -1 keeps the screen from dimming or sleeping during play.
         Screen.sleepTimeout = -1;
         Reset();
+        MonoBehaviorSingleton<GUI3DManager>.Instance.TransitionManager.OnChangeState += OnChangeState;
+    }
+
+    /// <summary>
+    /// Back on the Hud from a pause menu, the run goes on after the countdown.
+    /// </summary>
+    void OnChangeState(string state)
+    {
+        if (state == "Hud" && PauseManager.Pause)
+        {
+            MonoBehaviorSingleton<PauseManager>.Instance.ResumeWithCountDown();
+        }
     }
 
     public static AvatarDeathType _DeathType = AvatarDeathType.None;   

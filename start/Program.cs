@@ -28,8 +28,9 @@ public static class Program
 	// wake once all objects are made, all of them active before the first Awake, in the order of
 	// the lines; then the interface's screens other than its first one are hidden. An object whose
 	// line starts with '-' is saved hidden: it wakes only when shown. The objects under a root
-	// named Prefabs stay asleep: they are the originals the scene copies. A component whose class
-	// is not in the build yet is skipped with a note.
+	// named Prefabs stay asleep: they are the originals the scene copies (those under
+	// Prefabs/Resources/ are the ones Resources.Load finds by the rest of their path). A component
+	// whose class is not in the build yet is skipped with a note.
 	private static readonly string ScenesPath = System.IO.Path.Combine(AppContext.BaseDirectory, "Scenes");
 
 	private static List<string> SceneLines(string folder)
@@ -184,7 +185,7 @@ public static class Program
 			{
 				fields.Add(new KeyValuePair<GameObject, string>(go, rest.Substring(semicolon + 1)));
 			}
-			foreach (string component in (semicolon < 0 ? rest : rest.Substring(0, semicolon)).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+			foreach (string component in (semicolon < 0 ? rest : rest.Substring(0, semicolon)).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
 			{
 				Type type = Type.GetType(component.Trim() + ", Game") ?? typeof(GameObject).Assembly.GetType("UnityEngine." + component.Trim());
 				if (type == null)
@@ -224,6 +225,13 @@ public static class Program
 		foreach (GameObject asleep in hidden)
 		{
 			asleep.SetActive(false);
+		}
+		foreach (KeyValuePair<string, GameObject> original in made)
+		{
+			if (original.Key.StartsWith("Prefabs/Resources/"))
+			{
+				Host.Prefabs[original.Key.Substring(18)] = original.Value;
+			}
 		}
 		roots.RemoveAll(root => root.name == "Prefabs");
 		Host.Wake(roots);
@@ -410,7 +418,6 @@ public static class Program
 		List<GUI3DText> texts = new List<GUI3DText>(screen != null ? screen.GetComponentsInChildren<GUI3DText>() : new GUI3DText[0]);
 		if (GUI3DPopupManager.Instance != null && GUI3DPopupManager.Instance.CurrentPopup != null)
 		{
-			Console.WriteLine("[start] popup " + GUI3DPopupManager.Instance.CurrentPopupName());
 			screen = GUI3DPopupManager.Instance.CurrentPopup.gameObject;
 			texts.AddRange(screen.GetComponentsInChildren<GUI3DText>());
 		}

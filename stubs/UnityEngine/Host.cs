@@ -1,5 +1,6 @@
 // Not a Unity type: the one class that drives the engine stand-in (see README). It runs the frame
-// loop, feeds input, holds the scene builder hook and the PlayerPrefs file's place.
+// loop, feeds input, holds the scene builder hook, the prefabs found by path and the PlayerPrefs
+// file's place.
 using System;
 
 namespace UnityEngine
@@ -8,6 +9,10 @@ namespace UnityEngine
 	{
 		// Builds the named scene's objects; called by Application.LoadLevel.
 		public static Action<string> SceneBuilder;
+
+		// The originals that Resources.Load finds by path (a prefab "Reward/RewardWarn"), as the
+		// scene builder provides them.
+		public static readonly System.Collections.Generic.Dictionary<string, Object> Prefabs = new System.Collections.Generic.Dictionary<string, Object>();
 
 		// Set by Application.Quit / Host.Quit: the start's loop stops.
 		public static bool HasQuit { get; private set; }
@@ -58,8 +63,8 @@ namespace UnityEngine
 
 		// A clean start for tests: every object destroyed at once (OnDisable, OnDestroy), no
 		// coroutines, invokes or pending loads; Time, Input, the loaded level name and the screen
-		// size back to their first values; PlayerPrefs empty in memory (the file is deleted only
-		// when asked).
+		// size back to their first values; Random seeded alike each time; PlayerPrefs empty in memory
+		// (the file is deleted only when asked).
 		public static void Reset(bool deletePrefsFile = false)
 		{
 			foreach (GameObject go in GameObject.s_All.ToArray())
@@ -77,7 +82,9 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			Screen.SetResolution(1280, 720, true);
+			Random.s_Generator = new System.Random(1);
 			PlayerPrefs.Clear(deletePrefsFile);
+			Prefabs.Clear();
 			HasQuit = false;
 		}
 

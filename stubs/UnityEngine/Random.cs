@@ -3,7 +3,8 @@ namespace UnityEngine
 {
 	public sealed class Random
 	{
-		private static readonly System.Random s_Generator = new System.Random();
+		// Host.Reset seeds it anew, so that a test's world plays the same each time.
+		internal static System.Random s_Generator = new System.Random();
 
 		// A number from 0 to 1.
 		public static float value
