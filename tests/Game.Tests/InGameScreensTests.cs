@@ -94,7 +94,8 @@ public class InGameScreensTests : Scene
 		WeatherManager weathers = MonoBehaviorSingleton<WeatherManager>.Instance;
 		Assert.Null(weathers.ActiveWeather);
 		Assert.InRange(weathers.nextWeatherTime, 10f, 40f);
-		Host.Run((int)(weathers.nextWeatherTime * 60f) + 60);
+		weathers.nextWeatherTime = 1f;
+		Host.Run(120);
 		Weather weather = weathers.ActiveWeather;
 		Assert.NotNull(weather);
 		Assert.Equal("Level " + (weather.Level + 1), HudText("WeatherLevel"));
