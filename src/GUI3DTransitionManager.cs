@@ -239,14 +239,15 @@ public class GUI3DTransitionManager : MonoBehaviour
 	/// <summary>
 	/// Runs the transition called name from the current state; the callback gets true once it has
 	/// ended, false when there is no such transition. While another transition runs the request is
-	/// dropped (callback false) unless enqueue, which runs it after the ones before it.
+	/// dropped (callback false) unless enqueue, which runs it after the ones before it; a request
+	/// made while the target shown plays its intros (its own Start) waits for them too.
 	/// </summary>
 	public void ExecuteTransition(string name, OnTransitionExecEnd callback, bool enqueue)
 	{
 		EnsureStarted();
 		if (executing != null)
 		{
-			if (enqueue)
+			if (enqueue || phase == Phase.WaitIntro)
 			{
 				Request r = new Request();
 				r.Name = name;

@@ -132,6 +132,12 @@ public class MissionsTests : Scene
 	{
 		PlayerPrefs.DeleteKey("SignInTimeLast");
 		Load("MainMenu");
+		Assert.Equal("LogIn_New", State);
+		Go("Back");
+		while (GUI3DPopupManager.Instance.CurrentPopup != null)
+		{
+			GUI3DPopupManager.Instance.CloseCurrentPopup(GUI3DPopupManager.PopupResult.Cancel);
+		}
 		int cash = GameDataBase<GameData>.Instance.PlayerSoftCash;
 		Tap("SignButton");
 		Assert.Equal("LogInReward", GUI3DPopupManager.Instance.CurrentPopupName());
