@@ -97,6 +97,7 @@ public class SignIn : MonoBehaviour {
 
         Init();
         GameDataBase<GameData>.Instance.PlayerSoftCash += AllData[saveOld].amount;
+        GameDataBase<GameData>.Instance.Save(true);
         Debug.Log(GameDataBase<GameData>.Instance.PlayerSoftCash + "签到奖励 ：" + AllData[saveOld].amount + ";" + GameDataBase<GameData>.Instance.PlayerSoftCash);
         GUI3DPopupManager.Instance.ShowPopup("LogInReward", AllData[saveOld].amount.ToString(), CallLogInAward);
     }

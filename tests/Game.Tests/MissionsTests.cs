@@ -144,6 +144,8 @@ public class MissionsTests : Scene
 		Tap("Ok");
 		Tap("SignButton");
 		Assert.Equal(cash + 100, GameDataBase<GameData>.Instance.PlayerSoftCash);
+		GameDataBase<GameData>.Instance.Load();
+		Assert.Equal(cash + 100, GameDataBase<GameData>.Instance.PlayerSoftCash);
 	}
 
 	[Fact]
