@@ -156,6 +156,30 @@ public class VersusTests : Scene
 	}
 
 	[Fact]
+	public void ALevelRaceShowsItsResultRaisesTheLevelAndLeadsBackToTheMap()
+	{
+		GameData data = GameDataBase<GameData>.Instance;
+		data.PlayerExp = 900;
+		PlayerAvatar player = StartRace(1, true);
+		Host.Run(120);
+		player.score.Score = 2000;
+		RunToTheEnd();
+		int cash = data.PlayerSoftCash;
+		Assert.Equal("VersusResultScreen", State);
+		Host.Run(600);
+		Assert.Equal("LevelUpReward1", GUI3DPopupManager.Instance.CurrentPopupName());
+		Assert.Equal(2, data.PlayerLevel);
+		Assert.Equal(cash + 1000, data.PlayerSoftCash);
+		Tap("Ok");
+		Tap("Continue");
+		Assert.Equal("VersusResultScreen_Special", State);
+		Tap("Continue");
+		Assert.Equal("SelectLevelTarget", State);
+		Tap("TargetBackButton");
+		Assert.Equal("SelectLevel_Map", State);
+	}
+
+	[Fact]
 	public void FriendMatchesEndInTheErrorPopup()
 	{
 		Load("MainMenu");
