@@ -49,7 +49,7 @@ public class ItemPlacerManager : MonoBehaviorSingleton<ItemPlacerManager>
 	/// <summary>
 	/// The ids PickupSpawnerManager answers; any other is a points fruit.
 	/// </summary>
-	private static ItemType GetItemType(string itemId)
+	public static ItemType GetItemType(string itemId)
 	{
 		switch (itemId)
 		{

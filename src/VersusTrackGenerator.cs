@@ -7,7 +7,10 @@ using UnityEngine;
 /// chunks). Segments are set on the component, each named by its id; an id with no segment gets
 /// the default one. The race starts at the player's start and its end line is the level's length
 /// along the track: an avatar that passes it (a ghost by its ridden or replayed distance) has hit
-/// the end. The track is laid ahead of a leading ghost too.
+/// the end. The track is laid ahead of a leading ghost too. Besides the segments' coins, a chunk
+/// past the start gets one of the race's items (VersusTrackData.itemsIds: an NPC by its NpcType
+/// name, a pickup by ItemPlacerManager's ids) with itemChance, somewhere across its floor, drawn
+/// from the track's seed too.
 /// </summary>
 public class VersusTrackGenerator : TrackGenerator
 {
@@ -16,7 +19,13 @@ public class VersusTrackGenerator : TrackGenerator
 	public float startFlagPosition;
 	public float endFlagPosition;
 
+	public float itemChance = 0.3f;
+
 	private System.Random random;
+
+	private System.Random itemsRandom;
+
+	private string[] itemsIds;
 
 	private string[] chunksIds;
 
@@ -49,6 +58,8 @@ public class VersusTrackGenerator : TrackGenerator
 		VersusTrackData track = versus != null && versus.track != null ? versus.track : new VersusTrackData();
 		this.random = new System.Random(track.seed);
 		this.chunksIds = track.chunksIds;
+		this.itemsRandom = new System.Random(track.seed);
+		this.itemsIds = track.itemsIds;
 		this.laidChunks = 0;
 		this.startFlagPosition = MonoBehaviorSingleton<TrackManager>.Instance.playerStartDistance;
 		LevelDataInfo level = LevelsDataManager.Instance.GetLevelDataById(LevelStartPreferences.CurrentLevelSelect);
@@ -70,6 +81,22 @@ public class VersusTrackGenerator : TrackGenerator
 			}
 		}
 		return this.segments[0];
+	}
+
+	public override void AddItemsChunk(TrackChunkBehavior newChunk)
+	{
+		base.AddItemsChunk(newChunk);
+		TrackChunk chunk = newChunk.chunk;
+		if (this.itemsIds == null || this.itemsIds.Length == 0 || chunk.absoluteDistance < this.startFlagPosition || this.itemsRandom.NextDouble() >= this.itemChance)
+		{
+			return;
+		}
+		string itemId = this.itemsIds[this.itemsRandom.Next(this.itemsIds.Length)];
+		TrackChunkHitInfo place = chunk.CalculateHitInfo((float)this.itemsRandom.NextDouble() * chunk.Length());
+		Vector3 position = place.waypoint.GetTrackPosition(((float)this.itemsRandom.NextDouble() * 1.4f - 0.7f) * place.waypoint.halfWidth);
+		NpcType npc;
+		bool isNpc = System.Enum.TryParse(itemId, true, out npc);
+		newChunk.QueueItem(itemId, isNpc ? ItemType.Breakable : ItemPlacerManager.GetItemType(itemId), isNpc ? position : position + place.hitNormal);
 	}
 
 	private void Update()

@@ -180,6 +180,25 @@ public class VersusTests : Scene
 	}
 
 	[Fact]
+	public void TheRacesItemsAreOnItsTrackAndScoreAtTheLevelsMultiplier()
+	{
+		PlayerAvatar player = StartRace(2, true);
+		VersusTrackGenerator.Instance.endFlagPosition = 1700f;
+		Item fruit = null;
+		for (int i = 0; i < 20 && fruit == null; i++)
+		{
+			Host.Run(60);
+			foreach (Item item in Object.FindObjectsOfType(typeof(Item)))
+			{
+				fruit = item.itemType == ItemType.Fruit && item.gameObject.activeSelf ? item : fruit;
+			}
+		}
+		int score = player.score.Score;
+		fruit.HitByAvatar(player, null);
+		Assert.Equal(score + fruit.points, player.score.Score);
+	}
+
+	[Fact]
 	public void FriendMatchesEndInTheErrorPopup()
 	{
 		Load("MainMenu");
