@@ -156,6 +156,49 @@ public class VersusTests : Scene
 	}
 
 	[Fact]
+	public void ALevelRaceShowsItsResultRaisesTheLevelAndLeadsBackToTheMap()
+	{
+		GameData data = GameDataBase<GameData>.Instance;
+		data.PlayerExp = 900;
+		PlayerAvatar player = StartRace(1, true);
+		Host.Run(120);
+		player.score.Score = 2000;
+		RunToTheEnd();
+		int cash = data.PlayerSoftCash;
+		Assert.Equal("VersusResultScreen", State);
+		Host.Run(600);
+		Assert.Equal("LevelUpReward1", GUI3DPopupManager.Instance.CurrentPopupName());
+		Assert.Equal(2, data.PlayerLevel);
+		Assert.Equal(cash + 1000, data.PlayerSoftCash);
+		Tap("Ok");
+		Tap("Continue");
+		Assert.Equal("VersusResultScreen_Special", State);
+		Tap("Continue");
+		Assert.Equal("SelectLevelTarget", State);
+		Tap("TargetBackButton");
+		Assert.Equal("SelectLevel_Map", State);
+	}
+
+	[Fact]
+	public void TheRacesItemsAreOnItsTrackAndScoreAtTheLevelsMultiplier()
+	{
+		PlayerAvatar player = StartRace(2, true);
+		VersusTrackGenerator.Instance.endFlagPosition = 1700f;
+		Item fruit = null;
+		for (int i = 0; i < 20 && fruit == null; i++)
+		{
+			Host.Run(60);
+			foreach (Item item in Object.FindObjectsOfType(typeof(Item)))
+			{
+				fruit = item.itemType == ItemType.Fruit && item.gameObject.activeSelf ? item : fruit;
+			}
+		}
+		int score = player.score.Score;
+		fruit.HitByAvatar(player, null);
+		Assert.Equal(score + fruit.points, player.score.Score);
+	}
+
+	[Fact]
 	public void FriendMatchesEndInTheErrorPopup()
 	{
 		Load("MainMenu");
