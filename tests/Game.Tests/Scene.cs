@@ -21,6 +21,11 @@ public abstract class Scene
 		PlayerPrefs.SetInt("SignInTimeLast", System.DateTime.Now.DayOfYear);
 		// Today's daily reward is paid: its popup shows only where a test asks for it.
 		PlayerAccount.GameData.LastDailyReward = System.DateTime.Now;
+		// What the next run starts with is kept in statics: each test starts from a plain run.
+		LevelStartPreferences.ClearMob();
+		LevelStartPreferences.ClearVersus();
+		LevelStartPreferences.ResetStartTutorialFlag();
+		LevelStartPreferences.SelectLocation(LocationType.FrozenLane, DifficultyType.Easy);
 	}
 
 	/// <summary>
