@@ -56,7 +56,9 @@ public class TrackGenerator : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Queues the segment's coins on the chunk, evenly spaced along the middle of the floor.
+	/// Queues the segment's coins on the chunk, evenly spaced along a line of the floor: the chunks'
+	/// lines take turns in the middle, right and left, 2 m inside the edges, so that an avatar held
+	/// by a wall (1 m inside) still collects.
 	/// </summary>
 	public virtual void AddItemsChunk(TrackChunkBehavior newChunk)
 	{
@@ -65,7 +67,7 @@ public class TrackGenerator : MonoBehaviour
 		for (int i = 0; i < coins; i++)
 		{
 			TrackChunkHitInfo place = chunk.CalculateHitInfo(chunk.Length() * (i + 0.5f) / coins);
-			newChunk.QueueItem("coin", ItemType.Coin, place.hitPoint + place.hitNormal);
+			newChunk.QueueItem("coin", ItemType.Coin, place.waypoint.GetTrackPosition(((chunk.id + 1) % 3 - 1) * (place.waypoint.halfWidth - 2f)) + place.hitNormal);
 		}
 	}
 

@@ -50,6 +50,11 @@ public class RunTests : Scene
 		TrackChunkHitInfo below = player.physics.lastChunkBelowHitInfo;
 		Assert.True(Mathf.Abs(below.pathTangetDistance) < below.waypoint.halfWidth);
 		Assert.True(player.Alive);
+		// held by the wall, it still finds skullies
+		int coins = player.flags.collectedCoins;
+		Host.SetKey(KeyCode.LeftArrow, true);
+		Host.Run(180);
+		Assert.True(player.flags.collectedCoins > coins);
 	}
 
 	[Fact]
