@@ -99,6 +99,12 @@ public class AvatarStateMachine : MonoBehaviour
 				Play(SndIdInGame.SND_SLIDING);
 			}
 		}
+		// The bird's loop plays while the avatar rides the bird, and stops in any other action (also
+		// the introduction's, at the run's start).
+		if (avatar.IsPlayer && code != ActionCode.USING_BIRD)
+		{
+			MonoBehaviorSingleton<SoundManager>.Instance.StopFx(SndIdInGame.SND_VEHICLE_BIRD_LOOP);
+		}
 		AvatarChangeState changeEvent = new AvatarChangeState();
 		changeEvent.CurrentState = current;
 		GameEventDispatcher.Dispatch(this, changeEvent);
@@ -145,6 +151,7 @@ public class AvatarStateMachine : MonoBehaviour
 			break;
 		case ActionCode.USING_BIRD:
 			avatar.ActiveVehicle.positionYLocked = true;
+			Play(SndIdInGame.SND_VEHICLE_BIRD_LOOP);
 			break;
 		case ActionCode.DEAD:
 		case ActionCode.DEAD_BY_FALL:

@@ -188,6 +188,8 @@ public class RunTests : Scene
 	{
 		PlayerAvatar player = StartRun();
 		Assert.True(SoundManager.Instance.IsPlaying(SndIdInGame.SND_SLIDING));
+		// the introduction's bird is gone
+		Assert.False(SoundManager.Instance.IsPlaying(SndIdInGame.SND_VEHICLE_BIRD_LOOP));
 		Key(KeyCode.X, 0f);
 		Assert.False(SoundManager.Instance.IsPlaying(SndIdInGame.SND_SLIDING));
 		Host.Run(120);
