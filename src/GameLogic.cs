@@ -363,6 +363,8 @@ public class GameLogic : MonoBehaviorSingleton<GameLogic>
     public void EndGame()
     {
         MonoBehaviorSingleton<SoundManager>.Instance.PauseAllFx();
+        // The Hud's timed reward stops with the run (Resurrect starts it again).
+        WaitGiftShow();
 
         switch (GameModeManager.GetMode())
         {

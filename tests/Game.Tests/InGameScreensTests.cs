@@ -68,6 +68,17 @@ public class InGameScreensTests : Scene
 	}
 
 	[Fact]
+	public void TheTimedRewardStopsWhenTheRunEnds()
+	{
+		StartRun();
+		CharHelper.GetAvatar().physics.CanMove = false;
+		GameLogic.Instance.EndGame();
+		int coins = CharHelper.GetAvatar().flags.collectedCoins;
+		Host.Run(1200);
+		Assert.Equal(coins, CharHelper.GetAvatar().flags.collectedCoins);
+	}
+
+	[Fact]
 	public void ACollectedMysteryBoxOpensAndPaysItsPrize()
 	{
 		StartRun();
