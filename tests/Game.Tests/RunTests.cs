@@ -50,6 +50,11 @@ public class RunTests : Scene
 		TrackChunkHitInfo below = player.physics.lastChunkBelowHitInfo;
 		Assert.True(Mathf.Abs(below.pathTangetDistance) < below.waypoint.halfWidth);
 		Assert.True(player.Alive);
+		// held by the wall, it still finds skullies
+		int coins = player.flags.collectedCoins;
+		Host.SetKey(KeyCode.LeftArrow, true);
+		Host.Run(180);
+		Assert.True(player.flags.collectedCoins > coins);
 	}
 
 	[Fact]
@@ -183,6 +188,8 @@ public class RunTests : Scene
 	{
 		PlayerAvatar player = StartRun();
 		Assert.True(SoundManager.Instance.IsPlaying(SndIdInGame.SND_SLIDING));
+		// the introduction's bird is gone
+		Assert.False(SoundManager.Instance.IsPlaying(SndIdInGame.SND_VEHICLE_BIRD_LOOP));
 		Key(KeyCode.X, 0f);
 		Assert.False(SoundManager.Instance.IsPlaying(SndIdInGame.SND_SLIDING));
 		Host.Run(120);
