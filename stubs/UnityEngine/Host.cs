@@ -64,17 +64,20 @@ namespace UnityEngine
 		// A clean start for tests: every object destroyed at once (OnDisable, OnDestroy), no
 		// coroutines, invokes or pending loads; Time, Input, the loaded level name and the screen
 		// size back to their first values; Random seeded alike each time; PlayerPrefs empty in memory
-		// (the file is deleted only when asked).
+		// (the file is deleted only when asked). What an OnDisable or OnDestroy makes meanwhile (a
+		// singleton asked for again, with the old PlayerPrefs) goes too, or it stays the singleton.
 		public static void Reset(bool deletePrefsFile = false)
 		{
-			foreach (GameObject go in GameObject.s_All.ToArray())
+			while (GameObject.s_All.Count > 0)
 			{
-				if (go.transform.parent == null)
+				foreach (GameObject go in GameObject.s_All.ToArray())
 				{
-					Object.DestroyImmediate(go);
+					if (go.transform.parent == null)
+					{
+						Object.DestroyImmediate(go);
+					}
 				}
 			}
-			GameObject.s_All.Clear();
 			MonoBehaviour.ClearAll();
 			Coroutine.ClearAll();
 			Object.ClearDestroyQueue();
