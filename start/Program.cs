@@ -21,9 +21,11 @@ public static class Program
 {
 	// Each scene is the folder of its name under Scenes/, its files read in name order: objects as
 	// "Name: Component, Component" lines; "Parent/Name" puts an object under another, "Name*N"
-	// makes N alike (Name1 to NameN; in a line holding '#', the copy's number goes there), and "; field=Value, ..." sets the fields that the editor
+	// makes N alike (Name1 to NameN; in a line holding '#', the copy's number goes there and its
+	// number less one where '%' stands), and "; field=Value, ..." sets the fields that the editor
 	// would set (see Wire). A line that names an object already made adds to it; "use Folder"
-	// reads another folder's files there (Run: what every run has); '#' starts a comment. Only the
+	// reads another folder's files there (Run: what every run has); a line starting with '#' is a
+	// comment. Only the
 	// objects that hold the scene's logic: no art, no layout. As in a loaded scene, the root objects
 	// wake once all objects are made, all of them active before the first Awake, in the order of
 	// the lines; then the interface's screens other than its first one are hidden. An object whose
@@ -143,10 +145,7 @@ public static class Program
 			int copies = star < 0 ? 1 : int.Parse(entry.Substring(star + 1, colon - star - 1));
 			for (int i = 1; i <= copies; i++)
 			{
-				// A line holding '#' gets the copy's number there ('%': the number less one, an
-				// array index) instead of at the end of the name.
-				string copy = star < 0 ? entry : entry.Contains("#") ? (entry.Substring(0, star) + entry.Substring(colon)).Replace("#", i.ToString()).Replace("%", (i - 1).ToString()) : entry.Substring(0, star) + i + entry.Substring(colon);
-				entries.Add(copy);
+				entries.Add(star < 0 ? entry : entry.Contains("#") ? (entry.Substring(0, star) + entry.Substring(colon)).Replace("#", i.ToString()).Replace("%", (i - 1).ToString()) : entry.Substring(0, star) + i + entry.Substring(colon));
 			}
 		}
 		Dictionary<string, GameObject> made = new Dictionary<string, GameObject>();
@@ -187,10 +186,10 @@ public static class Program
 			}
 			foreach (string component in (semicolon < 0 ? rest : rest.Substring(0, semicolon)).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
 			{
-				Type type = Type.GetType(component.Trim() + ", Game") ?? typeof(GameObject).Assembly.GetType("UnityEngine." + component.Trim());
+				Type type = Type.GetType(component + ", Game") ?? typeof(GameObject).Assembly.GetType("UnityEngine." + component);
 				if (type == null)
 				{
-					Console.WriteLine("[start] " + component.Trim() + " is not in the build yet");
+					Console.WriteLine("[start] " + component + " is not in the build yet");
 					continue;
 				}
 				Component c = go.AddComponent(type);
@@ -249,8 +248,8 @@ public static class Program
 	// object the object at the path Value (as a GameObject, its renderer's material or its
 	// component of the field's type, Transform included). An array gets that of each child of the
 	// path; "field=N" gives an array N elements with their default values, and "field=a|b|c" an
-	// array of strings, numbers or enums the listed values. "field.member=Value" sets a plain
-	// member of each element of an array field.
+	// array of strings, numbers or enums the listed values. "field.sub=Value" sets a field of the
+	// plain object that a field holds ("ghosts.0.characterId": of an array's element).
 	private static void Wire(GameObject go, string fields, Dictionary<string, GameObject> made)
 	{
 		foreach (string pair in fields.Split(','))
@@ -265,8 +264,7 @@ public static class Program
 				{
 					continue;
 				}
-				// "field.sub=Value": a field of a plain object that a field holds, made if missing as
-				// the editor's serialized classes are ("ghosts.0.characterId": of an array's element).
+				// The plain objects on the way are made if missing, as the editor's serialized ones are.
 				object c = component;
 				for (int i = 0; i < names.Length - 1; i++)
 				{
@@ -333,8 +331,6 @@ public static class Program
 		}
 	}
 
-	// "field.member=a|b|c": an array of plain records (as the editor shows them), element i's member
-	// set to the i-th value; the array is made as long as the list.
 	private static object Parse(Type type, string value, Dictionary<string, GameObject> made)
 	{
 		if (type == typeof(string))
@@ -416,10 +412,9 @@ public static class Program
 		// The texts that the current screen and popup show.
 		GameObject screen = GameObject.Find("GUI/" + state);
 		List<GUI3DText> texts = new List<GUI3DText>(screen != null ? screen.GetComponentsInChildren<GUI3DText>() : new GUI3DText[0]);
-		if (GUI3DPopupManager.Instance != null && GUI3DPopupManager.Instance.CurrentPopup != null)
+		if (popup != null)
 		{
-			screen = GUI3DPopupManager.Instance.CurrentPopup.gameObject;
-			texts.AddRange(screen.GetComponentsInChildren<GUI3DText>());
+			texts.AddRange(popup.GetComponentsInChildren<GUI3DText>());
 		}
 		foreach (GUI3DText text in texts)
 		{

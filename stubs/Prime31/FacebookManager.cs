@@ -2,14 +2,9 @@
 using System;
 using Prime31;
 
-public class FacebookManager
+public class FacebookManager : SocialPluginManager<FacebookManager>
 {
-	private const string NotLoggedIn = "not logged in";
-
-	public static event Action loginDidSucceedEvent;
-	public static event Action<string> loginDidFailEvent;
 	public static event Action requestSucceededEvent;
-	public static event Action<string> requestFailedEvent;
 	// Handlers take the game's SocialUserData / SocialUserFriend[]; never raised, nobody logs in.
 	public static PluginEvent requestUserDataSucceededEvent;
 	public static PluginEvent requestUserFriendsSucceededEvent;
@@ -18,36 +13,22 @@ public class FacebookManager
 	{
 	}
 
-	public static bool IsLoggedIn()
-	{
-		return false;
-	}
-
-	public static void Login()
-	{
-		if (loginDidFailEvent != null)
-			loginDidFailEvent(NotLoggedIn);
-	}
-
 	public static void Logout()
 	{
 	}
 
 	public static void PostMessage(string msg, string caption, string description, string name, string picture, string link)
 	{
-		if (requestFailedEvent != null)
-			requestFailedEvent(NotLoggedIn);
+		FailRequest();
 	}
 
 	public static void RetrieveUserInfo()
 	{
-		if (requestFailedEvent != null)
-			requestFailedEvent(NotLoggedIn);
+		FailRequest();
 	}
 
 	public static void RetrieveUserFriends()
 	{
-		if (requestFailedEvent != null)
-			requestFailedEvent(NotLoggedIn);
+		FailRequest();
 	}
 }

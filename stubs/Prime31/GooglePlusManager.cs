@@ -2,29 +2,13 @@
 using System;
 using Prime31;
 
-public class GooglePlusManager
+public class GooglePlusManager : SocialPluginManager<GooglePlusManager>
 {
-	private const string NotLoggedIn = "not logged in";
-
-	public static event Action loginDidSucceedEvent;
-	public static event Action<string> loginDidFailEvent;
 	public static event Action logoutDidSucceedEvent;
 	public static event Action<string> logoutDidFailEvent;
-	public static event Action<string> requestFailedEvent;
 	// Handlers take the game's SocialUserData / SocialUserFriend[]; never raised, nobody logs in.
 	public static PluginEvent requestUserDataSucceededEvent;
 	public static PluginEvent requestUserFriendsSucceededEvent;
-
-	public static bool IsLoggedIn()
-	{
-		return false;
-	}
-
-	public static void Login()
-	{
-		if (loginDidFailEvent != null)
-			loginDidFailEvent(NotLoggedIn);
-	}
 
 	public static void Logout()
 	{
@@ -34,13 +18,11 @@ public class GooglePlusManager
 
 	public static void RetrieveUserInfo()
 	{
-		if (requestFailedEvent != null)
-			requestFailedEvent(NotLoggedIn);
+		FailRequest();
 	}
 
 	public static void RetrieveFriendsInfo()
 	{
-		if (requestFailedEvent != null)
-			requestFailedEvent(NotLoggedIn);
+		FailRequest();
 	}
 }
