@@ -11,7 +11,7 @@ public class ReaperManager : MonoBehaviorSingleton<ReaperManager>
 {
 	public float startDistance = 40f;
 	public float closeDistance = 10f;
-	public float reaperSpeed = 12f;
+	public float reaperSpeed = 20f;
 
 	private float distanceBehind;
 

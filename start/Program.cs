@@ -383,7 +383,7 @@ public static class Program
 		if (MonoBehaviorSingleton<CharHelper>.IsAvailable() && CharHelper.GetAvatar() != null)
 		{
 			PlayerAvatar avatar = CharHelper.GetAvatar();
-			Console.WriteLine("[start] player " + avatar.avatarStateMachine.GetCurrentState() + " at " + avatar.trans.position + ", " + avatar.physics.lastChunkBelowHitInfo.pathTangetDistance.ToString("0.0") + " m off centre, speed " + avatar.physics.GetSpeedForward().ToString("0.0") + ", " + (int)avatar.flags.travelledDistance + " m, score " + avatar.flags.score + ", skullies " + avatar.flags.collectedCoins + ", lives " + avatar.inventory.GetLives());
+			Console.WriteLine("[start] player " + avatar.avatarStateMachine.GetCurrentState() + " at " + avatar.trans.position + ", " + avatar.physics.lastChunkBelowHitInfo.pathTangetDistance.ToString("0.0") + " m off centre, speed " + avatar.physics.GetSpeedForward().ToString("0.0") + ", " + (int)avatar.flags.travelledDistance + " m, score " + avatar.flags.score + ", skullies " + avatar.flags.collectedCoins + ", lives " + avatar.inventory.GetLives() + ", magnet " + avatar.magnet.MagentRadius.ToString("0.0") + " m");
 			List<string> sounds = new List<string>();
 			foreach (SndIdInGame sound in Enum.GetValues(typeof(SndIdInGame)))
 			{

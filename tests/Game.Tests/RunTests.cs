@@ -72,10 +72,9 @@ public class RunTests : Scene
 	public void TheReaperStartsAgainBehindARespawnedPlayer()
 	{
 		PlayerAvatar player = StartRun();
-		player.physics.CanMove = false;
-		Host.Run(300);
+		// braking is slower than the reaper
+		Key(KeyCode.Z, 9f);
 		Assert.Equal(AvatarDeathType.KilledByReaper, player.flags.deathType);
-		player.physics.CanMove = true;
 		Host.Run(300);
 		Assert.True(player.Alive);
 	}
@@ -151,6 +150,19 @@ public class RunTests : Scene
 		strike.transform.position = player.trans.position + player.trans.forward * 10f;
 		Host.Run(60);
 		Assert.Equal(AvatarDeathType.Electrocuted, player.flags.deathType);
+	}
+
+	[Fact]
+	public void TheBirdFliesForwardUntilItsFuelIsOut()
+	{
+		PlayerAvatar player = StartRun();
+		Key(KeyCode.F2, 0f);
+		Host.Run(60);
+		Assert.Equal(ActionCode.USING_BIRD, player.avatarStateMachine.GetCurrentState());
+		Assert.True(player.physics.GetSpeedForward() > 20f);
+		Host.Run(900);
+		Assert.Null(player.ActiveVehicle);
+		Assert.True(player.Alive);
 	}
 
 	[Fact]
