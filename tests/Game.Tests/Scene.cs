@@ -13,7 +13,7 @@ public abstract class Scene
 {
 	protected Scene()
 	{
-		Host.PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-prefs.txt");
+		Host.PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + System.Environment.ProcessId + ".txt");
 		Host.Reset(true);
 		Host.SceneBuilder = Program.BuildScene;
 		PlayerAccount.GameData = new FF_GameData();
