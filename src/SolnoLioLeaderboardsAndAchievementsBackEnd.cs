@@ -7,16 +7,13 @@ using UnityEngine;
 /// </summary>
 public class SolnoLioLeaderboardsAndAchievementsBackEnd
 {
-	private static SolnoLioLeaderboardsAndAchievementsBackendType backendType = SolnoLioLeaderboardsAndAchievementsBackendType.NONE;
-
 	public static void Init()
 	{
 	}
 
 	public static void Init(SolnoLioLeaderboardsAndAchievementsBackendType type, SolnoLioAchievements achievements, SolnoLioLeaderboards leaderboards, string editorTestPlayerName)
 	{
-		backendType = type;
-		Debug.Log("SolnoLioLeaderboardsAndAchievementsBackEnd.Init: " + backendType + ", no backend client in this build");
+		Debug.Log("SolnoLioLeaderboardsAndAchievementsBackEnd.Init: " + type + ", no backend client in this build");
 	}
 
 	public static BackendLeaderboardsBase GetBackendLeaderboards()

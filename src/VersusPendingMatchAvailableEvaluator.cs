@@ -7,6 +7,6 @@ public class VersusPendingMatchAvailableEvaluator
 	public static bool Evaluate()
 	{
 		VersusMatchListData list = VersusMatchListDataCache.GetMatchesList();
-		return list != null && list.GetReceivedAndNotFinishedMatchesWithDescription().Length > 0;
+		return list.GetReceivedAndNotFinishedMatchesWithDescription().Length > 0;
 	}
 }
