@@ -71,40 +71,12 @@ public class TrackChunkBehavior : MonoBehaviour
 
 	public bool HasItem(string itemId)
 	{
-		for (int i = 0; i < queue.Count; i++)
-		{
-			if (queue[i].itemId == itemId)
-			{
-				return true;
-			}
-		}
-		for (int i = 0; i < items.Count; i++)
-		{
-			if (IsOnTrack(items[i]) && items[i].itemId == itemId)
-			{
-				return true;
-			}
-		}
-		return false;
+		return queue.Exists(q => q.itemId == itemId) || items.Exists(i => IsOnTrack(i) && i.itemId == itemId);
 	}
 
 	public bool HasItemType(ItemType itemType)
 	{
-		for (int i = 0; i < queue.Count; i++)
-		{
-			if (queue[i].itemType == itemType)
-			{
-				return true;
-			}
-		}
-		for (int i = 0; i < items.Count; i++)
-		{
-			if (IsOnTrack(items[i]) && items[i].itemType == itemType)
-			{
-				return true;
-			}
-		}
-		return false;
+		return queue.Exists(q => q.itemType == itemType) || items.Exists(i => IsOnTrack(i) && i.itemType == itemType);
 	}
 
 	/// <summary>
