@@ -79,7 +79,7 @@ public static class Program
 			case "key":
 				string[] keyWords = arg.Split(' ');
 				KeyCode key;
-				if (!Enum.TryParse(keyWords[0], true, out key) || int.TryParse(keyWords[0], out _))
+				if (!Enum.TryParse(keyWords[0], true, out key))
 				{
 					goto default;
 				}

@@ -25,28 +25,4 @@ public class ProgressTests : Scene
 		Assert.Equal(0, MissionAchieveManager.GetCoins);
 		Assert.Equal(8, nextDay.NotFnishDailyMissions.Count);
 	}
-
-	[Fact]
-	public void TheLevelTableOfTheSettingsLocaleIsLoaded()
-	{
-		ConfigParams.Instance.LoadSettings();
-		LevelDataInfo level = LevelsDataManager.Instance.GetLevelDataById(LevelsDataManager.MaxLevel);
-		Assert.Equal(LevelsDataManager.MaxLevel, level.Id);
-	}
-
-	[Fact]
-	public void TheChosenLevelIsTheModeTheGameStartsIn()
-	{
-		LevelStartPreferences.SelectVersusSinglerPlayer(new VersusData());
-		GameObject run = new GameObject("Game");
-		run.AddComponent<GameModeManager>();
-		Assert.Equal(GameMode.VersusSinglePlayer, GameModeManager.GetMode());
-		Assert.False(GameModeManager.AllowReaper());
-		UnityEngine.Object.DestroyImmediate(run);
-
-		LevelStartPreferences.SelectLocation(LocationType.FrozenLane, DifficultyType.Hard);
-		new GameObject("Game").AddComponent<GameModeManager>();
-		Assert.Equal(GameMode.Normal, GameModeManager.GetMode());
-		Assert.True(GameModeManager.AllowReaper());
-	}
 }

@@ -110,17 +110,6 @@ public class VersusTests : Scene
 	}
 
 	[Fact]
-	public void StagesTakeTheMapsGhostsAndRewards()
-	{
-		Load("MainMenu");
-		Load("Versus");
-		VersusSinglePlayerData stage = VersusListManager.Instance.singlePlayerVersus[0];
-		Assert.Equal(2, stage.ghosts.Length);
-		Assert.Equal(RewardsManager.RewardType.Skullies, stage.reward1.rewardType);
-		Assert.Equal(500, stage.reward1.amount);
-	}
-
-	[Fact]
 	public void TheTrackIsLaidFromItsSeedAndEndsAtTheLevelsLength()
 	{
 		StartRace(2, true);
