@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's Resources (plain, see README): loads from the folder Resources
-// beside the running assembly. Text files (.txt, .xml, .json, .bytes, .csv) come back as TextAsset;
+// beside the running assembly. A table there (.xml) comes back as a TextAsset;
 // a prefab is the original that the scene builder put in Host.Prefabs under its path; no art is
 // shipped, so a texture asked for by type is a blank placeholder and anything else is null.
 using System;
@@ -9,8 +9,6 @@ namespace UnityEngine
 {
 	public sealed class Resources
 	{
-		private static readonly string[] s_TextExtensions = { ".txt", ".xml", ".json", ".bytes", ".csv" };
-
 		public static Object Load(string path)
 		{
 			return Load(path, typeof(Object));
@@ -23,16 +21,10 @@ namespace UnityEngine
 			{
 				return prefab;
 			}
-			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
-			if (systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".xml");
+			if (systemTypeInstance.IsAssignableFrom(typeof(TextAsset)) && File.Exists(file))
 			{
-				foreach (string extension in s_TextExtensions)
-				{
-					if (File.Exists(file + extension))
-					{
-						return new TextAsset(file + extension);
-					}
-				}
+				return new TextAsset(file);
 			}
 			if (typeof(Texture).IsAssignableFrom(systemTypeInstance))
 			{
