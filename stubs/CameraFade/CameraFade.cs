@@ -1,5 +1,5 @@
-// Stand-in for the game's CameraFade screen fader (plain, see README): fades a full-screen colour in and out
-// over real time (it runs while the game is paused), draws nothing, and calls the callback when a fade out ends.
+// Stand-in for the game's CameraFade screen fader (plain, see README): times its fades in and out in real
+// time (it runs while the game is paused), draws nothing, and calls the callback when a fade out ends.
 using System;
 using UnityEngine;
 
@@ -9,10 +9,6 @@ public class CameraFade : MonoBehaviour
 
 	public Color alphaColor = Color.black;
 
-	// 0 = the screen is clear, 1 = it is covered by alphaColor.
-	private float alpha;
-	private float fromAlpha;
-	private float toAlpha;
 	private float startTime;
 	private float duration;
 	private bool fading;
@@ -40,18 +36,16 @@ public class CameraFade : MonoBehaviour
 
 	public void FadeIn(float time)
 	{
-		StartFade(0f, time, null);
+		StartFade(time, null);
 	}
 
 	public void FadeOut(float time, Delegate onDone)
 	{
-		StartFade(1f, time, onDone);
+		StartFade(time, onDone);
 	}
 
-	private void StartFade(float target, float time, Delegate onDone)
+	private void StartFade(float time, Delegate onDone)
 	{
-		fromAlpha = alpha;
-		toAlpha = target;
 		startTime = Time.realtimeSinceStartup;
 		duration = time;
 		done = onDone;
@@ -64,11 +58,7 @@ public class CameraFade : MonoBehaviour
 			return;
 		float t = duration > 0f ? (Time.realtimeSinceStartup - startTime) / duration : 1f;
 		if (t < 1f)
-		{
-			alpha = Mathf.Lerp(fromAlpha, toAlpha, t);
 			return;
-		}
-		alpha = toAlpha;
 		fading = false;
 		Delegate callback = done;
 		done = null;
