@@ -3,16 +3,13 @@ namespace UnityEngine
 {
 	public struct Bounds
 	{
-		private Vector3 m_Center;
-		private Vector3 m_Extents;
-
 		public Bounds(Vector3 center, Vector3 size)
 		{
-			m_Center = center;
-			m_Extents = size * 0.5f;
+			this.center = center;
+			this.size = size;
 		}
 
-		public Vector3 center { get { return m_Center; } }
-		public Vector3 size { get { return m_Extents * 2f; } }
+		public Vector3 center { get; }
+		public Vector3 size { get; }
 	}
 }

@@ -1,14 +1,13 @@
-// Stand-in for the Unity engine's Material (plain: holds its properties, draws nothing, see README).
+// Stand-in for the Unity engine's Material (plain: knows which properties were set and holds its
+// textures, draws nothing, see README).
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class Material : Object
 	{
-		private readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
-		private readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
+		private readonly HashSet<string> m_Properties = new HashSet<string>();
 		private readonly Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
-		private readonly Dictionary<string, Vector2> m_TextureScales = new Dictionary<string, Vector2>();
 
 		public Material(Shader shader)
 		{
@@ -20,10 +19,8 @@ namespace UnityEngine
 		{
 			name = source.name;
 			shader = source.shader;
-			m_Colors = new Dictionary<string, Color>(source.m_Colors);
-			m_Floats = new Dictionary<string, float>(source.m_Floats);
+			m_Properties = new HashSet<string>(source.m_Properties);
 			m_Textures = new Dictionary<string, Texture>(source.m_Textures);
-			m_TextureScales = new Dictionary<string, Vector2>(source.m_TextureScales);
 		}
 
 		public Shader shader { get; set; }
@@ -42,22 +39,22 @@ namespace UnityEngine
 		// No shader source here: a material has the properties that were set on it.
 		public bool HasProperty(string propertyName)
 		{
-			return m_Colors.ContainsKey(propertyName) || m_Floats.ContainsKey(propertyName)
-				|| m_Textures.ContainsKey(propertyName) || m_TextureScales.ContainsKey(propertyName);
+			return m_Properties.Contains(propertyName);
 		}
 
 		public void SetColor(string propertyName, Color color)
 		{
-			m_Colors[propertyName] = color;
+			m_Properties.Add(propertyName);
 		}
 
 		public void SetFloat(string propertyName, float value)
 		{
-			m_Floats[propertyName] = value;
+			m_Properties.Add(propertyName);
 		}
 
 		public void SetTexture(string propertyName, Texture texture)
 		{
+			m_Properties.Add(propertyName);
 			m_Textures[propertyName] = texture;
 		}
 
@@ -70,7 +67,7 @@ namespace UnityEngine
 
 		public void SetTextureScale(string propertyName, Vector2 scale)
 		{
-			m_TextureScales[propertyName] = scale;
+			m_Properties.Add(propertyName);
 		}
 	}
 }
