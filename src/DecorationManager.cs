@@ -48,16 +48,13 @@ public class DecorationManager : MonoBehaviorSingleton<DecorationManager>
 				decorations.RemoveAt(i);
 			}
 		}
-		int lastId = path.GetLastChunk().id;
-		for (int id = lastChunkId + 1; id <= lastId; id++)
+		foreach (TrackChunkBehavior chunk in MonoBehaviorSingleton<TrackManager>.Instance.NewChunks(ref lastChunkId))
 		{
-			TrackChunkBehavior chunk = path.GetChunkBehavior(id);
-			if (chunk != null && GameModeManager.AllowAutomaticDecorations())
+			if (GameModeManager.AllowAutomaticDecorations())
 			{
 				Decorate(chunk.chunk);
 			}
 		}
-		lastChunkId = lastId;
 	}
 
 	private void Decorate(TrackChunk chunk)
