@@ -31,7 +31,10 @@ public class DailyOfferInfo
 		return DateUtil.ConvertToDateTime(this.endTime) <= DateTime.UtcNow;
 	}
 
-	private static double Number(JsonData value)
+	/// <summary>
+	/// A JSON number (int, long or double) as a double.
+	/// </summary>
+	public static double Number(JsonData value)
 	{
 		if (value.IsInt)
 		{

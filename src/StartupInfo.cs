@@ -127,15 +127,7 @@ public class StartupInfo
 		{
 			return missing;
 		}
-		if (value.IsInt)
-		{
-			return (int)value;
-		}
-		if (value.IsLong)
-		{
-			return (long)value;
-		}
-		return (double)value;
+		return DailyOfferInfo.Number(value);
 	}
 
 	private static JsonData Field(JsonData obj, string key)
