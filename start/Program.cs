@@ -258,7 +258,8 @@ public static class Program
 			string[] names = pair.Substring(0, equals).Trim().Split('.');
 			string name = names[names.Length - 1];
 			string value = pair.Substring(equals + 1).Trim();
-			foreach (Component component in go.GetComponents<Component>())
+			// The game's components first: a field of theirs may share a name with one of the Transform's.
+			foreach (Component component in System.Linq.Enumerable.OrderBy(go.GetComponents<Component>(), c => c is Transform))
 			{
 				if (component.GetType().GetField(names[0]) == null && component.GetType().GetProperty(names[0]) == null)
 				{

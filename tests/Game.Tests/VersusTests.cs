@@ -168,23 +168,45 @@ public class VersusTests : Scene
 		Assert.Equal("SelectLevel_Map", State);
 	}
 
+	/// <summary>
+	/// Rides on until an item that matches is on the track.
+	/// </summary>
+	private static Item FindOnTrack(System.Predicate<Item> match)
+	{
+		Item found = null;
+		for (int i = 0; i < 20 && found == null; i++)
+		{
+			Host.Run(60);
+			foreach (Item item in Object.FindObjectsOfType(typeof(Item)))
+			{
+				found = match(item) && item.gameObject.activeSelf ? item : found;
+			}
+		}
+		return found;
+	}
+
 	[Fact]
 	public void TheRacesItemsAreOnItsTrackAndScoreAtTheLevelsMultiplier()
 	{
 		PlayerAvatar player = StartRace(2, true);
 		VersusTrackGenerator.Instance.endFlagPosition = 1700f;
-		Item fruit = null;
-		for (int i = 0; i < 20 && fruit == null; i++)
-		{
-			Host.Run(60);
-			foreach (Item item in Object.FindObjectsOfType(typeof(Item)))
-			{
-				fruit = item.itemType == ItemType.Fruit && item.gameObject.activeSelf ? item : fruit;
-			}
-		}
+		Item fruit = FindOnTrack(item => item.itemType == ItemType.Fruit);
 		int score = player.score.Score;
 		fruit.HitByAvatar(player, null);
 		Assert.Equal(score + fruit.points, player.score.Score);
+	}
+
+	[Fact]
+	public void APenguinHitInARaceScoresAndStartsTheHudsStreak()
+	{
+		PlayerAvatar player = StartRace(1, true);
+		VersusTrackGenerator.Instance.endFlagPosition = 1600f;
+		Host.Run(300);
+		Item penguin = FindOnTrack(item => item.itemId == "penguin");
+		int score = player.score.Score;
+		penguin.HitByAvatar(player, null);
+		Assert.True(player.score.Score >= score + player.score.KillPenguinValue);
+		Assert.Equal(1, BonusShowManager.Instance.GetLianNum);
 	}
 
 	[Fact]
