@@ -138,6 +138,11 @@ public class GD_DeserializeCommand : GD_Command<GameData>
 
 	private static DateTime ToDate(object value)
 	{
-		return new DateTime(long.Parse(Convert.ToString(value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture));
+		return new DateTime(ToTicks(value));
+	}
+
+	internal static long ToTicks(object value)
+	{
+		return long.Parse(Convert.ToString(value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -88,12 +87,12 @@ public class GD_MergeCommand : GD_Command<GameData>
 		}
 		foreach (string key in new string[] { "LastTwitterDate", "LastFacebookDate" })
 		{
-			if (ToTicks(server[key]) > ToTicks(local[key]))
+			if (GD_DeserializeCommand.ToTicks(server[key]) > GD_DeserializeCommand.ToTicks(local[key]))
 			{
 				final[key] = server[key];
 			}
 		}
-		if (ToTicks(server["LastDailyReward"]) > ToTicks(local["LastDailyReward"]))
+		if (GD_DeserializeCommand.ToTicks(server["LastDailyReward"]) > GD_DeserializeCommand.ToTicks(local["LastDailyReward"]))
 		{
 			final["LastDailyReward"] = server["LastDailyReward"];
 			final["ConsecutiveDays"] = server["ConsecutiveDays"];
@@ -178,10 +177,5 @@ public class GD_MergeCommand : GD_Command<GameData>
 			}
 		}
 		return -1;
-	}
-
-	private static long ToTicks(object value)
-	{
-		return long.Parse(Convert.ToString(value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
 	}
 }

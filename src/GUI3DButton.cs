@@ -31,7 +31,6 @@ public class GUI3DButton : GUI3DInteractiveObject
 		{
 			MonoBehaviorSingleton<GUI3DManager>.Instance.ExecuteTransition(ExcuteTransition);
 		}
-		cancelActions = false;
 	}
 
 	public void RefreshUVs()

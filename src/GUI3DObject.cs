@@ -15,14 +15,12 @@ public class GUI3DObject : MonoBehaviour, IGUI3DObject
 	public bool visible = true;
 	public bool createOwnMesh;
 	public bool duplicateMaterial;
-	public bool noAlphaMaterial;
 	public bool invertHorizontalUV;
 
 	private GUI3DPanel panel;
 	private Material imageMaterial;
 	private Vector2[] uvs;
 	private bool meshCreated;
-	private string objectTag;
 
 	public GUI3DSkinType Skin
 	{
@@ -51,11 +49,7 @@ public class GUI3DObject : MonoBehaviour, IGUI3DObject
 		set { duplicateMaterial = value; }
 	}
 
-	public bool NoAlphaMaterial
-	{
-		get { return noAlphaMaterial; }
-		set { noAlphaMaterial = value; }
-	}
+	public bool NoAlphaMaterial { get; set; }
 
 	public bool InvertHorizontalUV
 	{
@@ -87,11 +81,7 @@ public class GUI3DObject : MonoBehaviour, IGUI3DObject
 		}
 	}
 
-	public string Tag
-	{
-		get { return objectTag; }
-		set { objectTag = value; }
-	}
+	public string Tag { get; set; }
 
 	protected virtual void Awake()
 	{

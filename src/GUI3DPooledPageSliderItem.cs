@@ -10,7 +10,6 @@ public class GUI3DPooledPageSliderItem<TItem, TPage> : MonoBehaviour where TPage
 	private TItem item;
 	private object[] optionalParams;
 	private GUI3DPooledPageSlider<TItem, TPage> pageSlider;
-	private string itemTag;
 
 	public TItem Item
 	{
@@ -30,11 +29,7 @@ public class GUI3DPooledPageSliderItem<TItem, TPage> : MonoBehaviour where TPage
 		get { return pageSlider; }
 	}
 
-	public string Tag
-	{
-		get { return itemTag; }
-		set { itemTag = value; }
-	}
+	public string Tag { get; set; }
 
 	protected virtual void Awake()
 	{
