@@ -48,11 +48,7 @@ public class GUI3DPadController : MonoBehaviorSingletonGUI3D<GUI3DPadController>
 		if (pushed && !stickHeld)
 		{
 			movedStick = true;
-			if (!Selectable(selected))
-			{
-				Refresh();
-			}
-			else
+			if (Selectable(selected))
 			{
 				MoveSelection(stick);
 			}
