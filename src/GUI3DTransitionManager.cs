@@ -72,7 +72,6 @@ public class GUI3DTransitionManager : MonoBehaviour
 	private readonly List<string> callStack = new List<string>();
 	private readonly Queue<Request> queue = new Queue<Request>();
 	private readonly List<PendingHide> pendingHides = new List<PendingHide>();
-	private bool listsLoaded;
 	private bool started;
 	private string currentState;
 	private string activeGUI;
@@ -110,17 +109,13 @@ public class GUI3DTransitionManager : MonoBehaviour
 	/// </summary>
 	private void EnsureStarted()
 	{
-		if (!listsLoaded)
+		if (!started)
 		{
-			listsLoaded = true;
+			started = true;
 			foreach (GUI3DTransitionList list in GetComponents<GUI3DTransitionList>())
 			{
 				list.LoadList(this);
 			}
-		}
-		if (!started)
-		{
-			started = true;
 			currentState = StartState;
 			activeGUI = StartState;
 			ShowGUI(StartState);
