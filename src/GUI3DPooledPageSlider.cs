@@ -266,10 +266,7 @@ public class GUI3DPooledPageSlider<TItem, TPage> : MonoBehaviour where TPage : G
 
 	private void Update()
 	{
-		if (dirty)
-		{
-			Refresh(true);
-		}
+		Build();
 		if (leavingPage != null)
 		{
 			float dt = MonoBehaviorSingleton<GUI3DManager>.IsAvailable() ? MonoBehaviorSingleton<GUI3DManager>.Instance.DeltaTime : Time.deltaTime;
