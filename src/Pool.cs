@@ -1,18 +1,13 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// A pool of copies of one prefab, found by its object's name through PoolManager. Initialize
-/// makes size copies up front, switched off under this object; GetNextObject hands out a free one
-/// (making another when all are out) and Recycle takes it back. A copy switched off is free; one
-/// that was destroyed meanwhile is dropped.
+/// makes size copies up front, switched off under this object, and Recycle takes one back.
 /// </summary>
 public class Pool : MonoBehaviour
 {
 	public GameObject prefab;
 	public int size = 10;
-
-	private List<PoolGameObject> objects = new List<PoolGameObject>();
 
 	public void Initialize()
 	{
@@ -31,14 +26,12 @@ public class Pool : MonoBehaviour
 	private PoolGameObject MakeObject()
 	{
 		GameObject go = (GameObject)Instantiate(prefab);
-		go.transform.parent = transform;
 		PoolGameObject poolObject = go.GetComponent<PoolGameObject>();
 		if (poolObject == null)
 		{
 			poolObject = go.AddComponent<PoolGameObject>();
 		}
 		poolObject.Pool = this;
-		objects.Add(poolObject);
 		return poolObject;
 	}
 }
