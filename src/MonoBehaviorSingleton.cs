@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class MonoBehaviorSingleton<T> : MonoBehaviour where T : MonoBehaviour
 {
-	private static T instance;
+	protected static T instance;
 	private static bool initialized;
 
 	/// <summary>

@@ -2,39 +2,21 @@ using UnityEngine;
 
 /// <summary>
 /// Singleton that makes itself when first asked for: if no component of type T is in the scene,
-/// Instance creates a GameObject named after T and adds one. Awake registers it and calls
-/// Initialize; OnDestroy calls Destroy. Dispose destroys it so the next Instance builds a new one.
+/// Instance creates a GameObject named after T and adds one. Otherwise as MonoBehaviorSingleton<T>.
+/// Dispose destroys it so the next Instance builds a new one.
 /// </summary>
-public class MonoBehaviorSingletonCreate<T> : MonoBehaviour where T : MonoBehaviour
+public class MonoBehaviorSingletonCreate<T> : MonoBehaviorSingleton<T> where T : MonoBehaviour
 {
-	private static T instance;
-
-	public static T Instance
+	public static new T Instance
 	{
 		get
 		{
-			if (instance == null)
-			{
-				instance = (T)FindObjectOfType(typeof(T));
-			}
-			if (instance == null)
+			if (MonoBehaviorSingleton<T>.Instance == null)
 			{
 				instance = new GameObject(typeof(T).Name).AddComponent<T>();
 			}
 			return instance;
 		}
-	}
-
-	/// <summary>
-	/// Whether an instance exists now; never creates one.
-	/// </summary>
-	public static bool IsAvailable()
-	{
-		if (instance == null)
-		{
-			instance = (T)FindObjectOfType(typeof(T));
-		}
-		return instance != null;
 	}
 
 	/// <summary>
@@ -47,28 +29,5 @@ public class MonoBehaviorSingletonCreate<T> : MonoBehaviour where T : MonoBehavi
 			Destroy(instance.gameObject);
 			instance = null;
 		}
-	}
-
-	protected void Awake()
-	{
-		instance = this as T;
-		Initialize();
-	}
-
-	protected void OnDestroy()
-	{
-		Destroy();
-		if (instance == this)
-		{
-			instance = null;
-		}
-	}
-
-	protected virtual void Initialize()
-	{
-	}
-
-	protected virtual void Destroy()
-	{
 	}
 }
