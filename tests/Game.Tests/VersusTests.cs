@@ -186,14 +186,18 @@ public class VersusTests : Scene
 	}
 
 	[Fact]
-	public void TheRacesItemsAreOnItsTrackAndScoreAtTheLevelsMultiplier()
+	public void TheRacesItemsAndDistanceScoreAtTheLevelsMultiplier()
 	{
-		PlayerAvatar player = StartRace(2, true);
-		VersusTrackGenerator.Instance.endFlagPosition = 1700f;
+		// Level 10's Difficulty is 2: a race scores at it, whatever the adrenaline.
+		PlayerAvatar player = StartRace(10, true);
+		VersusTrackGenerator.Instance.endFlagPosition = 2500f;
 		Item fruit = FindOnTrack(item => item.itemType == ItemType.Fruit);
 		int score = player.score.Score;
 		fruit.HitByAvatar(player, null);
-		Assert.Equal(score + fruit.points, player.score.Score);
+		Assert.Equal(score + 2 * fruit.points, player.score.Score);
+		score = player.score.Score;
+		player.score.OnIncreaseTravelledDistance(1f / player.score.MetersValueFrozenLane);
+		Assert.InRange(player.score.Score - score, 3, 4);
 	}
 
 	[Fact]
