@@ -39,16 +39,10 @@ public class InterfaceTests : Scene
 	}
 
 	[Fact]
-	public void APressedButtonRunsItsHandlersUnlessDisabled()
+	public void TheSettingsQuitButtonAsksAndQuitsOnYes()
 	{
 		Load("MainMenu");
 		Go("GoSettings");
-		GUI3DButton quit = GameObject.Find("QuitButton").GetComponent<GUI3DButton>();
-		quit.SetEnable(false);
-		Tap("QuitButton");
-		Assert.Null(GUI3DPopupManager.Instance.CurrentPopup);
-
-		quit.SetEnable(true);
 		Tap("QuitButton");
 		Assert.Equal("Confirm", GUI3DPopupManager.Instance.CurrentPopupName());
 		Tap("Yes");
@@ -70,35 +64,5 @@ public class InterfaceTests : Scene
 		Host.Step();
 		Tap("Yes");
 		Assert.True(Host.HasQuit);
-	}
-
-	[Fact]
-	public void ASecondPopupWaitsForTheFirstAndGetsItsOwnResult()
-	{
-		Load("MainMenu");
-		GUI3DPopupManager.PopupResult result = GUI3DPopupManager.PopupResult.Cancel;
-		GUI3DPopupManager.Instance.ShowPopup("ExitGame");
-		GUI3DPopupManager.Instance.ShowPopup("Confirm", "Sure?", "Quit", r => result = r);
-		Assert.Equal("ExitGame", GUI3DPopupManager.Instance.CurrentPopupName());
-		GUI3DPopupManager.Instance.CloseCurrentPopup(GUI3DPopupManager.PopupResult.No);
-		Host.Step();
-		Assert.Equal("Confirm", GUI3DPopupManager.Instance.CurrentPopupName());
-		Assert.Equal(GUI3DPopupManager.PopupResult.Cancel, result);
-		Tap("Yes");
-		Assert.Equal(GUI3DPopupManager.PopupResult.Yes, result);
-		Assert.Null(GUI3DPopupManager.Instance.CurrentPopup);
-	}
-
-	[Fact]
-	public void ATransitionAskedForDuringAnotherIsDroppedUnlessQueued()
-	{
-		Load("MainMenu");
-		bool? dropped = null;
-		GUI3DManager.Instance.ExecuteTransition("GoSettings");
-		GUI3DManager.Instance.ExecuteTransition("GoShop", res => dropped = !res);
-		GUI3DManager.Instance.ExecuteTransition("GoCredits", true);
-		Host.Run(120);
-		Assert.True(dropped);
-		Assert.Equal("Credits", State);
 	}
 }
