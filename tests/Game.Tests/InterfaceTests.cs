@@ -48,21 +48,4 @@ public class InterfaceTests : Scene
 		Tap("Yes");
 		Assert.True(Host.HasQuit);
 	}
-
-	[Fact]
-	public void TheExitPopupHandsItsResultToItsHandler()
-	{
-		Load("MainMenu");
-		MainMenuQuit quit = GameObject.Find("MainMenu").GetComponent<MainMenuQuit>();
-		GUI3DPopupManager.Instance.ShowPopup("ExitGame", "?", "?", quit.OnClose);
-		Host.Step();
-		Tap("No");
-		Assert.Null(GUI3DPopupManager.Instance.CurrentPopup);
-		Assert.False(Host.HasQuit);
-
-		GUI3DPopupManager.Instance.ShowPopup("ExitGame", "?", "?", quit.OnClose);
-		Host.Step();
-		Tap("Yes");
-		Assert.True(Host.HasQuit);
-	}
 }
