@@ -92,6 +92,27 @@ public class ShopScreensTests : Scene
 	}
 
 	[Fact]
+	public void AGiftPackCharacterIsHandedOverOnlyWhenTheBillingConfirmsItsPack()
+	{
+		Load("MainMenu");
+		Data.PlayerSoftCash = 30000;
+		Go("GoPreferences_New");
+		for (int i = 0; i < 9; i++)
+		{
+			Tap("GUI/Preferences_New/Btn_Right");
+		}
+		Assert.Equal("9 元", GameObject.Find("GUI/Preferences_New").GetComponent<Preferences_New>().AvatarPrice.Text);
+		Tap("GUI/Preferences_New/BuyPanel/Buy_Button");
+		Assert.Equal("Gift_jueseYisheng", Popup);
+		Tap("GUI/Gift_jueseYisheng/Yes");
+		Assert.False(Shop.Instance.HasPurchasedItem(10));
+		Assert.Equal(30000, Data.PlayerSoftCash);
+
+		Shop.Instance.SendMessage("ConfirmPurchase", "0|1");
+		Assert.Equal(10, Shop.Instance.GetCurrentCharacter().Id);
+	}
+
+	[Fact]
 	public void AnUpgradeBoughtInTheShopShowsItsNextPrice()
 	{
 		Load("MainMenu");
