@@ -60,6 +60,12 @@ public class GameLogic : MonoBehaviorSingleton<GameLogic>
         if (state == "Hud" && PauseManager.Pause)
         {
             MonoBehaviorSingleton<PauseManager>.Instance.ResumeWithCountDown();
+            // The Hud's timed reward goes on where the pause button stopped it.
+            if (GetReward.Instance && GetReward.Instance.IsPause)
+            {
+                GetReward.Instance.IsPause = false;
+                GetReward.Instance.IsTiming = true;
+            }
         }
     }
 

@@ -55,6 +55,17 @@ public class InGameScreensTests : Scene
 	}
 
 	[Fact]
+	public void TheTimedRewardGoesOnAfterAResume()
+	{
+		StartRun();
+		Tap("PauseButton");
+		Tap("ResumeButton");
+		string shown = HudText("RewardTime");
+		Host.Run(300);
+		Assert.NotEqual(shown, HudText("RewardTime"));
+	}
+
+	[Fact]
 	public void TheHudShowsTheRunsFigures()
 	{
 		StartRun();
