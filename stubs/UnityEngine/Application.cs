@@ -62,7 +62,8 @@ namespace UnityEngine
 			Debug.Log("Application.OpenURL: " + url);
 		}
 
-		// Sends OnApplicationQuit and saves PlayerPrefs; Host.HasQuit tells the start to stop.
+		// Sends OnApplicationQuit, destroys the scene and saves PlayerPrefs; Host.HasQuit tells the start
+		// to stop.
 		public static void Quit()
 		{
 			Host.Quit();

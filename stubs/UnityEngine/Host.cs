@@ -116,7 +116,8 @@ namespace UnityEngine
 			Input.SetMouse(position, buttonDown);
 		}
 
-		// OnApplicationQuit to every script, then PlayerPrefs saved.
+		// OnApplicationQuit to every script; then, as the engine unloads the scene, OnDisable to
+		// every object and OnDestroy to every object; then PlayerPrefs saved.
 		public static void Quit()
 		{
 			if (HasQuit)
@@ -125,6 +126,15 @@ namespace UnityEngine
 			}
 			HasQuit = true;
 			MonoBehaviour.SendToAll("OnApplicationQuit");
+			GameObject[] roots = GameObject.s_All.FindAll(go => go.transform.parent == null).ToArray();
+			foreach (GameObject root in roots)
+			{
+				root.SetActive(false);
+			}
+			foreach (GameObject root in roots)
+			{
+				Object.DestroyImmediate(root);
+			}
 			PlayerPrefs.Save();
 		}
 	}

@@ -41,6 +41,17 @@ public class MainMenuTests : Scene
 	}
 
 	[Fact]
+	public void AQuitOnTheSettingsScreenKeepsItsChanges()
+	{
+		Load("MainMenu");
+		Go("GoSettings");
+		Tap("GoreCheckbox");
+		Host.Quit();
+		Host.PrefsPath = Host.PrefsPath;
+		Assert.Equal(0, PlayerPrefs.GetInt("Gore", 1));
+	}
+
+	[Fact]
 	public void TheMainMenusCloudSyncEndsInItsErrorAndTheLocalSaveGoesOn()
 	{
 		Load("MainMenu");
