@@ -56,6 +56,13 @@ public class ConfigParams
 
 	public bool useGameCenter { get; set; } = true;
 
+	/// <summary>
+	/// The music and effects volumes of the settings boxes (1 on, 0 off), which SoundManager plays at.
+	/// </summary>
+	public int musicVolume { get; set; } = 1;
+
+	public int fxVolume { get; set; } = 1;
+
 	public string locale
 	{
 		get { return this.localeName; }
@@ -104,6 +111,8 @@ public class ConfigParams
 		this.askForRate = PlayerPrefsWrapper.GetInt("AskForRate", 1) == 1;
 		this.useCloud = PlayerPrefsWrapper.GetInt("UseCloud", 1) == 1;
 		this.useGameCenter = PlayerPrefsWrapper.GetInt("UseGameCenter", 1) == 1;
+		this.musicVolume = PlayerPrefsWrapper.GetInt("MusicVolume", 1);
+		this.fxVolume = PlayerPrefsWrapper.GetInt("FxVolume", 1);
 		string install = PlayerPrefsWrapper.GetString("InstallDateTime", string.Empty);
 		this.installDate = install != string.Empty ? new DateTime(long.Parse(install)) : DateTime.Now;
 		if (!this.sessionCounted)
@@ -126,6 +135,8 @@ public class ConfigParams
 		PlayerPrefsWrapper.SetInt("AskForRate", this.askForRate ? 1 : 0);
 		PlayerPrefsWrapper.SetInt("UseCloud", this.useCloud ? 1 : 0);
 		PlayerPrefsWrapper.SetInt("UseGameCenter", this.useGameCenter ? 1 : 0);
+		PlayerPrefsWrapper.SetInt("MusicVolume", this.musicVolume);
+		PlayerPrefsWrapper.SetInt("FxVolume", this.fxVolume);
 		PlayerPrefsWrapper.SetString("InstallDateTime", this.installDate.Ticks.ToString());
 		PlayerPrefsWrapper.Save();
 	}

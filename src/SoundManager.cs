@@ -7,31 +7,32 @@ using UnityEngine;
 /// enum picks the list (SndIdInGame plays from SoundListInGame, SndIdMenu from SoundListMenu) and
 /// the value the entry. The stand-in has no audio device: each played sound is a SoundChannel
 /// that keeps its state until it ends. The music and effects volumes (1 on, 0 off) are settings
-/// kept in PlayerPrefs; a channel plays at the volume of its kind (music or effects).
+/// that ConfigParams holds; a channel plays at the volume of its kind (music or effects).
 /// </summary>
 public class SoundManager : MonoBehaviorSingleton<SoundManager>
 {
 	private readonly List<SoundChannel> channels = new List<SoundChannel>();
 
-	// The volumes are read from PlayerPrefs when asked, so that they are right before this
-	// object's Awake too (the settings boxes read them in theirs).
+	// The volumes are read from ConfigParams when asked, so that they are right before this
+	// object's Awake too (the settings boxes read them in theirs), and kept with its settings
+	// through a Reset Progress.
 	public int MusicVolume
 	{
-		get { return PlayerPrefsWrapper.GetInt("MusicVolume", 1); }
+		get { return ConfigParams.Instance.musicVolume; }
 		set
 		{
-			PlayerPrefsWrapper.SetInt("MusicVolume", value);
-			PlayerPrefsWrapper.Save();
+			ConfigParams.Instance.musicVolume = value;
+			ConfigParams.Instance.SaveSettings();
 		}
 	}
 
 	public int FxVolume
 	{
-		get { return PlayerPrefsWrapper.GetInt("FxVolume", 1); }
+		get { return ConfigParams.Instance.fxVolume; }
 		set
 		{
-			PlayerPrefsWrapper.SetInt("FxVolume", value);
-			PlayerPrefsWrapper.Save();
+			ConfigParams.Instance.fxVolume = value;
+			ConfigParams.Instance.SaveSettings();
 		}
 	}
 

@@ -52,6 +52,18 @@ public class MainMenuTests : Scene
 	}
 
 	[Fact]
+	public void AfterAResetProgressTheMusicIsAsItsBoxShows()
+	{
+		Load("MainMenu");
+		Go("GoSettings");
+		Tap("MusicCheckbox");
+		Tap("ResetProgressButton");
+		Assert.False(GameObject.Find("MusicCheckbox").GetComponent<GUI3DCheckbox>().Checked);
+		int segment = -1;
+		Assert.Equal(0f, SoundManager.Instance.PlayNextMusic("SoundListMenu", ref segment).Volume);
+	}
+
+	[Fact]
 	public void TheMainMenusCloudSyncEndsInItsErrorAndTheLocalSaveGoesOn()
 	{
 		Load("MainMenu");
