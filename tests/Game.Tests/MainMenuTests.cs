@@ -22,6 +22,29 @@ public class MainMenuTests : Scene
 	}
 
 	[Fact]
+	public void AQuitOnTheSettingsScreenKeepsItsChanges()
+	{
+		Load("MainMenu");
+		Go("GoSettings");
+		Tap("GoreCheckbox");
+		Host.Quit();
+		Host.PrefsPath = Host.PrefsPath;
+		Assert.Equal(0, PlayerPrefs.GetInt("Gore", 1));
+	}
+
+	[Fact]
+	public void AfterAResetProgressTheMusicIsAsItsBoxShows()
+	{
+		Load("MainMenu");
+		Go("GoSettings");
+		Tap("MusicCheckbox");
+		Tap("ResetProgressButton");
+		Assert.False(GameObject.Find("MusicCheckbox").GetComponent<GUI3DCheckbox>().Checked);
+		int segment = -1;
+		Assert.Equal(0f, SoundManager.Instance.PlayNextMusic("SoundListMenu", ref segment).Volume);
+	}
+
+	[Fact]
 	public void TheMainMenusCloudSyncEndsInItsErrorAndTheLocalSaveGoesOn()
 	{
 		Load("MainMenu");
