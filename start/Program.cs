@@ -249,7 +249,8 @@ public static class Program
 	// component of the field's type, Transform included). An array gets that of each child of the
 	// path; "field=N" gives an array N elements with their default values, and "field=a|b|c" an
 	// array of strings, numbers or enums the listed values. "field.sub=Value" sets a field of the
-	// plain object that a field holds ("ghosts.0.characterId": of an array's element).
+	// plain object that a field holds ("ghosts.0.characterId": of an array's element), and
+	// "field.N=Value" an array's element (an object's array of "field=N" starts with none).
 	private static void Wire(GameObject go, string fields, Dictionary<string, GameObject> made)
 	{
 		foreach (string pair in fields.Split(','))
@@ -277,6 +278,12 @@ public static class Program
 						holder.SetValue(owner, c);
 					}
 				}
+				if (c is Array)
+				{
+					// "field.N=Value": the array's element N, as the editor sets it.
+					((Array)c).SetValue(Parse(c.GetType().GetElementType(), value, made), int.Parse(name));
+					break;
+				}
 				System.Reflection.FieldInfo field = c.GetType().GetField(name);
 				System.Reflection.PropertyInfo property = field == null ? c.GetType().GetProperty(name) : null;
 				if (field == null && (property == null || !property.CanWrite))
@@ -294,7 +301,7 @@ public static class Program
 					{
 						for (int i = 0; i < count; i++)
 						{
-							items.Add(Activator.CreateInstance(element));
+							items.Add(typeof(UnityEngine.Object).IsAssignableFrom(element) ? null : Activator.CreateInstance(element));
 						}
 					}
 					else if (!made.ContainsKey(value))
