@@ -246,11 +246,12 @@ public static class Program
 	// "field=Value, field=Value": a field (or property) of the object's components that the editor
 	// would set. A string takes the value as it is, a number, bool or enum its parsed value, and an
 	// object the object at the path Value (as a GameObject, its renderer's material or its
-	// component of the field's type, Transform included). An array gets that of each child of the
-	// path; "field=N" gives an array N elements with their default values, and "field=a|b|c" an
-	// array of strings, numbers or enums the listed values. "field.sub=Value" sets a field of the
-	// plain object that a field holds ("ghosts.0.characterId": of an array's element), and
-	// "field.N=Value" an array's element (an object's array of "field=N" starts with none).
+	// component of the field's type, Transform included) or a new one of the class named Value.
+	// An array gets that of each child of the path; "field=N" gives an array N elements with their
+	// default values, and "field=a|b|c" an array of strings, numbers or enums the listed values.
+	// "field.sub=Value" sets a field of the plain object that a field holds ("ghosts.0.characterId":
+	// of an array's element), and "field.N=Value" an array's element (an object's array of
+	// "field=N" starts with none).
 	private static void Wire(GameObject go, string fields, Dictionary<string, GameObject> made)
 	{
 		foreach (string pair in fields.Split(','))
@@ -352,6 +353,12 @@ public static class Program
 		if (type.IsPrimitive)
 		{
 			return Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+		}
+		Type named = made.ContainsKey(value) ? null : Type.GetType(value + ", Game");
+		if (named != null)
+		{
+			// A class's name: a new plain object of that class (one that the field's type is a base of).
+			return Activator.CreateInstance(named);
 		}
 		GameObject target = made[value];
 		return type == typeof(GameObject) ? target : type == typeof(Material) ? target.renderer.material : (object)target.GetComponent(type);
