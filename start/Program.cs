@@ -6,8 +6,9 @@
 //   wait S        run the frame loop for S seconds (60 frames a second)
 //   key NAME [S]  press a key (a UnityEngine.KeyCode name, e.g. Escape) and release it at once or
 //                 after S seconds; in a run: arrows steer, X jumps, Z brakes, Space swipes
-//   tap NAME      press and release the mouse at the named interface object's position
-//   text NAME     print the texts shown in the named interface object and under it
+//   tap NAME [N]  press and release the mouse at the named interface object's position (N: the
+//                 N-th shown object of that name or path, counted from 1 in the scene's order)
+//   text NAME [N] print the texts shown in the named interface object and under it
 //   state         print the loaded scene, the interface's current state and popup, the saved
 //                 game's cash, stamina, high score and gear, where the player is and the sounds
 //                 playing
@@ -96,7 +97,7 @@ public static class Program
 				break;
 			case "text":
 				// One line for the texts under each object (a list's row, a popup).
-				GameObject shown = GameObject.Find(arg);
+				GameObject shown = Find(arg);
 				string row = null;
 				Transform rowParent = null;
 				foreach (GUI3DText text in shown != null ? shown.GetComponentsInChildren<GUI3DText>() : new GUI3DText[0])
@@ -350,9 +351,36 @@ public static class Program
 		return type == typeof(GameObject) ? target : type == typeof(Material) ? target.renderer.material : (object)target.GetComponent(type);
 	}
 
+	// "NAME N": the N-th shown object whose name, or path from its root, is NAME.
+	private static GameObject Find(string name)
+	{
+		int space = name.LastIndexOf(' ');
+		int n;
+		if (space < 0 || !int.TryParse(name.Substring(space + 1), out n))
+		{
+			return GameObject.Find(name);
+		}
+		string[] parts = name.Substring(0, space).Trim().Split('/');
+		foreach (GameObject go in GameObject.FindObjectsOfType(typeof(GameObject)))
+		{
+			Transform t = go.transform;
+			int i = parts.Length - 1;
+			while (i >= 0 && t != null && t.name == parts[i])
+			{
+				t = t.parent;
+				i--;
+			}
+			if (i < 0 && (parts.Length == 1 || t == null) && --n == 0)
+			{
+				return go;
+			}
+		}
+		return null;
+	}
+
 	public static void Tap(string name)
 	{
-		GameObject go = GameObject.Find(name);
+		GameObject go = Find(name);
 		GUI3DObject target = go != null ? go.GetComponent<GUI3DObject>() : null;
 		if (target == null)
 		{
