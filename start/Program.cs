@@ -387,6 +387,17 @@ public static class Program
 			Console.WriteLine("[start] no interface object " + name);
 			return;
 		}
+		// Nothing is drawn: an object under a transition that is switched off and hidden (the daily
+		// offer's panel while there is no offer) is not there to tap.
+		for (Transform t = go.transform; t != null; t = t.parent)
+		{
+			GUI3DTransition transition = t.GetComponent<GUI3DTransition>();
+			if (transition != null && !transition.Enabled && transition.CurrentState == GUI3DTransition.States.Hide)
+			{
+				Console.WriteLine("[start] " + name + " is hidden");
+				return;
+			}
+		}
 		if (!target.enabled)
 		{
 			Console.WriteLine("[start] " + name + " is disabled");
