@@ -25,8 +25,8 @@ public static class Program
 	// makes N alike (Name1 to NameN; in a line holding '#', the copy's number goes there and its
 	// number less one where '%' stands), and "; field=Value, ..." sets the fields that the editor
 	// would set (see Wire). A line that names an object already made adds to it; "use Folder"
-	// reads another folder's files there (Run: what every run has; Shop: what two scenes
-	// share); a line starting with '#' is a comment. Only the
+	// reads another folder's files there (Run: what every run has; Shop and MissionMonthDay: what
+	// two scenes share); a line starting with '#' is a comment. Only the
 	// objects that hold the scene's logic: no art, no layout. As in a loaded scene, the root objects
 	// wake once all objects are made, all of them active before the first Awake, in the order of
 	// the lines; then the interface's screens other than its first one are hidden. An object whose
