@@ -130,6 +130,14 @@ public class AvatarStateMachine : MonoBehaviour
 				avatar.Resurrected();
 				avatar.ShowAvatar();
 				avatar.physics.PlaceOnTrack();
+				// Nor does it land on one: those within the stretch it rides while respawning go too.
+				foreach (Item item in FindObjectsOfType(typeof(Item)))
+				{
+					if (item.gameObject.layer == 15 && Vector3.Distance(item.transform.position, avatar.trans.position) < avatar.physics.GetMinSpeed() * respawnDuration)
+					{
+						item.gameObject.SetActive(false);
+					}
+				}
 				if (avatar.IsPlayer)
 				{
 					GameEventDispatcher.Dispatch(this, new GameEvent("PlayerRespawn"));

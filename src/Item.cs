@@ -140,6 +140,8 @@ public class Item : MonoBehaviour
 			avatar.flags.WarpHit(warpDuration, warpSpeed, false);
 			break;
 		case ItemType.Trap:
+			// What a trap kills with (Avatar.Kill takes it from the flags): a rock strikes a blunt blow.
+			avatar.flags.deathType = AvatarDeathType.BluntImpact;
 			if (!counted)
 			{
 				counted = true;

@@ -55,6 +55,8 @@ public class TrackChunkBehavior : MonoBehaviour
 		Item item = itemObject.AddComponent<Item>();
 		item.itemId = queued.itemId;
 		item.itemType = queued.itemType;
+		// A trap is smashed by what protects the avatar (a shield, the snowball, luck).
+		item.destroyableByAvatar = queued.itemType == ItemType.Trap;
 		// The player's broadcaster touches it (no collision engine): traps on the damaging layer 15,
 		// pickups with a collider on the magnet's layer 14.
 		bool pickup = queued.itemType != ItemType.Trap && queued.itemType != ItemType.Breakable;

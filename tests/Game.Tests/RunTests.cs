@@ -122,6 +122,32 @@ public class RunTests : Scene
 	}
 
 	[Fact]
+	public void TheSnowballSmashesAMeteorRock()
+	{
+		PlayerAvatar player = StartRun();
+		Key(KeyCode.F4, 0f);
+		Touch(player, "meteor", ItemType.Trap);
+		Assert.True(player.Alive);
+		Assert.Equal(1, player.flags.DestroyTrapsOnSnowball);
+	}
+
+	[Fact]
+	public void ARespawnDoesNotLandOnAMeteorRock()
+	{
+		PlayerAvatar player = StartRun();
+		Touch(player, "meteor", ItemType.Trap);
+		Assert.Equal(AvatarDeathType.BluntImpact, player.flags.deathType);
+		TrackChunkHitInfo stood = player.physics.lastFloorHitInfo;
+		TrackManager.Instance.CurrentPath.GetChunkBehavior(stood.chunk).QueueItem("meteor", ItemType.Trap, stood.waypoint.position + stood.hitNormal);
+		int deaths = 0;
+		OnGameEvent count = (sender, e) => deaths++;
+		GameEventDispatcher.AddListener("PlayerDead", count);
+		Host.Run(300);
+		GameEventDispatcher.RemoveListener("PlayerDead", count);
+		Assert.Equal(0, deaths);
+	}
+
+	[Fact]
 	public void APenguinTouchedIsKnockedDownAndScored()
 	{
 		PlayerAvatar player = StartRun();
