@@ -146,6 +146,7 @@ public class AvatarStateMachine : MonoBehaviour
 			break;
 		case ActionCode.WARP:
 			avatar.ReplaceAvatarWithBolt();
+			avatar.physics.velocity = avatar.trans.forward * flags.warpHitSpeed;
 			break;
 		case ActionCode.ACCELERATOR:
 			flags.maxSpeedMultiplier = flags.acceleratorHitVelocityMultiplier;

@@ -113,6 +113,15 @@ public class RunTests : Scene
 	}
 
 	[Fact]
+	public void AWarpReachesItsSpeedAtOnce()
+	{
+		PlayerAvatar player = StartRun();
+		Touch(player, "warp", ItemType.Warp);
+		Assert.Equal(ActionCode.WARP, player.avatarStateMachine.GetCurrentState());
+		Assert.Equal(60f, player.physics.GetSpeedForward(), 1f);
+	}
+
+	[Fact]
 	public void ATrapTouchedCountsAsTriggered()
 	{
 		PlayerAvatar player = StartRun();
