@@ -263,6 +263,7 @@ public class AvatarFlags : MonoBehaviour
 		if (this.avatar.Sprinting)
 		{
 			this.lastSprintTime = Time.time;
+			this.collectedSprintingTime += deltaTime;
 		}
 		// These timers keep falling below zero. Treat any value of zero or less as expired.
 		this.hitRecoveryTime -= deltaTime;

@@ -56,6 +56,11 @@ public class AvatarStateMachine : MonoBehaviour
 
 	public float stompSpeed = 30f;
 
+	/// <summary>
+	/// The snowball's speed: the sprint is faster than sliding.
+	/// </summary>
+	public float sprintSpeed = 45f;
+
 	private Avatar avatar;
 
 	private AvatarAction current = new AvatarAction { Code = ActionCode.NONE };
@@ -574,7 +579,7 @@ public class AvatarStateMachine : MonoBehaviour
 			avatar.flags.ActionStompAll++;
 			Report(MissionEvent.ACTION_STOMP);
 		}
-		physics.Move(IsBrakeCode(current.Code) ? physics.GetMinSpeed() : physics.GetMaxSpeed(), true);
+		physics.Move(IsBrakeCode(current.Code) ? physics.GetMinSpeed() : ((avatar.ActiveVehicleType == VehicleType.Snowball) ? sprintSpeed : physics.GetMaxSpeed()), true);
 		// Landing, or running off an edge.
 		if (physics.IsOnFloor() != IsGroundCode(current.Code))
 		{

@@ -205,9 +205,12 @@ public class RunTests : Scene
 	{
 		PlayerAvatar player = StartRun();
 		Key(KeyCode.F4, 0f);
-		Host.Run(60);
+		Host.Run(180);
 		Assert.Equal(ActionCode.SPRINTING, player.avatarStateMachine.GetCurrentState());
 		Assert.True(player.flags.sprintingDistance > 0f);
+		// faster than sliding, and timed for the race goals
+		Assert.True(player.physics.GetSpeedForward() > player.physics.maxSpeed + 5f);
+		Assert.True(player.flags.collectedSprintingTime > 2f);
 	}
 
 	[Fact]
