@@ -55,17 +55,23 @@ public class Item : MonoBehaviour
 	}
 
 	/// <summary>
-	/// An NPC the player leaves behind untouched is reported as passed.
+	/// An NPC the player leaves behind untouched is reported as passed; a trap, once, as a near miss
+	/// when he passed close to it (PlayerAvatarAdrenaline).
 	/// </summary>
 	public void Update()
 	{
-		if (npcType == NpcType.None || counted || !CharHelper.Available)
+		if ((npcType == NpcType.None && itemType != ItemType.Trap) || counted || !CharHelper.Available)
 		{
 			return;
 		}
 		PlayerAvatar player = CharHelper.GetAvatar();
 		if (player.Alive && Vector3.Dot(transform.position - player.trans.position, player.trans.forward) < -2f)
 		{
+			if (itemType == ItemType.Trap)
+			{
+				counted = player.adrenaline.TrapPassed(this);
+				return;
+			}
 			counted = true;
 			MissionEventFactory.DispatchNpcBehindEvent(npcType);
 		}

@@ -15,7 +15,15 @@ public class PlayerAvatarAdrenaline : MonoBehaviour
 	public float drainPerSecond = 2f;
 
 	/// <summary>
-	/// For a near miss with its bonus; nothing in this build detects near misses.
+	/// A trap left behind untouched, at most this far from the player as it falls behind him, is a
+	/// near miss, worth this bonus.
+	/// </summary>
+	public float nearMissDistance = 4f;
+
+	public float nearMissBonus = 10f;
+
+	/// <summary>
+	/// For a near miss with its bonus.
 	/// </summary>
 	public event Action<float> NearMissEvent;
 
@@ -38,6 +46,25 @@ public class PlayerAvatarAdrenaline : MonoBehaviour
 	public void AddBonus(float amount)
 	{
 		Flags.adrenaline = Mathf.Clamp(Flags.adrenaline + amount, 0f, maxAdrenaline);
+	}
+
+	/// <summary>
+	/// The player left a trap behind untouched (Item): answers whether it was a near miss, which
+	/// raises the adrenaline, is told to NearMissEvent and is reported.
+	/// </summary>
+	public bool TrapPassed(Item trap)
+	{
+		if (Vector3.Distance(trap.transform.position, transform.position) > nearMissDistance)
+		{
+			return false;
+		}
+		AddBonus(nearMissBonus);
+		if (NearMissEvent != null)
+		{
+			NearMissEvent(nearMissBonus);
+		}
+		MissionEventFactory.DispatchNearMissEvent(trap, trap.tag);
+		return true;
 	}
 
 	public float GetLevel()

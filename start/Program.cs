@@ -394,7 +394,7 @@ public static class Program
 				}
 			}
 			Console.WriteLine("[start] sounds playing: " + string.Join(", ", sounds));
-			Console.WriteLine("[start] sprinted " + avatar.flags.collectedSprintingTime.ToString("0.0") + " s");
+			Console.WriteLine("[start] adrenaline " + avatar.flags.adrenaline.ToString("0.0") + " (level " + avatar.adrenaline.GetLevel() + "), near misses " + avatar.flags.NearMissSlalom + ", sprinted " + avatar.flags.collectedSprintingTime.ToString("0.0") + " s");
 			Console.WriteLine("[start] level " + LevelUpManager.Instance.CurrentLevel + ", mission stars " + LevelUpManager.Instance.CurrentXP);
 			if (GameModeManager.GetMode() == GameMode.Normal)
 			{

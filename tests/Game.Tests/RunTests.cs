@@ -157,6 +157,15 @@ public class RunTests : Scene
 	}
 
 	[Fact]
+	public void ARockPassedCloseIsANearMiss()
+	{
+		PlayerAvatar player = StartRun();
+		Assert.True(Touch(player, "meteor", ItemType.Trap, 2.5f) >= player.score.NearMissValue);
+		Assert.Equal(1, player.flags.NearMissSlalom);
+		Assert.True(player.flags.adrenaline > 0f);
+	}
+
+	[Fact]
 	public void APenguinTouchedIsKnockedDownAndScored()
 	{
 		PlayerAvatar player = StartRun();
