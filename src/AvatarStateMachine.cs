@@ -8,7 +8,8 @@ using UnityEngine;
 /// jumps and stomps; the jetpack lifts while jump is held; the bird climbs while brake is held.
 /// On the ground the snowball is the sprint. Ridden vehicles burn fuel where the game mode says
 /// so, and are dropped when empty or on UseVehicle. A dead avatar stays in its dead action until
-/// RESPAWNING revives it. The player's sliding, jump and brake sounds play as the actions start.
+/// RESPAWNING revives it. The player's sliding, jump and brake sounds play as the actions start,
+/// and each vehicle's as it is taken and while it is ridden.
 /// </summary>
 public class AvatarStateMachine : MonoBehaviour
 {
@@ -104,11 +105,15 @@ public class AvatarStateMachine : MonoBehaviour
 				Play(SndIdInGame.SND_SLIDING);
 			}
 		}
-		// The bird's loop plays while the avatar rides the bird, and stops in any other action (also
-		// the introduction's, at the run's start).
-		if (avatar.IsPlayer && code != ActionCode.USING_BIRD)
+		// Each vehicle's loop plays while the avatar rides it, and stops in any other action (the
+		// bird's also the introduction's, at the run's start); the sprint's while it sprints.
+		if (avatar.IsPlayer)
 		{
-			MonoBehaviorSingleton<SoundManager>.Instance.StopFx(SndIdInGame.SND_VEHICLE_BIRD_LOOP);
+			Loop(SndIdInGame.SND_VEHICLE_BIRD_LOOP, code == ActionCode.USING_BIRD);
+			Loop(SndIdInGame.SND_VEHICLE_JETPACK_LOOP, code == ActionCode.USING_JETPACK || code == ActionCode.JETPACK);
+			Loop(SndIdInGame.SND_VEHICLE_SNOWMOBILE_LOOP, System.Array.IndexOf(SnowmobileCodes, code) >= 0);
+			Loop(SndIdInGame.SND_VEHICLE_SNOWBALL_ROLL, System.Array.IndexOf(SnowballCodes, code) >= 0);
+			Loop(SndIdInGame.SND_SLIDING_SPRINT, code == ActionCode.SPRINTING);
 		}
 		AvatarChangeState changeEvent = new AvatarChangeState();
 		changeEvent.CurrentState = current;
@@ -165,7 +170,6 @@ public class AvatarStateMachine : MonoBehaviour
 			break;
 		case ActionCode.USING_BIRD:
 			avatar.ActiveVehicle.positionYLocked = true;
-			Play(SndIdInGame.SND_VEHICLE_BIRD_LOOP);
 			break;
 		case ActionCode.DEAD:
 		case ActionCode.DEAD_BY_FALL:
@@ -292,12 +296,15 @@ public class AvatarStateMachine : MonoBehaviour
 		case VehicleType.Jetpack:
 		case VehicleType.JetpackBomb:
 			flags.GetJetpackAll++;
+			Play(SndIdInGame.SND_VEHICLE_JETPACK_PICKUP);
 			break;
 		case VehicleType.Snowmobile:
 			flags.RideSnowmobileAll++;
+			Play(SndIdInGame.SND_VEHICLE_SNOWMOBILE_START);
 			break;
 		case VehicleType.Snowball:
 			flags.RideSnowballFrostieAll++;
+			Play(SndIdInGame.SND_VEHICLE_SNOWBALL_PICKUP);
 			break;
 		case VehicleType.Bird:
 			flags.FlyBirdAll++;
@@ -599,6 +606,21 @@ public class AvatarStateMachine : MonoBehaviour
 	{
 		Report(eventId);
 		Play(sound);
+	}
+
+	/// <summary>
+	/// The player's looping sound plays while on (started once), and stops otherwise.
+	/// </summary>
+	private void Loop(SndIdInGame sound, bool on)
+	{
+		if (!on)
+		{
+			MonoBehaviorSingleton<SoundManager>.Instance.StopFx(sound);
+		}
+		else if (!MonoBehaviorSingleton<SoundManager>.Instance.IsPlaying(sound))
+		{
+			Play(sound);
+		}
 	}
 
 	private void Play(SndIdInGame sound)

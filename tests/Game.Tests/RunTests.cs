@@ -243,6 +243,20 @@ public class RunTests : Scene
 	}
 
 	[Fact]
+	public void EachVehiclePlaysItsLoopWhileRidden()
+	{
+		PlayerAvatar player = StartRun();
+		Key(KeyCode.F1, 0f);
+		Host.Run(30);
+		Assert.True(SoundManager.Instance.IsPlaying(SndIdInGame.SND_VEHICLE_SNOWMOBILE_LOOP));
+		Key(KeyCode.F4, 0f);
+		Host.Run(30);
+		Assert.False(SoundManager.Instance.IsPlaying(SndIdInGame.SND_VEHICLE_SNOWMOBILE_LOOP));
+		Assert.True(SoundManager.Instance.IsPlaying(SndIdInGame.SND_VEHICLE_SNOWBALL_ROLL));
+		Assert.True(SoundManager.Instance.IsPlaying(SndIdInGame.SND_SLIDING_SPRINT));
+	}
+
+	[Fact]
 	public void TheSlidingSoundPlaysOnlyOnTheGround()
 	{
 		PlayerAvatar player = StartRun();
