@@ -113,12 +113,56 @@ public class RunTests : Scene
 	}
 
 	[Fact]
+	public void AWarpReachesItsSpeedAtOnce()
+	{
+		PlayerAvatar player = StartRun();
+		Touch(player, "warp", ItemType.Warp);
+		Assert.Equal(ActionCode.WARP, player.avatarStateMachine.GetCurrentState());
+		Assert.Equal(60f, player.physics.GetSpeedForward(), 1f);
+	}
+
+	[Fact]
 	public void ATrapTouchedCountsAsTriggered()
 	{
 		PlayerAvatar player = StartRun();
 		Touch(player, "spikes", ItemType.Trap);
 		Assert.Equal(1, player.flags.TriggerTraps);
 		Assert.Equal(1, player.flags.TriggerTrapsAll);
+	}
+
+	[Fact]
+	public void TheSnowballSmashesAMeteorRock()
+	{
+		PlayerAvatar player = StartRun();
+		Key(KeyCode.F4, 0f);
+		Touch(player, "meteor", ItemType.Trap);
+		Assert.True(player.Alive);
+		Assert.Equal(1, player.flags.DestroyTrapsOnSnowball);
+	}
+
+	[Fact]
+	public void ARespawnDoesNotLandOnAMeteorRock()
+	{
+		PlayerAvatar player = StartRun();
+		Touch(player, "meteor", ItemType.Trap);
+		Assert.Equal(AvatarDeathType.BluntImpact, player.flags.deathType);
+		TrackChunkHitInfo stood = player.physics.lastFloorHitInfo;
+		TrackManager.Instance.CurrentPath.GetChunkBehavior(stood.chunk).QueueItem("meteor", ItemType.Trap, stood.waypoint.position + stood.hitNormal);
+		int deaths = 0;
+		OnGameEvent count = (sender, e) => deaths++;
+		GameEventDispatcher.AddListener("PlayerDead", count);
+		Host.Run(300);
+		GameEventDispatcher.RemoveListener("PlayerDead", count);
+		Assert.Equal(0, deaths);
+	}
+
+	[Fact]
+	public void ARockPassedCloseIsANearMiss()
+	{
+		PlayerAvatar player = StartRun();
+		Assert.True(Touch(player, "meteor", ItemType.Trap, 2.5f) >= player.score.NearMissValue);
+		Assert.Equal(1, player.flags.NearMissSlalom);
+		Assert.True(player.flags.adrenaline > 0f);
 	}
 
 	[Fact]
@@ -170,9 +214,12 @@ public class RunTests : Scene
 	{
 		PlayerAvatar player = StartRun();
 		Key(KeyCode.F4, 0f);
-		Host.Run(60);
+		Host.Run(180);
 		Assert.Equal(ActionCode.SPRINTING, player.avatarStateMachine.GetCurrentState());
 		Assert.True(player.flags.sprintingDistance > 0f);
+		// faster than sliding, and timed for the race goals
+		Assert.True(player.physics.GetSpeedForward() > player.physics.maxSpeed + 5f);
+		Assert.True(player.flags.collectedSprintingTime > 2f);
 	}
 
 	[Fact]
@@ -193,6 +240,20 @@ public class RunTests : Scene
 		PowerUpManager.Instance.AddPowerUpForAvatar(1, player.trans.position, Quaternion.identity);
 		Host.Run(10);
 		Assert.Equal(VehicleType.Jetpack, player.ActiveVehicleType);
+	}
+
+	[Fact]
+	public void EachVehiclePlaysItsLoopWhileRidden()
+	{
+		PlayerAvatar player = StartRun();
+		Key(KeyCode.F1, 0f);
+		Host.Run(30);
+		Assert.True(SoundManager.Instance.IsPlaying(SndIdInGame.SND_VEHICLE_SNOWMOBILE_LOOP));
+		Key(KeyCode.F4, 0f);
+		Host.Run(30);
+		Assert.False(SoundManager.Instance.IsPlaying(SndIdInGame.SND_VEHICLE_SNOWMOBILE_LOOP));
+		Assert.True(SoundManager.Instance.IsPlaying(SndIdInGame.SND_VEHICLE_SNOWBALL_ROLL));
+		Assert.True(SoundManager.Instance.IsPlaying(SndIdInGame.SND_SLIDING_SPRINT));
 	}
 
 	[Fact]
