@@ -177,6 +177,7 @@ public class PlayerAvatar : Avatar
 			}
 			avatarStateMachine.SwitchTo(ActionCode.RESPAWNING);
 			// A new life: its own counters start again.
+			flags.SaveflagsData();
 			flags.Reset(false, true);
 		}
 		else if (!GameModeManager.IsAnyVersusMode())

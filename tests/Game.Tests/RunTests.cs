@@ -93,6 +93,18 @@ public class RunTests : Scene
 	}
 
 	[Fact]
+	public void ALostLifeKeepsTheRunsDailyMissionCounts()
+	{
+		PlayerAvatar player = StartRun();
+		Key(KeyCode.F1, 0f);
+		Host.Run(30);
+		player.Kill(AvatarDeathType.Cut, 0);
+		Host.Run(130);
+		Assert.Equal(ActionCode.RESPAWNING, player.avatarStateMachine.GetCurrentState());
+		Assert.Equal(1, MissionAchieveManager.GrabVehiclesAll);
+	}
+
+	[Fact]
 	public void AFallKeepsTheLastTrackContactThatPaysTheExperience()
 	{
 		PlayerAvatar player = StartRun();
