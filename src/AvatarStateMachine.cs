@@ -448,9 +448,26 @@ public class AvatarStateMachine : MonoBehaviour
 		{
 		case VehicleType.Snowball:
 			avatar.flags.collectedSnowBallTime += deltaTime;
+			if (avatar.IsPlayer)
+			{
+				MissionMonthDayManager.Snowball_Time += deltaTime;
+				MissionMonthDayManager.Instance.ShowChange("Snowball_Time");
+				if (current.Code == ActionCode.SPRINTING)
+				{
+					MissionMonthDayManager.Sprint_Time += deltaTime;
+					MissionMonthDayManager.Instance.ShowChange("Sprint_Time");
+				}
+				MissionMonthDayManager.SaveData();
+			}
 			break;
 		case VehicleType.Snowmobile:
 			avatar.flags.collectedSnowMobileTime += deltaTime;
+			if (avatar.IsPlayer)
+			{
+				MissionMonthDayManager.Car_Time += deltaTime;
+				MissionMonthDayManager.Instance.ShowChange("Car_Time");
+				MissionMonthDayManager.SaveData();
+			}
 			break;
 		case VehicleType.JetpackBomb:
 			avatar.flags.collectedJetPackBombTime += deltaTime;

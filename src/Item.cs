@@ -120,6 +120,12 @@ public class Item : MonoBehaviour
 			avatar.flags.GetFruitsAll++;
 			avatar.flags.collectedFood++;
 			AddPoints(avatar);
+			if (avatar.IsPlayer)
+			{
+				MissionMonthDayManager.Fruit_Count++;
+				MissionMonthDayManager.Instance.ShowChange("Fruit_Count");
+				MissionMonthDayManager.SaveData();
+			}
 			break;
 		case ItemType.Cake:
 			avatar.flags.GetCakesAll++;
@@ -182,6 +188,12 @@ public class Item : MonoBehaviour
 		else
 		{
 			avatar.flags.collectedEskimoSpear++;
+			if (avatar.IsPlayer)
+			{
+				MissionMonthDayManager.Leopard_Time++;
+				MissionMonthDayManager.Instance.ShowChange("Leopard_Time");
+				MissionMonthDayManager.SaveData();
+			}
 		}
 		if (avatar.IsPlayer)
 		{

@@ -170,6 +170,9 @@ public class PlayerAvatarScore : MonoBehaviour
 
 	void OnNearMiss(float obj)
 	{
+		MissionMonthDayManager.Risk_Count++;
+		MissionMonthDayManager.Instance.ShowChange("Risk_Count");
+		MissionMonthDayManager.SaveData();
 		if (player.avatarStateMachine.GetCurrentState() == ActionCode.SLALOMING)
 		{
 			Debug.Log("Score + SlalomNearMissValue: " + SlalomNearMissValue);

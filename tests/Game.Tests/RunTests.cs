@@ -125,6 +125,19 @@ public class RunTests : Scene
 	}
 
 	[Fact]
+	public void AFruitAndASnowmobileRideRaiseTheirStarMissions()
+	{
+		PlayerAvatar player = StartRun();
+		int fruits = MissionMonthDayManager.Fruit_Count;
+		float ride = MissionMonthDayManager.Car_Time;
+		Touch(player, "banana", ItemType.Fruit);
+		Key(KeyCode.F1, 0f);
+		Host.Run(60);
+		Assert.Equal(fruits + 1, PlayerPrefs.GetInt("Fruit_Count"));
+		Assert.True(MissionMonthDayManager.Car_Time > ride + 0.5f);
+	}
+
+	[Fact]
 	public void ATrapTouchedCountsAsTriggered()
 	{
 		PlayerAvatar player = StartRun();
