@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The mission-complete screen. test() is called as the results screen leaves for it with
-/// missions completed: it stores the run's level progress (LevelUpManager.Save), which the results
-/// screen does itself when it goes on without completed missions.
+/// The mission-complete screen, which the result screen and the star missions lead to
+/// (GoMissionComplete). test() stores the run's level and mission stars (LevelUpManager.Save) as a
+/// tap leaves it, or the level-up screen, with a mission completed (WaitAndGoBackGUI).
 /// </summary>
 public class LevelUpGUI : MonoBehaviour
 {

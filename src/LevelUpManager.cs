@@ -35,6 +35,7 @@ public class LevelUpManager : MonoBehaviorSingleton<LevelUpManager>
     protected override void Initialize() {
         mylevelupinfos = ItemsLoader.Load<LevelUpInfo>("LevelUpData/levelupinfo");
         currentLevelInfo = GetLeveInfoById(GameDataBase<GameData>.Instance.PlayerLevel);
+        Reset();
     }
     void OnEnable() {
         if (MissionsManager.IsAvailable()) {

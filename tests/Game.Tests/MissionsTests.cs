@@ -41,6 +41,21 @@ public class MissionsTests : Scene
 	}
 
 	[Fact]
+	public void TheMissionCompleteScreenKeepsTheRunsMissionStarsForTheNextRun()
+	{
+		StartRun();
+		Host.Run(600);
+		Go("GoResurrect");
+		Go("GoResult");
+		Tap("GoOnButton");
+		Host.Run(120);
+		Tap("GUI/MissionComplete/TapToContinue");
+		Assert.Equal("Incentives", State);
+		Load("InGame");
+		Assert.Equal(1, LevelUpManager.Instance.CurrentXP);
+	}
+
+	[Fact]
 	public void TheFirstStartOfADayPaysTheDailyRewardAndTheNextDayPaysMore()
 	{
 		GameDataBase<GameData>.Instance.LastDailyReward = System.DateTime.MinValue;
