@@ -93,6 +93,18 @@ public class RunTests : Scene
 	}
 
 	[Fact]
+	public void ALostLifeKeepsTheRunsDailyMissionCounts()
+	{
+		PlayerAvatar player = StartRun();
+		Key(KeyCode.F1, 0f);
+		Host.Run(30);
+		player.Kill(AvatarDeathType.Cut, 0);
+		Host.Run(130);
+		Assert.Equal(ActionCode.RESPAWNING, player.avatarStateMachine.GetCurrentState());
+		Assert.Equal(1, MissionAchieveManager.GrabVehiclesAll);
+	}
+
+	[Fact]
 	public void AFallKeepsTheLastTrackContactThatPaysTheExperience()
 	{
 		PlayerAvatar player = StartRun();
@@ -110,15 +122,21 @@ public class RunTests : Scene
 		Assert.Equal(1, player.flags.GetFruitsAll);
 		Touch(player, "warp", ItemType.Warp);
 		Assert.Equal(ActionCode.WARP, player.avatarStateMachine.GetCurrentState());
+		// A warp reaches its speed at once.
+		Assert.Equal(60f, player.physics.GetSpeedForward(), 1f);
 	}
 
 	[Fact]
-	public void AWarpReachesItsSpeedAtOnce()
+	public void AFruitAndASnowmobileRideRaiseTheirStarMissions()
 	{
 		PlayerAvatar player = StartRun();
-		Touch(player, "warp", ItemType.Warp);
-		Assert.Equal(ActionCode.WARP, player.avatarStateMachine.GetCurrentState());
-		Assert.Equal(60f, player.physics.GetSpeedForward(), 1f);
+		int fruits = MissionMonthDayManager.Fruit_Count;
+		float ride = MissionMonthDayManager.Car_Time;
+		Touch(player, "banana", ItemType.Fruit);
+		Key(KeyCode.F1, 0f);
+		Host.Run(60);
+		Assert.Equal(fruits + 1, PlayerPrefs.GetInt("Fruit_Count"));
+		Assert.True(MissionMonthDayManager.Car_Time > ride + 0.5f);
 	}
 
 	[Fact]
