@@ -83,25 +83,17 @@ public class RunTests : Scene
 	public void ADeathWhileRespawningRespawnsAsTheHudWasTold()
 	{
 		PlayerAvatar player = StartRun();
-		player.Kill(AvatarDeathType.Cut, 0);
-		Host.Run(130);
-		Assert.Equal(ActionCode.RESPAWNING, player.avatarStateMachine.GetCurrentState());
-		player.Kill(AvatarDeathType.Cut, 0);
-		Host.Run(200);
-		Assert.Equal("Hud", State);
-		Assert.True(player.Alive);
-	}
-
-	[Fact]
-	public void ALostLifeKeepsTheRunsDailyMissionCounts()
-	{
-		PlayerAvatar player = StartRun();
 		Key(KeyCode.F1, 0f);
 		Host.Run(30);
 		player.Kill(AvatarDeathType.Cut, 0);
 		Host.Run(130);
 		Assert.Equal(ActionCode.RESPAWNING, player.avatarStateMachine.GetCurrentState());
+		// The lost life keeps the run's daily-mission counts (the vehicle taken).
 		Assert.Equal(1, MissionAchieveManager.GrabVehiclesAll);
+		player.Kill(AvatarDeathType.Cut, 0);
+		Host.Run(200);
+		Assert.Equal("Hud", State);
+		Assert.True(player.Alive);
 	}
 
 	[Fact]
