@@ -498,7 +498,7 @@ public class AvatarStateMachine : MonoBehaviour
 		{
 			return false;
 		}
-		if (vehicle is VehicleJetpack)
+		if (vehicle.vehicleType == VehicleType.Jetpack)
 		{
 			avatar.UnequipJetpack();
 			SwitchTo(ActionCode.UNEQUIP_JETPACK);

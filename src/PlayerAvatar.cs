@@ -176,8 +176,17 @@ public class PlayerAvatar : Avatar
 				inventory.ConsumeLife();
 			}
 			avatarStateMachine.SwitchTo(ActionCode.RESPAWNING);
-			// A new life: its own counters start again.
+			// A new life: its own counters start again. The run's totals, which the new life keeps,
+			// are banked once, at the run's end.
+			int scoresAll = MissionAchieveManager.CJGetScoresAll;
+			int coinsAll = MissionAchieveManager.CJGetCoinssAll;
+			float airTime = MissionAchieveManager.collectedAirTime;
+			int withoutAccidents = MissionAchieveManager.WithoutAccidents;
 			flags.SaveflagsData();
+			PlayerPrefs.SetInt("CJGetScoresAll", scoresAll);
+			PlayerPrefs.SetInt("CJGetCoinssAll", coinsAll);
+			PlayerPrefs.SetFloat("collectedAirTime", airTime);
+			PlayerPrefs.SetInt("WithoutAccidents", withoutAccidents);
 			flags.Reset(false, true);
 		}
 		else if (!GameModeManager.IsAnyVersusMode())

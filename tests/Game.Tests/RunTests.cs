@@ -88,8 +88,11 @@ public class RunTests : Scene
 		player.Kill(AvatarDeathType.Cut, 0);
 		Host.Run(130);
 		Assert.Equal(ActionCode.RESPAWNING, player.avatarStateMachine.GetCurrentState());
-		// The lost life keeps the run's daily-mission counts (the vehicle taken).
+		// The lost life keeps the run's daily-mission counts (the vehicle taken); the run's totals
+		// wait for its end, so they are banked once.
 		Assert.Equal(1, MissionAchieveManager.GrabVehiclesAll);
+		Assert.Equal(0, MissionAchieveManager.CJGetScoresAll);
+		Assert.Equal(0, MissionAchieveManager.WithoutAccidents);
 		player.Kill(AvatarDeathType.Cut, 0);
 		Host.Run(200);
 		Assert.Equal("Hud", State);
@@ -170,9 +173,14 @@ public class RunTests : Scene
 	public void ARockPassedCloseIsANearMiss()
 	{
 		PlayerAvatar player = StartRun();
+		int risks = MissionMonthDayManager.Risk_Count;
 		Assert.True(Touch(player, "meteor", ItemType.Trap, 2.5f) >= player.score.NearMissValue);
 		Assert.Equal(1, player.flags.NearMissSlalom);
 		Assert.True(player.flags.adrenaline > 0f);
+		Assert.Equal(risks + 1, MissionMonthDayManager.Risk_Count);
+		// beyond 4 m a trap is no near miss
+		Touch(player, "meteor", ItemType.Trap, 5f);
+		Assert.Equal(1, player.flags.NearMissSlalom);
 	}
 
 	[Fact]
@@ -181,6 +189,9 @@ public class RunTests : Scene
 		PlayerAvatar player = StartRun();
 		Assert.True(Touch(player, "penguin", ItemType.Breakable) >= player.score.KillPenguinValue);
 		Assert.Equal(1, player.flags.collectedPenguins);
+		int eskimos = MissionMonthDayManager.Leopard_Time;
+		Touch(player, "eskimo", ItemType.Breakable);
+		Assert.Equal(eskimos + 1, MissionMonthDayManager.Leopard_Time);
 	}
 
 	[Fact]
@@ -223,8 +234,12 @@ public class RunTests : Scene
 	public void TheSnowballIsTheSprint()
 	{
 		PlayerAvatar player = StartRun();
+		float snowball = MissionMonthDayManager.Snowball_Time;
+		float sprint = MissionMonthDayManager.Sprint_Time;
 		Key(KeyCode.F4, 0f);
 		Host.Run(180);
+		Assert.True(MissionMonthDayManager.Snowball_Time > snowball + 2f);
+		Assert.True(MissionMonthDayManager.Sprint_Time > sprint + 2f);
 		Assert.Equal(ActionCode.SPRINTING, player.avatarStateMachine.GetCurrentState());
 		Assert.True(player.flags.sprintingDistance > 0f);
 		// faster than sliding, and timed for the race goals
