@@ -416,6 +416,10 @@ public static class Program
 		{
 			Console.WriteLine("[start] " + name + " is disabled");
 		}
+		if (go.renderer != null && !go.renderer.enabled)
+		{
+			Console.WriteLine("[start] " + name + " is hidden");
+		}
 		Vector3 position = target.RealPosition();
 		Host.SetMouse(position, true);
 		Host.Step();
