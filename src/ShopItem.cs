@@ -55,6 +55,12 @@ public class ShopItem : ShopPageSliderItem
             BuyPacket();
             return ;
         }
+        if (this.Item.SDKBuy)
+        {
+            // A gift-pack character is sold only through its pack: its BuyButton opens the pack's popup.
+            this.GetComponentInChildren<BuyButton>().GetComponent<GUI3DButton>().OnRelease();
+            return;
+        }
         string ms;
         if (MainMenuQuit.isDianxin && MM.GetMSICardID() == 3)
         {

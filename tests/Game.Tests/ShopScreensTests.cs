@@ -105,6 +105,14 @@ public class ShopScreensTests : Scene
 		Tap("GUI/Preferences_New/BuyPanel/Buy_Button");
 		Assert.Equal("Gift_jueseYisheng", Popup);
 		Tap("GUI/Gift_jueseYisheng/Yes");
+		// The shop's item (the fourth of the Characters tab's second page) opens the same pack.
+		Tap("GUI/Preferences_New/BackButton");
+		Go("GoShop");
+		Tap("GUI/Shop/Tabs/Characters");
+		Tap("GUI/Shop/Tabs/CharactersPage/Next");
+		Tap("GUI/Shop/Tabs/CharactersPage/Page/ShopItem(Clone)/Button 4");
+		Assert.Equal("Gift_jueseYisheng", Popup);
+		Tap("GUI/Gift_jueseYisheng/Yes");
 		Assert.False(Shop.Instance.HasPurchasedItem(10));
 		Assert.Equal(30000, Data.PlayerSoftCash);
 
@@ -125,6 +133,22 @@ public class ShopScreensTests : Scene
 		Assert.Equal(1, Shop.Instance.GetItem(101).Upgrades);
 		Assert.Equal(0, Data.PlayerSoftCash);
 		Assert.Equal("1,000", Text("GUI/Shop/Tabs/UpgradesPage/Page/ShopItem(Clone)/Price"));
+	}
+
+	[Fact]
+	public void TheShopsNextAndPrevTurnATabsPagesOfSix()
+	{
+		Load("MainMenu");
+		Data.PlayerSoftCash = 500;
+		Go("GoShop");
+		Tap("GUI/Shop/Tabs/Upgrades");
+		Tap("GUI/Shop/Tabs/UpgradesPage/Next");
+		Tap("GUI/Shop/Tabs/UpgradesPage/Page/ShopItem(Clone)/BuyButton 3");
+		Assert.Equal(1, Shop.Instance.GetItem(110).Upgrades);
+		Assert.Equal(0, Data.PlayerSoftCash);
+		Assert.False(GameObject.Find("GUI/Shop/Tabs/UpgradesPage/Next").renderer.enabled);
+		Tap("GUI/Shop/Tabs/UpgradesPage/Prev");
+		Assert.True(GameObject.Find("GUI/Shop/Tabs/UpgradesPage").GetComponent<ShopPageSlider>().IsFirstPage());
 	}
 
 	[Fact]
