@@ -2,11 +2,29 @@ using UnityEngine;
 
 /// <summary>
 /// The mission-complete screen, which the result screen and the star missions lead to
-/// (GoMissionComplete). test() stores the run's level and mission stars (LevelUpManager.Save) as a
-/// tap leaves it, or the level-up screen, with a mission completed (WaitAndGoBackGUI).
+/// (GoMissionComplete). When the run's mission stars raised the level to one whose bonus
+/// (RewardsManager.GetBonusReward) unlocks a difficulty, it goes on to the LevelUnlock screen.
+/// test() stores the run's level and mission stars (LevelUpManager.Save) as a tap leaves it, or the
+/// level-up screen, with a mission completed (WaitAndGoBackGUI).
 /// </summary>
 public class LevelUpGUI : MonoBehaviour
 {
+	private void OnEnable()
+	{
+		int level = MonoBehaviorSingleton<LevelUpManager>.Instance.CurrentLevel;
+		if (level <= GameDataBase<GameData>.Instance.Level)
+		{
+			return;
+		}
+		RewardsManager.Reward reward = MonoBehaviorSingleton<RewardsManager>.Instance.GetBonusReward(level);
+		if (reward.Type == RewardsManager.RewardType.UnlockDiffLevel)
+		{
+			test();
+			LevelUnlockGUI.Instance.SetReward(reward);
+			MonoBehaviorSingleton<GUI3DManager>.Instance.ExecuteTransition("GoLevelUnlock", true);
+		}
+	}
+
 	public void test()
 	{
 		MonoBehaviorSingleton<LevelUpManager>.Instance.Save();

@@ -56,6 +56,29 @@ public class MissionsTests : Scene
 	}
 
 	[Fact]
+	public void TheThirdMissionStarRaisesTheLevelThatUnlocksNormalAndTheChoiceNamesHardNext()
+	{
+		GameDataBase<GameData>.Instance.CurrentXP = 2;
+		StartRun();
+		Host.Run(600);
+		Go("GoResurrect");
+		Go("GoResult");
+		Tap("GoOnButton");
+		Host.Run(60);
+		Assert.Equal("LevelUnlock", State);
+		Go("GoNext");
+		Tap("LevelSelectButton");
+		Tap("HillsButton");
+		Assert.Equal("Reach this level to unlock Hard.", Shown("GUI/SelectDifficulty/Unlock"));
+		Assert.Equal("2", Shown("GUI/SelectDifficulty/Level"));
+		Tap("HardButton");
+		Assert.Equal("SelectDifficulty", GUI3DPopupManager.Instance.CurrentPopupName());
+		Tap("NormalButton");
+		Host.Run(60);
+		Assert.Equal(DifficultyType.Normal, DifficultyParameters.Instance.CurrentDifficulty);
+	}
+
+	[Fact]
 	public void TheFirstStartOfADayPaysTheDailyRewardAndTheNextDayPaysMore()
 	{
 		GameDataBase<GameData>.Instance.LastDailyReward = System.DateTime.MinValue;

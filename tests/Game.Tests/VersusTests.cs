@@ -242,23 +242,4 @@ public class VersusTests : Scene
 		Assert.Equal(LocationType.IcyCaves, LevelStartPreferences.Location);
 		Assert.Equal(DifficultyType.Easy, DifficultyParameters.Instance.CurrentDifficulty);
 	}
-
-	[Fact]
-	public void MissionStarLevelOneUnlocksNormalAndTheChoiceNamesHardAtLevelTwo()
-	{
-		GameDataBase<GameData>.Instance.Level = 1;
-		Load("InGame");
-		SkipIntroduction();
-		Go("GoResult");
-		Go("GoTryAgain");
-		Tap("LevelSelectButton");
-		Tap("HillsButton");
-		Assert.Equal("Reach this level to unlock Hard.", GameObject.Find("GUI/SelectDifficulty/Unlock").GetComponent<GUI3DText>().Text);
-		Assert.Equal("2", GameObject.Find("GUI/SelectDifficulty/Level").GetComponent<GUI3DText>().Text);
-		Tap("HardButton");
-		Assert.Equal("SelectDifficulty", GUI3DPopupManager.Instance.CurrentPopupName());
-		Tap("NormalButton");
-		Host.Run(60);
-		Assert.Equal(DifficultyType.Normal, DifficultyParameters.Instance.CurrentDifficulty);
-	}
 }
