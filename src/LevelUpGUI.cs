@@ -4,8 +4,9 @@ using UnityEngine;
 /// The mission-complete screen, which the result screen and the star missions lead to
 /// (GoMissionComplete). When the run's mission stars raised the level to one whose bonus
 /// (RewardsManager.GetBonusReward) unlocks a difficulty, it goes on to the LevelUnlock screen.
-/// test() stores the run's level and mission stars (LevelUpManager.Save) as a tap leaves it, or the
-/// level-up screen, with a mission completed (WaitAndGoBackGUI).
+/// test() stores the run's level and mission stars (LevelUpManager.Save), the completed missions
+/// leaving their slots, as a tap leaves it, or the level-up screen, with a mission completed
+/// (WaitAndGoBackGUI).
 /// </summary>
 public class LevelUpGUI : MonoBehaviour
 {
@@ -27,6 +28,7 @@ public class LevelUpGUI : MonoBehaviour
 
 	public void test()
 	{
+		MonoBehaviorSingleton<MissionsManager>.Instance.RetireCompletedMissions();
 		MonoBehaviorSingleton<LevelUpManager>.Instance.Save();
 	}
 }

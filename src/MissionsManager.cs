@@ -5,8 +5,9 @@ using UnityEngine;
 /// <summary>
 /// The player's missions: the Mission components under this object, in their order, of which
 /// ACTIVE_MISSIONS_SLOTS are active at a time. The active ones and their progress come from
-/// GameData; an empty slot takes the next mission not completed yet. A completed mission stays in
-/// its slot (the result screens show it) until the next run starts, when it is recorded as
+/// GameData; an empty slot takes the next mission not completed yet, and once all are completed the
+/// next iteration begins with none completed. A completed mission stays in its slot (the result
+/// screens show it) until the mission-complete screen stores its star, when it is recorded as
 /// completed and replaced. Missions report their progress here (IMissionProgressReceiver), and the
 /// OnMissionProgress and OnMissionCompleted events pass it on.
 /// </summary>
@@ -80,10 +81,25 @@ public class MissionsManager : MonoBehaviorSingleton<MissionsManager>, IMissionP
 	}
 
 	/// <summary>
-	/// A run starts: the missions completed in the last run are recorded and replaced, and the
-	/// active ones count again: each hears its events.
+	/// A run starts: the active ones count again: each hears its events.
 	/// </summary>
 	public void SessionStarted()
+	{
+		FillEmptySlots();
+		foreach (Mission mission in activeMissions)
+		{
+			if (mission != null)
+			{
+				mission.Listen(this);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The mission-complete screen stores the stars (LevelUpGUI.test): the completed missions are
+	/// recorded and replaced, so that LevelUpManager.Reset credits none of them again.
+	/// </summary>
+	public void RetireCompletedMissions()
 	{
 		GameData gameData = GameDataBase<GameData>.Instance;
 		for (int i = 0; i < activeMissions.Length; i++)
@@ -97,13 +113,6 @@ public class MissionsManager : MonoBehaviorSingleton<MissionsManager>, IMissionP
 			}
 		}
 		FillEmptySlots();
-		foreach (Mission mission in activeMissions)
-		{
-			if (mission != null)
-			{
-				mission.Listen(this);
-			}
-		}
 	}
 
 	/// <summary>
@@ -188,6 +197,12 @@ public class MissionsManager : MonoBehaviorSingleton<MissionsManager>, IMissionP
 					activeMissions[i] = mission;
 					break;
 				}
+			}
+			if (activeMissions[i] == null && gameData.CompletedMissions.Count > 0)
+			{
+				gameData.MissionsIteration++;
+				gameData.CompletedMissions.Clear();
+				i--;
 			}
 		}
 	}

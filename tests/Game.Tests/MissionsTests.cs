@@ -41,10 +41,23 @@ public class MissionsTests : Scene
 	}
 
 	[Fact]
-	public void TheMissionCompleteScreenKeepsTheRunsMissionStarsForTheNextRun()
+	public void AMissionKeepsItsSlotAndStarUntilTheMissionCompleteScreenStoresThemOnceAndTheMissionsComeRound()
 	{
+		// All six missions done: the next iteration fills the slots again.
+		GameDataBase<GameData>.Instance.CompletedMissions.AddRange(new int[] { 1, 2, 3, 4, 5, 6 });
 		StartRun();
 		Host.Run(600);
+		PlayerAvatar player = CharHelper.GetAvatar();
+		for (int life = 0; life < 2; life++)
+		{
+			player.trans.position += player.trans.right * 40f;
+			Host.Run(300);
+		}
+		Go("GoResult");
+		Tap("NextButton");
+		StartRun();
+		Assert.Equal(1, LevelUpManager.Instance.CurrentXP);
+		Assert.True(MissionsManager.Instance.GetActiveMission(0).completed);
 		Go("GoResurrect");
 		Go("GoResult");
 		Tap("GoOnButton");
