@@ -83,15 +83,20 @@ public class RunTests : Scene
 	public void ADeathWhileRespawningRespawnsAsTheHudWasTold()
 	{
 		PlayerAvatar player = StartRun();
+		Key(KeyCode.X, 0f);
+		Host.Run(60);
 		Key(KeyCode.F1, 0f);
 		Host.Run(30);
 		player.Kill(AvatarDeathType.Cut, 0);
 		Host.Run(130);
 		Assert.Equal(ActionCode.RESPAWNING, player.avatarStateMachine.GetCurrentState());
 		// The lost life keeps the run's daily-mission counts (the vehicle taken); the run's totals
-		// wait for its end, so they are banked once.
+		// (its score, skullies, the jump's air time, a trap-free run) wait for its end, so they are
+		// banked once.
 		Assert.Equal(1, MissionAchieveManager.GrabVehiclesAll);
 		Assert.Equal(0, MissionAchieveManager.CJGetScoresAll);
+		Assert.Equal(0, MissionAchieveManager.CJGetCoinssAll);
+		Assert.Equal(0f, MissionAchieveManager.collectedAirTime);
 		Assert.Equal(0, MissionAchieveManager.WithoutAccidents);
 		player.Kill(AvatarDeathType.Cut, 0);
 		Host.Run(200);

@@ -26,7 +26,7 @@ public class ShopScreensTests : Scene
 
 	private static string Text(string path)
 	{
-		return GameObject.Find(path).GetComponent<GUI3DText>().Text;
+		return GameObject.Find(path).GetComponentInChildren<GUI3DText>().Text;
 	}
 
 	[Fact]
@@ -139,13 +139,11 @@ public class ShopScreensTests : Scene
 	public void TheShopsNextAndPrevTurnATabsPagesOfSix()
 	{
 		Load("MainMenu");
-		Data.PlayerSoftCash = 500;
 		Go("GoShop");
 		Tap("GUI/Shop/Tabs/Upgrades");
 		Tap("GUI/Shop/Tabs/UpgradesPage/Next");
-		Tap("GUI/Shop/Tabs/UpgradesPage/Page/ShopItem(Clone)/BuyButton 3");
-		Assert.Equal(1, Shop.Instance.GetItem(110).Upgrades);
-		Assert.Equal(0, Data.PlayerSoftCash);
+		// The second page's first item: the seventh upgrade (there is no 102).
+		Assert.Equal("Item 108", Text("GUI/Shop/Tabs/UpgradesPage"));
 		Assert.False(GameObject.Find("GUI/Shop/Tabs/UpgradesPage/Next").renderer.enabled);
 		Tap("GUI/Shop/Tabs/UpgradesPage/Prev");
 		Assert.True(GameObject.Find("GUI/Shop/Tabs/UpgradesPage").GetComponent<ShopPageSlider>().IsFirstPage());
