@@ -61,10 +61,6 @@ public class MissionsTests : Scene
 		Go("GoResurrect");
 		Go("GoResult");
 		Tap("GoOnButton");
-		// Left by GoOnButton, the result screen banks the run's score and skullies (Achieve1 and 2)
-		// as far as they went: this avatar, never stopped, goes on scoring.
-		Assert.InRange(MissionAchieveManager.CJGetScoresAll, 1, CharHelper.GetAvatar().flags.score);
-		Assert.InRange(MissionAchieveManager.CJGetCoinssAll, 1, CharHelper.GetAvatar().flags.collectedCoins);
 		Host.Run(120);
 		Tap("GUI/MissionComplete/TapToContinue");
 		Assert.Equal("Incentives", State);
@@ -81,6 +77,10 @@ public class MissionsTests : Scene
 		Go("GoResurrect");
 		Go("GoResult");
 		Tap("GoOnButton");
+		// Left by GoOnButton, the result screen banks the run's score and skullies (Achieve1 and 2)
+		// as far as they went: this avatar, never stopped, goes on scoring.
+		Assert.InRange(MissionAchieveManager.CJGetScoresAll, 1, CharHelper.GetAvatar().flags.score);
+		Assert.InRange(MissionAchieveManager.CJGetCoinssAll, 1, CharHelper.GetAvatar().flags.collectedCoins);
 		Host.Run(60);
 		Assert.Equal("LevelUnlock", State);
 		Go("GoNext");
