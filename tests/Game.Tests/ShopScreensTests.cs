@@ -34,12 +34,18 @@ public class ShopScreensTests : Scene
 	{
 		StaminaManager.SetLogInTime(DateTime.Now);
 		Data.PlayerStrength = 1;
-		for (int run = 0; run < 2; run++)
-		{
-			Load("MainMenu");
-			Go("GoPreferences_New");
-			Tap("GUI/Preferences_New/Start_Game");
-		}
+		Load("MainMenu");
+		Tap("ChallengeMode");
+		Tap("Level1");
+		Go("Back");
+		Go("Back");
+		Tap("ClassicMode");
+		Tap("GUI/Preferences_New/Start_Game");
+		Assert.Equal("InGame", Application.loadedLevelName);
+		Assert.Equal(GameMode.Normal, LevelStartPreferences.GameMode);
+		Load("MainMenu");
+		Tap("ClassicMode");
+		Tap("GUI/Preferences_New/Start_Game");
 		Assert.Equal(0, Data.PlayerStrength);
 		Assert.Equal("StrengthWarn", Popup);
 		Tap("GUI/StrengthWarn/Yes");

@@ -50,7 +50,7 @@ public class VersusTests : Scene
 	public void TheMapOpensLevelOneAndRefusesALockedLevel()
 	{
 		Load("MainMenu");
-		Tap("MapButton");
+		Tap("ChallengeMode");
 		Assert.Equal("SelectLevel_Map", State);
 		Tap("Level2");
 		Host.Run(60);
