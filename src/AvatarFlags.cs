@@ -100,7 +100,6 @@ public class AvatarFlags : MonoBehaviour
 			this.usedSafetySpringsSinceLastDead = 0;
 			this.usedLuckyBreaksSinceLastDead = 0;
 		}
-		this.saved = false;
 		this.deathCamVerticalInitialDistance = 0f;
 		this.maxDismemberment = 0;
 		this.aliveTimePartial = 0f;
@@ -502,15 +501,10 @@ public class AvatarFlags : MonoBehaviour
 
 	/// <summary>
 	/// Fields copied with = overwrite the manager's values; fields added with += accumulate. A
-	/// second call before Reset saves nothing, so each exit of the result screen banks a run once.
+	/// second call before Reset counts the += fields twice.
 	/// </summary>
 	public void SaveflagsData()
 	{
-		if (this.saved)
-		{
-			return;
-		}
-		this.saved = true;
 		MissionAchieveManager.GetCoins = this.collectedCoins;
 		MissionAchieveManager.GetCoinsLife = this.collectedCoinsLife;
 		MissionAchieveManager.collectedCoinsComboAll += this.collectedCoinsCombo;
@@ -870,8 +864,6 @@ public class AvatarFlags : MonoBehaviour
 	public float adrenaline;
 
 	public bool resurrected;
-
-	private bool saved;
 
 	/// <summary>
 	/// Frame stamp compared against every *UpdateFrame field. This class only reads it.

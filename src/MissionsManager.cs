@@ -85,7 +85,6 @@ public class MissionsManager : MonoBehaviorSingleton<MissionsManager>, IMissionP
 	/// </summary>
 	public void SessionStarted()
 	{
-		FillEmptySlots();
 		foreach (Mission mission in activeMissions)
 		{
 			if (mission != null)
