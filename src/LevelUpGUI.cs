@@ -12,8 +12,9 @@ public class LevelUpGUI : MonoBehaviour
 {
 	private void OnEnable()
 	{
+		// Only as a transition shows this screen: the scene's load wakes it too, before it hides it.
 		int level = MonoBehaviorSingleton<LevelUpManager>.Instance.CurrentLevel;
-		if (level <= GameDataBase<GameData>.Instance.Level)
+		if (level <= GameDataBase<GameData>.Instance.Level || MonoBehaviorSingleton<GUI3DManager>.Instance.TransitionManager.ActiveGUI != name)
 		{
 			return;
 		}

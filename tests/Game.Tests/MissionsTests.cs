@@ -43,9 +43,13 @@ public class MissionsTests : Scene
 	[Fact]
 	public void AMissionKeepsItsSlotAndStarUntilTheMissionCompleteScreenStoresThemOnceAndTheMissionsComeRound()
 	{
-		// All six missions done: the next iteration fills the slots again.
-		GameDataBase<GameData>.Instance.CompletedMissions.AddRange(new int[] { 1, 2, 3, 4, 5, 6 });
+		// All six missions done: the next iteration fills the slots again. Two stars saved: the
+		// run's one star reaches level 1.
+		GameData gameData = GameDataBase<GameData>.Instance;
+		gameData.CompletedMissions.AddRange(new int[] { 1, 2, 3, 4, 5, 6 });
+		gameData.CurrentXP = 2;
 		StartRun();
+		Assert.Equal(1, gameData.MissionsIteration);
 		Host.Run(600);
 		PlayerAvatar player = CharHelper.GetAvatar();
 		for (int life = 0; life < 2; life++)
@@ -56,16 +60,20 @@ public class MissionsTests : Scene
 		Go("GoResult");
 		Tap("NextButton");
 		StartRun();
-		Assert.Equal(1, LevelUpManager.Instance.CurrentXP);
+		// Counted at the load, the star is stored, and the level unlocked, by the next
+		// mission-complete screen alone.
+		Assert.Equal(1, LevelUpManager.Instance.CurrentLevel);
+		Assert.Equal(0, gameData.Level);
+		Assert.Equal(DifficultyType.Easy, DifficultyParameters.Instance.CurrentDifficulty);
 		Assert.True(MissionsManager.Instance.GetActiveMission(0).completed);
 		Go("GoResurrect");
 		Go("GoResult");
 		Tap("GoOnButton");
 		Host.Run(120);
-		Tap("GUI/MissionComplete/TapToContinue");
-		Assert.Equal("Incentives", State);
+		Assert.Equal("LevelUnlock", State);
 		Load("InGame");
-		Assert.Equal(1, LevelUpManager.Instance.CurrentXP);
+		Assert.Equal(1, LevelUpManager.Instance.CurrentLevel);
+		Assert.Equal(0, LevelUpManager.Instance.CurrentXP);
 	}
 
 	[Fact]
