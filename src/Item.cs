@@ -67,12 +67,12 @@ public class Item : MonoBehaviour
 		PlayerAvatar player = CharHelper.GetAvatar();
 		if (player.Alive && Vector3.Dot(transform.position - player.trans.position, player.trans.forward) < -2f)
 		{
+			counted = true;
 			if (itemType == ItemType.Trap)
 			{
-				counted = player.adrenaline.TrapPassed(this);
+				player.adrenaline.TrapPassed(this);
 				return;
 			}
-			counted = true;
 			MissionEventFactory.DispatchNpcBehindEvent(npcType);
 		}
 	}

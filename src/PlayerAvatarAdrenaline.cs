@@ -49,14 +49,14 @@ public class PlayerAvatarAdrenaline : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The player left a trap behind untouched (Item): answers whether it was a near miss, which
-	/// raises the adrenaline, is told to NearMissEvent and is reported.
+	/// The player left a trap behind untouched (Item): a near miss, when it was close, raises the
+	/// adrenaline, is told to NearMissEvent and is reported.
 	/// </summary>
-	public bool TrapPassed(Item trap)
+	public void TrapPassed(Item trap)
 	{
 		if (Vector3.Distance(trap.transform.position, transform.position) > nearMissDistance)
 		{
-			return false;
+			return;
 		}
 		AddBonus(nearMissBonus);
 		if (NearMissEvent != null)
@@ -64,7 +64,6 @@ public class PlayerAvatarAdrenaline : MonoBehaviour
 			NearMissEvent(nearMissBonus);
 		}
 		MissionEventFactory.DispatchNearMissEvent(trap, trap.tag);
-		return true;
 	}
 
 	public float GetLevel()
