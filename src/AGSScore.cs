@@ -142,7 +142,7 @@ public class Social_AGSUser : ILocalUser, IUserProfile
     
     public bool authenticated 
     { 
-        get{return true;} 
+        get{return isLoggedIn;} 
     }
     
     public bool underage 
