@@ -384,6 +384,7 @@ public class AccelerationManager : MonoBehaviour
                 {
                     Debug.Log("++++");
                     Vehicleing = true;
+                    isCDTime = true;
                     startTime = Time.time;
                     if (VehicleFuel != null)
                     {
@@ -397,6 +398,7 @@ public class AccelerationManager : MonoBehaviour
                     setSpurtNum -= 1;
                     spurtNumText.Number = spurtNumAll;
                     Vehicleing = true;
+                    isCDTime = true;
                     startTime = Time.time;
                     if (VehicleFuel != null)
                     {
@@ -416,6 +418,7 @@ public class AccelerationManager : MonoBehaviour
                 {
                     Debug.Log("++++");
                     GameDataBase<GameData>.Instance.PlayerSoftCash -= 25;
+                    isCDTime = true;
                     GameDataBase<GameData>.Instance.Save(true);
                     PlayerPrefsWrapper.Save();
                     Vehicleing = true;
@@ -441,6 +444,7 @@ public class AccelerationManager : MonoBehaviour
                     MM.showToast("钻石不足,请充值!");
                     MissionMonthDayManager.Instance.realTime = Time.realtimeSinceStartup;
                     MissionMonthDayManager.Instance.isDelay = true;
+                    MissionMonthDayManager.Instance.CallBackEvent -= OnCloseNotEnoughMoney;
                     MissionMonthDayManager.Instance.CallBackEvent += OnCloseNotEnoughMoney;
                 }
 
@@ -510,6 +514,7 @@ public class AccelerationManager : MonoBehaviour
                     MM.showToast("钻石不足,请充值!");
                     MissionMonthDayManager.Instance.realTime = Time.realtimeSinceStartup;
                     MissionMonthDayManager.Instance.isDelay = true;
+                    MissionMonthDayManager.Instance.CallBackEvent -= OnCloseNotEnoughMoney;
                     MissionMonthDayManager.Instance.CallBackEvent += OnCloseNotEnoughMoney;
                 }
 
@@ -665,6 +670,7 @@ public class AccelerationManager : MonoBehaviour
                     MM.showToast("钻石不足,请充值!");
                     MissionMonthDayManager.Instance.realTime = Time.realtimeSinceStartup;
                     MissionMonthDayManager.Instance.isDelay = true;
+                    MissionMonthDayManager.Instance.CallBackEvent -= OnCloseNotEnoughMoney;
                     MissionMonthDayManager.Instance.CallBackEvent += OnCloseNotEnoughMoney;
                 }
 
@@ -688,6 +694,7 @@ public class AccelerationManager : MonoBehaviour
                 if (GameDataBase<GameData>.Instance.PlayerSoftCash >= 25)
                 {
                     GameDataBase<GameData>.Instance.PlayerSoftCash -= 25;
+                    isCDTime = true;
                     GameDataBase<GameData>.Instance.Save(true);
                     PlayerPrefsWrapper.Save();
                     Vehicleing = true;

@@ -250,6 +250,13 @@ public class RunTests : Scene
 		// faster than sliding, and timed for the race goals
 		Assert.True(player.physics.GetSpeedForward() > player.physics.maxSpeed + 5f);
 		Assert.True(player.flags.collectedSprintingTime > 2f);
+		// the Hud's boost, bought with skullies, can be bought again once its cooldown is over
+		PlayerPrefs.SetString("ShowedChongciText", "Showed");
+		GameDataBase<GameData>.Instance.PlayerSoftCash = 50;
+		Tap("spurt");
+		Host.Run(21 * 60);
+		Tap("spurt");
+		Assert.Equal(0, GameDataBase<GameData>.Instance.PlayerSoftCash);
 	}
 
 	[Fact]
