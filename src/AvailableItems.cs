@@ -30,6 +30,15 @@ public class AvailableItems : MonoBehaviour
 
 	private void Awake()
 	{
+		if (Text == null)
+		{
+			Text = GetComponentInChildren<GUI3DText>();
+		}
+		if (guiObject == null)
+		{
+			guiObject = GetComponent<GUI3DObject>();
+		}
+
 		// Subscribed in Awake and released in OnDestroy, so the count updates on money changes
 		// even while disabled.
 		if (GameDataBase<GameData>.Instance != null)
