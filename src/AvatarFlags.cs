@@ -535,6 +535,8 @@ public class AvatarFlags : MonoBehaviour
 		MissionAchieveManager.SurviveMeteorShower2All += this.SurviveMeteorShower2All;
 		MissionAchieveManager.SurviveMeteorShower4All += this.SurviveMeteorShower4All;
 		MissionAchieveManager.SurviveLightningStorm1All += this.SurviveLightningStorm1All;
+		MissionAchieveManager.SurviveLightningStorm2All += this.SurviveLightningStorm2All;
+		MissionAchieveManager.SurviveLightningStorm4All += this.SurviveLightningStorm4All;
 		MissionAchieveManager.SurviveBlizzard1All += this.SurviveBlizzard1All;
 		MissionAchieveManager.SurviveBlizzard2All += this.SurviveBlizzard2All;
 		MissionAchieveManager.SurviveBlizzard4All += this.SurviveBlizzard4All;
