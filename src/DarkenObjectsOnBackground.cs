@@ -26,6 +26,14 @@ public class DarkenObjectsOnBackground : MonoBehaviour
 			MonoBehaviorSingleton<GUI3DManager>.Instance.TransitionManager.OnChangeState += OnChangeState;
 		}
 	}
+
+	void OnDestroy()
+	{
+		if (colors != null && MonoBehaviorSingleton<GUI3DManager>.IsAvailable())
+		{
+			MonoBehaviorSingleton<GUI3DManager>.Instance.TransitionManager.OnChangeState -= OnChangeState;
+		}
+	}
 	
 	/// <summary>
 	/// Listed states restore the saved colours, and any other state tints everything to
