@@ -61,13 +61,14 @@ public class GPGSCloudDataStore : iDataStore {
     
     public void ReadData( string username, BackendRes ber ) {
 
-        // State is set before the sign-in check, so the timeout in Update also runs on the
-        // not-signed-in path.
+        // State is set before the sign-in check; the not-signed-in path clears it again before
+        // returning.
         state = States.Reading;
         timer = 0;
         lastTime = Time.time;
 
         if( Social.localUser==null || !Social.localUser.authenticated ) {
+            state = States.None;
             if( ber!=null ) {
                 ber( false, "Google Play Game Services not logged in..." );
             }
@@ -107,6 +108,7 @@ public class GPGSCloudDataStore : iDataStore {
         lastTime = Time.time;
 
         if( Social.localUser==null || !Social.localUser.authenticated ) {
+            state = States.None;
             if( ber!=null ) {
                 ber( false, "Google Play Game Services not logged in..." );
             }
@@ -157,6 +159,7 @@ public class GPGSCloudDataStore : iDataStore {
         lastTime = Time.time;
 
         if( Social.localUser==null || !Social.localUser.authenticated ) {
+            state = States.None;
             if( ber!=null ) {
                 ber( false, "Google Play Game Services not logged in..." );
             }
