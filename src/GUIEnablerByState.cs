@@ -45,6 +45,11 @@ public class GUIEnablerByState : MonoBehaviour, IGUI3DInit
 		{
 			GUI3DPopupManager.Instance.OnShowPopup -= OnShowPopup;
 		}
+		if(manager != null)
+		{
+			manager.OnChangeState -= OnChangeState;
+			manager.OnStartTransition -= OnStartTransition;
+		}
 	}
 
 	private void OnChangeState(string state)
@@ -116,6 +121,11 @@ public class GUIEnablerByState : MonoBehaviour, IGUI3DInit
 					{
                         trans.StartOutroTransition();
 					}
+				}
+				if(transitionsCount == 0)
+				{
+					MonoBehaviorSingleton<GUI3DManager>.Instance.Deactivate(name);
+					transitioning = false;
 				}
 			}
 			else
