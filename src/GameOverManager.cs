@@ -354,7 +354,7 @@ public class GameOverManager : MonoBehaviour
 	/// caller a no-op. Zeroing exp also keeps it from being added twice.
 	/// </summary>
 	private void Call(string str){
-		if (isSpecial || !data.IsVictory) {
+		if (isSpecial) {
 			return;	
 		}
 		if (isCall) {
@@ -458,7 +458,7 @@ public class GameOverManager : MonoBehaviour
 				GameOverInfo[0].bar.Progress=0;	
 			}
 			GameOverInfo [1].SetGameEndData (data.TwoStarId, data.TwoStarData, data.TwoStarTargetData);
-			if(data.OneStarId == DataIds.TotalRaceTime)
+			if(data.TwoStarId == DataIds.TotalRaceTime)
 			{
 				GameOverInfo[1].bar.Progress=100;
 			}
@@ -467,7 +467,7 @@ public class GameOverManager : MonoBehaviour
 			}
 			GameOverInfo [2].Mission_Name.transform.parent.gameObject.SetActive (true);
 			GameOverInfo [2].SetGameEndData (data.ThreeStarId, data.ThreeStarData, data.ThreeStarTargetData);
-			if(data.OneStarId == DataIds.TotalRaceTime)
+			if(data.ThreeStarId == DataIds.TotalRaceTime)
 			{
 				GameOverInfo[2].bar.Progress=100;
 			}
@@ -590,7 +590,7 @@ public class GameOverManager : MonoBehaviour
 			if (GameOverInfo [1].SetGameEndData (data.TwoStarId, data.TwoStarData, data.TwoStarTargetData)) {
 				rank++;	
 			}
-			if(data.OneStarId == DataIds.TotalRaceTime)
+			if(data.TwoStarId == DataIds.TotalRaceTime)
 			{
 				RiseActionManager.AddAction (null, null, GameOverInfo[1].bar, null, data .TwoStarData, data .TwoStarData, data.TwoStarTargetData, 0, null, false);
 			}
@@ -601,7 +601,7 @@ public class GameOverManager : MonoBehaviour
 			if (GameOverInfo [2].SetGameEndData (data.ThreeStarId, data.ThreeStarData, data.ThreeStarTargetData)) {
 				rank++;
 			}
-			if(data.OneStarId == DataIds.TotalRaceTime)
+			if(data.ThreeStarId == DataIds.TotalRaceTime)
 			{				
 				RiseActionManager.AddAction (null, null, GameOverInfo[2].bar, null, data .ThreeStarData, data .ThreeStarData, data.ThreeStarTargetData, 0, null, false);
 			}
@@ -649,9 +649,8 @@ public class GameOverManager : MonoBehaviour
 					RewardItem1Icon.gameObject.SetActive(false);
 				}
 				RewardItem2Icon.gameObject.SetActive(false);
-				return;
 			}
-			ItemInfo tempItem1 = Shop.Instance.GetItem(data.Special2ConditionPropRewardId);
+			ItemInfo tempItem1 = Shop.Instance.GetItem(data.Special1ConditionPropRewardId) != null ? Shop.Instance.GetItem(data.Special2ConditionPropRewardId) : null;
 			if (tempItem1 != null) {
 				RewardItem2Icon.RefreshMaterial(tempItem1.PictureGroup,tempItem1.PictureName);
 				RewardItem2Num.Text = "X" + data.Special2ConditionPropRewardData;

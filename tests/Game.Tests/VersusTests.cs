@@ -77,6 +77,7 @@ public class VersusTests : Scene
 	[Fact]
 	public void GhostsRideTheTrackAndBeatABrakingPlayer()
 	{
+		float exp = GameDataBase<GameData>.Instance.PlayerExp;
 		StartRace(1, true);
 		Host.SetKey(KeyCode.Z, true);
 		RunToTheEnd();
@@ -86,6 +87,9 @@ public class VersusTests : Scene
 		Assert.True(ghosts[0].flags.versusEndHit);
 		Assert.False(VersusManager.Instance.GetEndRacePosition(0).isPlayer);
 		Assert.True(VersusManager.Instance.GetEndRacePosition(2).isPlayer);
+		Host.Run(600);
+		Assert.False(VersusManager.Instance.IsVictory);
+		Assert.True(GameDataBase<GameData>.Instance.PlayerExp > exp);
 	}
 
 	[Fact]
@@ -162,6 +166,8 @@ public class VersusTests : Scene
 		Tap("Ok");
 		Tap("Continue");
 		Assert.Equal("VersusResultScreen_Special", State);
+		Host.Run(300);
+		Assert.NotEqual("0", GameObject.Find("GUI/VersusResultScreen_Special/Score/Num").GetComponent<GUI3DText>().Text);
 		Tap("Continue");
 		Assert.Equal("SelectLevelTarget", State);
 		Tap("TargetBackButton");
