@@ -6,12 +6,6 @@ using UnityEngine;
 /// </summary>
 public class GarvaRoDataStore : iDataStore
 {
-	/// <summary>
-	/// One slot for all requests. Each read or write replaces the callback of any request still
-	/// pending.
-	/// </summary>
-	BackendRes cb;
-
 	public void OnEnable()
 	{	
 	}
@@ -37,8 +31,7 @@ public class GarvaRoDataStore : iDataStore
 			return;
 		}
 
-		cb = ber;
-		WebDataStore.Instance.ReadData(username, onReadDataDone);
+		WebDataStore.Instance.ReadData(username, (res, str) => { if (ber!=null) ber(res, str); });
 	}
 
 	public void WriteData(string username, string data, BackendRes ber) 
@@ -50,18 +43,16 @@ public class GarvaRoDataStore : iDataStore
 			return;
 		}
 
-		cb = ber;
-		WebDataStore.Instance.WriteData(username, data, onWriteDataDone);
+		WebDataStore.Instance.WriteData(username, data, (res, str) => { if (ber!=null) ber(res, str); });
 	}
 
 	/// <summary>
-	/// Reports failure to ber at once, before the web store answers. That answer goes to whatever
-	/// callback is in cb.
+	/// Reports failure to ber at once, before the web store answers. That answer is ignored.
 	/// </summary>
 	public void RemoveData(string username, BackendRes ber) 
 	{
 		Debug.LogError("RemoveData is NOT yet supported");
-		WebDataStore.Instance.RemoveData(username, onRemoveData);
+		WebDataStore.Instance.RemoveData(username, (res, str) => { });
 		if (ber!=null) ber(false, string.Empty);
 	}
 
@@ -80,21 +71,4 @@ public class GarvaRoDataStore : iDataStore
 
 	public void SetTestUserName(string un)
 	{}
-	
-	//**** Private
-	
-	private void onReadDataDone(bool res, string  str)
-	{
-		if (cb!=null) cb(res, str);
-	}
-
-	private void onWriteDataDone(bool res, string str)
-	{
-		if (cb!=null) cb(res, str);
-	}
-
-	private void onRemoveData(bool res, string str)
-	{
-		if (cb!=null) cb(res, str);
-	}
 }
