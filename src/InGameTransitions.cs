@@ -181,10 +181,9 @@ public class InGameTransitions : GUI3DTransitionList
 
        TransitionManager.AddTransitionClearCallStack("VersusReward", "VersusPlayNext","GoPlayNext");
 
-       // These two moves start from the source name MisteryBox, spelled as it stands, separate
-       // from the MysteryBox entries.
-       TransitionManager.AddTransitionClearCallStack("MisteryBox", "TryAgain","GoTryAgain");
-       TransitionManager.AddTransitionClearCallStack("MisteryBox", "Hud","GoHud");
+       // These two moves start from the MysteryBox screen as well.
+       TransitionManager.AddTransitionClearCallStack("MysteryBox", "TryAgain","GoTryAgain");
+       TransitionManager.AddTransitionClearCallStack("MysteryBox", "Hud","GoHud");
        
        TransitionManager.AddTransition("TryAgain", "MissionMonthDay", "GoMissionMonthDay");
        TransitionManager.AddTransitionClearCallStack("TryAgain", "Hud","GoHud");
