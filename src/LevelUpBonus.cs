@@ -73,7 +73,7 @@ public class LevelUpBonus : MonoBehaviorSingletonGUI3D<LevelUpBonus>
         // entries share a Type, the last one wins. If none match, num stays 0.
         for (int i = 0; i < Items.Length; i++)
         {
-            if (Items[i].Type == reward.Type)
+            if (reward != null && Items[i].Type == reward.Type)
             {
                 num = i;
                 // The matching entry is skipped here rather than hidden, so the switch below
@@ -91,7 +91,7 @@ public class LevelUpBonus : MonoBehaviorSingletonGUI3D<LevelUpBonus>
         }
         // num defaults to 0, so this check is what tells "entry 0 matched" apart from "nothing
         // matched". With no matching entry, nothing is shown and Name is left as it was.
-        if (Items[num].Type != reward.Type)
+        if (reward == null || Items[num].Type != reward.Type)
         {
             return;
         }
