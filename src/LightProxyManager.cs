@@ -45,15 +45,13 @@ public class LightProxyManager : MonoBehaviorSingleton<LightProxyManager>
 	}
 
 	/// <summary>
-	/// Only the sign of the difference is used, so casting to int never truncates a small gap to
-	/// zero.
+	/// The absolute distances are compared directly, so a small gap is never truncated to zero.
 	/// </summary>
 	protected static int CompareProxy(LightProxy p1, LightProxy p2)
 	{
 		// Proxies behind the player hold negative infinity. Abs turns that into positive infinity,
 		// so they sort last.
-		float diff = Mathf.Abs(p1.distanceToPlayer) - Mathf.Abs(p2.distanceToPlayer);
-		return (int) Mathf.Sign(diff);
+		return Mathf.Abs(p1.distanceToPlayer).CompareTo(Mathf.Abs(p2.distanceToPlayer));
 	}
 
 	public void Update()
@@ -72,7 +70,7 @@ public class LightProxyManager : MonoBehaviorSingleton<LightProxyManager>
 	{
 		// A free light is always taken from index 0 of the pool and removed, so each pass assigns
 		// at most as many lights as were free at its start.
-		for(int i = 0, j = 0; j < lights.Count; j++, i++)
+		for(int i = 0, j = 0, n = lights.Count; j < n; j++, i++)
 		{
 			if(i < proxies.Count && !proxies[i].IsAssigned())
 			{
