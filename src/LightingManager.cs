@@ -122,7 +122,7 @@ public class LightingManager : MonoBehaviorSingleton<LightingManager> {
     }
 
     public void TintSkyboxTowards(Color skybox, float transitionLength) {
-        TintSceneTowards(colorFromTint, skybox, terrainFromTint, transitionLength);
+        TintSceneTowards(colorTowardsTint, skybox, terrainTowardsTint, transitionLength);
     }
 
     public void TintSceneTowardsDefaultColors(float transitionLength) {
