@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Registers main-menu popups once in Awake and, on the first frame in IncentivesState, checks them
-/// and moves to "GoMainMenu".
+/// and shows a pending one or moves to "GoMainMenu".
 /// </summary>
 public class MainMenuIncentives : MonoBehaviour
 {
@@ -82,10 +82,15 @@ public class MainMenuIncentives : MonoBehaviour
 		// IncentivesState.
 		if(firstUpdate && MonoBehaviorSingleton<GUI3DManager>.Instance.TransitionManager.CurrentState == IncentivesState)
 		{	
-			// The result is not used and no popup is shown from here; the transition below always
-			// follows.
-			IncentivesManager.CheckForIncentive();
-			MonoBehaviorSingleton<GUI3DManager>.Instance.ExecuteTransition("GoMainMenu", false);
+			// A pending incentive is shown with OnClose; otherwise the main menu follows.
+			if(IncentivesManager.CheckForIncentive())
+			{
+				IncentivesManager.ShowCurrentIncentive(OnClose);
+			}
+			else
+			{
+				MonoBehaviorSingleton<GUI3DManager>.Instance.ExecuteTransition("GoMainMenu", false);
+			}
 
 			firstUpdate = false;
 		}

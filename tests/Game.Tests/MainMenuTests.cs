@@ -112,11 +112,9 @@ public class MainMenuTests : Scene
 		PlayerPrefs.SetString("InstallDateTime", System.DateTime.Now.AddDays(-2).Ticks.ToString());
 		ConfigParams.Instance.LoadSettings();
 		Load("MainMenu");
-		Assert.True(IncentivesManager.CheckForIncentive());
-		IncentivesManager.ShowCurrentIncentive(null);
-		Host.Step();
 		Assert.Equal("RateUs", GUI3DPopupManager.Instance.CurrentPopupName());
 		Tap("Cancel");
 		Assert.True(ConfigParams.Instance.rateAsked);
+		Assert.Equal("MainMenu", State);
 	}
 }
