@@ -30,7 +30,7 @@ public class MainMenuQuit : MonoBehaviour
 	IEnumerator Start()
 	{
 		setting_btn.ReleaseEvent += OnRelease;
-        if (DateTime.Now.DayOfYear > PlayerPrefs.GetInt("SignInTimeLast", 0))
+        if (DateTime.Now.DayOfYear != PlayerPrefs.GetInt("SignInTimeLast", 0))
 		{
            
             MonoBehaviorSingleton<GUI3DManager>.Instance.ExecuteTransition("GoLogin");

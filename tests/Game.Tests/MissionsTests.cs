@@ -209,6 +209,9 @@ public class MissionsTests : Scene
 		Assert.Equal(cash + 100, GameDataBase<GameData>.Instance.PlayerSoftCash);
 		GameDataBase<GameData>.Instance.Load();
 		Assert.Equal(cash + 100, GameDataBase<GameData>.Instance.PlayerSoftCash);
+		PlayerPrefs.SetInt("SignInTimeLast", System.DateTime.Now.DayOfYear + 1);
+		Load("MainMenu");
+		Assert.Equal("LogIn_New", State);
 	}
 
 	[Fact]
