@@ -52,6 +52,7 @@ public class MarkerMoveTransition : GUI3DTransition
 	//
 	protected override void OnResetTransition()
 	{
+		AdjustPositions();
 		transform.localPosition = Origin;
 		pos = Origin;
 		
