@@ -234,9 +234,14 @@ public class MenuTestingBehaviour : MonoBehaviour {
             return null;
         }
 
-        foreach (var a in _achievements) {
-            if (!a.completed) {
-                return a.id;
+        if (_achievementDescriptions == null) {
+            return null;
+        }
+
+        foreach (var ad in _achievementDescriptions) {
+            var a = GetAchievement(ad.id);
+            if (a == null || !a.completed) {
+                return ad.id;
             }
         }
         return null;
@@ -276,6 +281,7 @@ public class MenuTestingBehaviour : MonoBehaviour {
                 _scores = leaderBoard.scores;
                 // Users are requested only for a non-empty page.
                 if (_scores != null && _scores.Length > 0) {
+                    _scoreUsers = null;
                     Social.Active.LoadUsers(GetUserIDs(_scores), (users) => {
                         _lastError = users != null ? string.Empty : "Failed to load users for scores";
                         _scoreUsers = users;
