@@ -97,7 +97,6 @@ public class MissionMonthDayGUI : MonoBehaviour
                 }
                 catch
                 {
-                    this.Init();
                     return;
                 }
                 int x = this.currentNum - this.stageNum;
