@@ -158,11 +158,21 @@ public class MissionSetData : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Picks at random and retries until the mission is one no row already shows. It recurses with
-	/// no limit on how deep it goes.
+	/// Picks at random a mission that no row already shows. If every candidate is already shown,
+	/// the current mission is kept.
 	/// </summary>
 	Daily_MissionInfo Getnext(MissionSetData[] missionAll,  Daily_MissionInfo[] NotFnishedDailyMissions)
 	{
+		List<Daily_MissionInfo> free = new List<Daily_MissionInfo>();
+		foreach (Daily_MissionInfo candidate in NotFnishedDailyMissions) {
+			bool shown = false;
+			foreach (MissionSetData row in missionAll) {
+				if (row.dataMission.Equals(candidate)) shown = true;
+			}
+			if (!shown) free.Add(candidate);
+		}
+		if (free.Count == 0) return dataMission;
+		NotFnishedDailyMissions = free.ToArray();
 		int num =  UnityEngine.Random.Range(0, NotFnishedDailyMissions.Length);
 		
 		
@@ -250,9 +260,13 @@ public class MissionSetData : MonoBehaviour {
 					else {
 						if (TranslatorText.GetMissionLevel(dataMission.Mission_Para) < 2)
 						{
+							TranslatorText.AddMissionLevel(dataMission.Mission_Para);
 							Debug.Log(TranslatorText.GetMissionLevel(dataMission.Mission_Para));
+							TranslatorText.ClearDatasByPara(dataMission);
 							SetMissionData(dataMission);
 						}else {
+							MissionAchieveManager.Instance.RemoveFromNotFnishedMissions(dataMission.Mission_Id);
+							MissionShowManager.Instance.RefreshMissions();
 						}
 					}
 					

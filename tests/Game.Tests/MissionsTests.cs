@@ -141,6 +141,22 @@ public class MissionsTests : Scene
 	}
 
 	[Fact]
+	public void APaidSkipWithFourMissionsLeftShowsTheMissionAtItsNextLevel()
+	{
+		Load("MainMenu");
+		for (int id = 1; id <= 6; id++)
+		{
+			PlayerPrefs.SetString("Daily_Mission" + id + "Fnished", "true");
+		}
+		GameDataBase<GameData>.Instance.PlayerSoftCash = 100000;
+		Go("GoMissionSystem_New");
+		string mission = MissionShowManager.Instance.missionAll[0].dataMission.Mission_Para;
+		Tap("GUI/MissionSystem_New/Mission_0/Button_skip");
+		Assert.True(GameDataBase<GameData>.Instance.PlayerSoftCash < 100000);
+		Assert.Equal(1, TranslatorText.GetMissionLevel(mission));
+	}
+
+	[Fact]
 	public void MissionPointsBuySkulliesOnlyWhenThereAreEnough()
 	{
 		Load("MainMenu");
