@@ -279,6 +279,10 @@ public class MissionShowManager : MonoBehaviour
 			// The price is read back from the displayed text, so that text must be a plain
 			// integer. Otherwise int.Parse throws.
 			int price = int.Parse(avatarExchangePrice.Text);
+			if (itemNow == null)
+			{
+				break;
+			}
 			if (MissionAchieveManager.Instance.DailyMissionPoints >= price)
 			{
 				MissionAchieveManager.Instance.DailyMissionPoints -= price;
