@@ -318,7 +318,7 @@ public class MyRank {
 	private static void updateMyRank1(){
 		// Each 200 points gains one place: 200,000 gives 10000, 1,000,000 gives 6000, and
 		// 2,199,999 gives 100.
-		myRank = (int)(10000 - (myScore - 200000) / 200);
+		myRank = (int)Mathf.Max(100, 10000 - (myScore - 200000) / 200);
 	}
 	//y=((t - 2200000))/(4500)
 	private static void updateMyRank2(){
