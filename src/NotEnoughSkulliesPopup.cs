@@ -103,7 +103,8 @@ public class NotEnoughSkulliesPopup : MonoBehaviour
                     if (missionGUI != null)
                         missionGUI.UpdateMission(skipMission);
 
-                    skipMissionButton.SetVisible(false);
+                    if (skipMissionButton != null)
+                        skipMissionButton.SetVisible(false);
 
                     MissionsManager.Instance.SaveMissionsStateToGameData();
                 }
