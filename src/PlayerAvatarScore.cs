@@ -261,7 +261,7 @@ public class PlayerAvatarScore : MonoBehaviour
             {
                 GameDataBase<GameData>.Instance.HighscoreSent = true;
                 int level = PlayerAccount.GameData != null ? PlayerAccount.GameData.Level : 1;
-                SolnoLioLeaderboards.Instance.ReportScore("score", flags.score, level);
+                SolnoLioLeaderboards.Instance.ReportScore("score", Highscore, level);
             }
 		}
 
