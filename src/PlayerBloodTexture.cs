@@ -127,8 +127,7 @@ public class PlayerBloodTexture : MonoBehaviour
     {
         if ( ConfigParams.Instance.UseGore() && player.canBleed == true )
         {
-            // Leaving here also keeps InitializeCoordinateMap from running twice, since a second
-            // run would scale the section rectangles again and shrink them.
+            // Leaving here also skips rebuilding the coordinate map when nothing has changed.
             if ( playerMaterial != null && canBleed == CharHelper.GetAvatar().canBleed )
                 return;
             canBleed = true;
@@ -153,8 +152,8 @@ public class PlayerBloodTexture : MonoBehaviour
                 }
             }
 
-            // This rescales the shared section objects in place, so it has to run at most once per
-            // loaded sections array.
+            // This rescales the shared section objects in place only on its first run for this
+            // sections array.
             InitializeCoordinateMap();
 
             Flush();
@@ -221,6 +220,7 @@ public class PlayerBloodTexture : MonoBehaviour
     /// </summary>
     protected void InitializeCoordinateMap()
     {
+        bool scale = coordinateMap == null;
         coordinateMap = new Dictionary<string, List<BloodSection>>();
 
         int srcWidth = bloodTexture.width;
@@ -241,10 +241,13 @@ public class PlayerBloodTexture : MonoBehaviour
             }
 
             // transform into resolution appropriate coordinates
-            section.x = section.x * srcWidth / coordSpace;
-            section.y = section.y * srcHeight / coordSpace;
-            section.w = section.w * srcWidth / coordSpace;
-            section.h = section.h * srcHeight / coordSpace;
+            if ( scale )
+            {
+                section.x = section.x * srcWidth / coordSpace;
+                section.y = section.y * srcHeight / coordSpace;
+                section.w = section.w * srcWidth / coordSpace;
+                section.h = section.h * srcHeight / coordSpace;
+            }
 
             coordinateMap[ section.name ].Add( section );
         }
