@@ -25,7 +25,7 @@ public class PlaynomicsManager : MonoBehaviour
                 {
                     SendUserInfo(SolnoLioSocial.Instance.UserData);
                 }
-                else if (Social.localUser != null && ((GPSUser)Social.localUser).UserData != null)
+                else if (Social.localUser is GPSUser && ((GPSUser)Social.localUser).UserData != null)
                 {
                     SendUserInfo(((GPSUser)Social.localUser).UserData);
                 }
