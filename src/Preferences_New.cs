@@ -920,10 +920,14 @@ public class Preferences_New : MonoBehaviour {
         LoadIcon(AvatarNext, AvatarIconNext);
         LoadIcon(Shop.Instance.GetCurrentSnowboard(), SnowboardIcon);
 
-        // Name and description come from the shop's current character, while the price comes from
-        // AvatarNow. The two match only when InitID found that character in the list.
+        // Name and description come from the shop's current character, and the price from
+        // AvatarNow, which is set to that character when InitID did not find it in the list.
         ItemInfo p = Shop.Instance.GetCurrentCharacter();
         AvatarName.Text = p.Name;
+        if (AvatarNow == null || AvatarNow.Id != p.Id)
+        {
+            AvatarNow = p;
+        }
 
         if (AvatarNow.SDKBuy)
         {
