@@ -96,9 +96,7 @@ public class ResurrectGUI : MonoBehaviour
 
         //你的战绩
         int recored = CharHelper.GetAvatar().score.Highscore - CharHelper.GetAvatar().score.Score;
-        if (recored <= 0){
-            RecordScore.gameObject.SetActive(false);
-		}
+        RecordScore.gameObject.SetActive(recored > 0);
         RecordScore.Text = recored.ToString();
     }
 
