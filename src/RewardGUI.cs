@@ -115,6 +115,11 @@ public class RewardGUI : MonoBehaviour
         ScarfMesh.SetActive(false);
         
         ItemIcon.SetVisible(false);
+        if(model)
+        {
+            GameObject.Destroy(model);
+            model=null;
+        }
 
         switch (rewardType)
         {
