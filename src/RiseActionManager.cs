@@ -173,8 +173,11 @@ public class RiseActionManager : MonoBehaviour {
             var t = Mathf.Lerp(0, 0.5f, timer / effectsTime);
             // flag is +1 for the outward half and -1 for the return half, so the effect grows by
             // up to 0.5 scale and 4 units up, then shrinks back.
-            effectTarget.localScale = targetSize + Vector3.one * t * flag;
-            effectTarget.localPosition = targetPos + Vector3.up * t * 8 * flag;
+            if (effectTarget != null)
+            {
+                effectTarget.localScale = targetSize + Vector3.one * t * flag;
+                effectTarget.localPosition = targetPos + Vector3.up * t * 8 * flag;
+            }
 
             if (timer > effectsTime)
             {
@@ -190,15 +193,19 @@ public class RiseActionManager : MonoBehaviour {
                     }
                     goBack = false;
                     flag = 1;
-                    targetPos = effectTarget.localPosition;
+                    if (effectTarget != null)
+                        targetPos = effectTarget.localPosition;
                     targetSize = Vector3.one;
                 }
                 else
                 {
                     // The outward end pose becomes the base for the return half, which subtracts
                     // the same amounts.
-                    targetPos = effectTarget.localPosition;
-                    targetSize = effectTarget.localScale;
+                    if (effectTarget != null)
+                    {
+                        targetPos = effectTarget.localPosition;
+                        targetSize = effectTarget.localScale;
+                    }
                     timer = 0;
                     goBack = true;
                     flag = -1;
