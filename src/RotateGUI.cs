@@ -27,7 +27,7 @@ public class RotateGUI : MonoBehaviour
 	
 	public void RotateTo(float angle)
 	{
-		RotateTo(angle, Speed);
+		RotateTo(angle, Speed != 0 ? Speed : origSpeed);
 	}
 
 	public void RotateTo(float angle, float newSpeed)
