@@ -189,10 +189,9 @@ public class SelectItem : MonoBehaviour
                 break;
                 
             case "btn_Equip":
-                // Item is null when InitID ran with no item selected and no page turn has happened
-                // yet, so the shown item is equipped.
-                if (Item == null)
-                    Item = ItemNow;
+                // Item can be null or differ from the shown item (for example after an unequip),
+                // so the shown item is equipped.
+                Item = ItemNow;
                 Shop.Instance.Equip(Item);
                 break;
 
@@ -382,6 +381,7 @@ public class SelectItem : MonoBehaviour
         // The list must be rebuilt before searching it, since Type and Tag may have changed since
         // the last enable.
         Populate();//装载要显示的商品信息
+        listNum = -1;
         Item = null;
         switch (itemType)
         {
@@ -416,7 +416,7 @@ public class SelectItem : MonoBehaviour
        
 
         // Finds the current item's index so paging starts from it; if nothing matches, listNum
-        // keeps its old value and the shown item is not updated.
+        // stays -1 and the shown item is not updated.
         for (int i = 0; i < itemList.Count; i++)
         {
           
