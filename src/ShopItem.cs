@@ -699,7 +699,7 @@ public class ShopItem : ShopPageSliderItem
 					{
 						this.UnequipBackground.SetVisible(false);
 					}
-					this.EquippedFrame.SetVisible(false);
+					if (this.EquippedFrame != null) this.EquippedFrame.SetVisible(false);
 					if (this.EquippedFrame != null)
 					{
 						this.EquippedFrame.SetVisible(true);
