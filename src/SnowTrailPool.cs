@@ -121,7 +121,7 @@ public class SnowTrailPool : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only copies between blocks of equal size; otherwise it does nothing.
+	/// Only swaps segments between blocks of equal size; otherwise it does nothing.
 	/// </summary>
 	private void copySegments(Node fromNode, Node toNode){
 		if(fromNode.size != toNode.size)
@@ -131,7 +131,9 @@ public class SnowTrailPool : MonoBehaviour {
 
 		for(int i = 0; i < fromNode.size; ++i)
 		{
+			GameObject tmp = trailPool[toNode.poolOffset + i];
 			trailPool[toNode.poolOffset + i] = trailPool[fromNode.poolOffset + i];
+			trailPool[fromNode.poolOffset + i] = tmp;
 		}
 	}
 	//-------------------------------------------------------------
@@ -175,14 +177,22 @@ public class SnowTrailPool : MonoBehaviour {
 
 		if(lastNode == null || lastNode == removableNode) {
 			disableNodeElements(removableNode);
-		} else {
-			disableNodeElements(lastNode);
-			removableNode.target = lastNode.target;
-			// The moved target now uses the removed block's offset but keeps that block's index
-			// and size, while its own segments are the ones disabled.
-			nodeMap[lastNode.target] = removableNode;
-
+		} else if(lastNode.size == removableNode.size) {
+			disableNodeElements(removableNode);
+			// The moved target takes the removed block's offset and keeps its own index, size
+			// and segments.
 			copySegments(lastNode, removableNode);
+			lastNode.poolOffset = removableNode.poolOffset;
+		} else {
+			disableNodeElements(removableNode);
+			List<GameObject> freed = trailPool.GetRange(removableNode.poolOffset, removableNode.size);
+			trailPool.RemoveRange(removableNode.poolOffset, removableNode.size);
+			trailPool.AddRange(freed);
+			foreach(Node n in nodeMap.Values) {
+				if(n.poolOffset > removableNode.poolOffset) {
+					n.poolOffset -= removableNode.size;
+				}
+			}
 		}
 	}
 
