@@ -26,7 +26,7 @@ public class SocialTextureLoader : MonoBehaviour
 	{
 		
 		// Urls already cached, null or empty are not queued.
-		if (SocialTextureCacheManager.ContainsTexture(url))
+		if (string.IsNullOrEmpty(url) || SocialTextureCacheManager.ContainsTexture(url))
 		{
 			return;
 		}
