@@ -32,7 +32,10 @@ public class StaminaManager : MonoBehaviour
         {
             button = GetComponent<GUI3DInteractiveObject>();
         }
-        button.ReleaseEvent -= OnRelease;
+        if (button != null)
+        {
+            button.ReleaseEvent -= OnRelease;
+        }
         // Shop.Instance must still exist when this is disabled, or this line throws.
         Shop.Instance.PurchaseRefresh -= Refresh;
     }
@@ -114,6 +117,10 @@ public class StaminaManager : MonoBehaviour
     }
     void CheckTimeStamina()
     {
+        if (!PlayerPrefs.HasKey("StaminaTime_year"))
+        {
+            SetLogInTime(DateTime.Now);
+        }
         DateTime pointTime = GetLogInTimePre();
         TimeSpan oneTime = DateTime.Now - pointTime;
 
@@ -150,8 +157,8 @@ public class StaminaManager : MonoBehaviour
     /// </summary>
     public static DateTime GetLogInTimePre()
     {
-        // With nothing saved, the defaults yield a fixed past local time, so the first check
-        // credits a large number of points at once.
+        // With nothing saved, the defaults yield a fixed past local time; CheckTimeStamina saves
+        // the current time first when nothing is stored.
         int logyear = PlayerPrefs.GetInt("StaminaTime_year", 2015);
         int logmonth = PlayerPrefs.GetInt("StaminaTime_month", 1);
         int logday = PlayerPrefs.GetInt("StaminaTime_day", 1);
