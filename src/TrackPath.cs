@@ -442,9 +442,9 @@ public class TrackPath
                 if (chunksAlive [i].chunk.sidewallMeshGenerator.type == SidewallMeshGeneratorType.Wall) {
                     chunkFloorY = ((SidewallMeshGeneratorWall)chunksAlive [i].chunk.sidewallMeshGenerator).sideWallHeight;
                 }
-                if (curHitInfo.pathTangetDistance < maxTangentDistance && curHitInfo.pathPlaneDistance > -chunkFloorY && Mathf.Abs (curHitInfo.pathPlaneDistance) < maxTrackDistance
-                    && curHitInfo.pathTangetDistance < minTrackTangetDistance) {
-                    minTrackTangetDistance = curHitInfo.pathTangetDistance;
+                if (Mathf.Abs (curHitInfo.pathTangetDistance) < maxTangentDistance && curHitInfo.pathPlaneDistance > -chunkFloorY && Mathf.Abs (curHitInfo.pathPlaneDistance) < maxTrackDistance
+                    && Mathf.Abs (curHitInfo.pathTangetDistance) < minTrackTangetDistance) {
+                    minTrackTangetDistance = Mathf.Abs (curHitInfo.pathTangetDistance);
                     bestHitInfoSoFar = curHitInfo;
                 }
             }
