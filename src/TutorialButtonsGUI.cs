@@ -165,6 +165,8 @@ public class TutorialButtonsGUI : MonoBehaviorSingletonGUI3D<TutorialButtonsGUI>
 		leftButton.gameObject.SetActive(false);
 		rightButton.gameObject.SetActive(false);
 		arrowObj.gameObject.SetActive(false);
+        MiddleButton.gameObject.SetActive(false);
+        jiantou.gameObject.SetActive(false);
         
 
         blinkLeft = false;
