@@ -415,7 +415,7 @@ public class VersusManager : MonoBehaviorSingleton<VersusManager>
         LevelsDataManager.Instance.PassMaxLevel = levelId;
         LevelsDataManager.Instance.CurrentLevelMaxScore = _player.score.Score;
 
-        if (currentLevelStarNo >= currentLevelGetedStarNo)
+        if (currentLevelStarNo >= PlayerPrefs.GetInt("Level" + levelId + "GetedStar", 0))
         {
             PlayerPrefs.SetInt("Level" + levelId + "GetedStar", currentLevelStarNo);
             Debug.Log("Current Level New Best Star" + PlayerPrefs.GetInt("Level" + levelId + "GetedStar", 0));
@@ -1400,6 +1400,7 @@ public class VersusManager : MonoBehaviorSingleton<VersusManager>
         Shop.Instance.GetItem(id).Count++;
         GameDataBase<GameData>.Instance.PurchaseItem(id, Shop.Instance.GetItem(id).Upgrades, Shop.Instance.GetItem(id).Count);
     }
+    private Dictionary<int, int> appliedUpgrades = new Dictionary<int, int>();
     /// <summary>
     /// The upgrade applies only while below Upgradeable. The number added is not capped, so the
     /// level can pass Upgradeable by up to no - 1.
@@ -1410,6 +1411,9 @@ public class VersusManager : MonoBehaviorSingleton<VersusManager>
         {
             print(id + "{{{{{{{{{{{{{{{{{{{{{{{{{" + Shop.Instance.GetItem(id).Upgrades);
             Shop.Instance.GetItem(id).Upgrades += no ;
+            int applied;
+            appliedUpgrades.TryGetValue(id, out applied);
+            appliedUpgrades[id] = applied + no;
             print(id + "{{{{{{{{{{{{{{{{{{{{{{{{{" + Shop.Instance.GetItem(id).Upgrades);
             GameDataBase<GameData>.Instance.PurchaseItem(id, Shop.Instance.GetItem(id).Upgrades, Shop.Instance.GetItem(id).Count);
         }
@@ -1507,11 +1511,17 @@ public class VersusManager : MonoBehaviorSingleton<VersusManager>
         GameDataBase<GameData>.Instance.PurchaseItem(id, Shop.Instance.GetItem(id).Upgrades, Shop.Instance.GetItem(id).Count);
     }
     /// <summary>
-    /// Always subtracts, even when the matching Upgrade found the item already at Upgradeable and
-    /// added nothing.
+    /// Subtracts only what a matching Upgrade actually added. An Upgrade that found the item
+    /// already at Upgradeable added nothing, so nothing is taken back.
     /// </summary>
     private void Downgrade(int id, int no)
     {
+        int applied;
+        if (!appliedUpgrades.TryGetValue(id, out applied) || applied < no)
+        {
+            return;
+        }
+        appliedUpgrades[id] = applied - no;
         print(id + "{{{{{{{{{{{{{{{{{{{{{{{{{" + Shop.Instance.GetItem(id).Upgrades);
         Shop.Instance.GetItem(id).Upgrades -=  no;
         GameDataBase<GameData>.Instance.PurchaseItem(id, Shop.Instance.GetItem(id).Upgrades, Shop.Instance.GetItem(id).Count);
