@@ -271,6 +271,10 @@ public class VersusMissionTarget : MonoBehaviour
             { 
                 // Time goals light their star at once with no flight.
                 stars[0].RefreshMaterial(GUI3DSkinType.star);
+                if (finishStarNum == 0 && !startAction)
+                {
+                    finishStarNum = 1;
+                }
             }
         }
         else
@@ -311,6 +315,10 @@ public class VersusMissionTarget : MonoBehaviour
             else
             {
                 stars[1].RefreshMaterial(GUI3DSkinType.star);
+                if (finishStarNum == 1 && !startAction)
+                {
+                    finishStarNum = 2;
+                }
             }
         }
         else
