@@ -83,6 +83,9 @@ public class VersusMultiplayerSelectFriendGUI : MonoBehaviorSingletonGUI3D<Versu
 			MonoBehaviorSingletonCreate<SocialFriendsManager>.Instance.OnFacebookFriendsLoaded += OnFacebookFriendsLoaded;
 			MonoBehaviorSingletonCreate<SocialFriendsManager>.Instance.RequestFriends();
 		} else {
+			if (processingIcon) {
+				processingIcon.StartOutroTransition();
+			}
 			SetInviteText();
 		}
 	}
