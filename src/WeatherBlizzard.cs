@@ -97,7 +97,7 @@ public class WeatherBlizzard : Weather {
         // Counters rise only if no revive was used since start. Levels 1, 2 and 4 have their own
         // flags; other levels count only toward CJPassBlizzard.
         stopResurectNo = CharHelper.GetAvatar().flags.UseResurrectAll;
-        if( stopResurectNo == startResurectNo ) {
+        if( stopResurectNo == startResurectNo && CharHelper.GetAvatar().Alive ) {
             MissionAchieveManager.CJPassBlizzard++;
             PlayerAvatar playerAvatar = CharHelper.GetAvatar();
             if( level == 1 ) {

@@ -95,7 +95,7 @@ public class WeatherLightning : Weather {
 		// Survival counts only when no revive was used during the storm. Levels other than 1, 2
 		// and 4 get no per-level flag.
 		stopResurectNo = CharHelper.GetAvatar().flags.UseResurrectAll;
-		if( stopResurectNo == startResurectNo ) {
+		if( stopResurectNo == startResurectNo && CharHelper.GetAvatar().Alive ) {
 			MissionAchieveManager.CJPassLightningStorm++;
 			PlayerAvatar playerAvatar = CharHelper.GetAvatar();
 			if( level == 1 ) {

@@ -86,7 +86,7 @@ public class WeatherMeteorShower : Weather {
 	}
     protected override void OnStopWeather () {
         stopResurectNo = CharHelper.GetAvatar().flags.UseResurrectAll; // end的时候 如果是吃过复活 不算任务
-        if (stopResurectNo == startResurectNo) {
+        if (stopResurectNo == startResurectNo && CharHelper.GetAvatar().Alive) {
             MissionAchieveManager.CJPassMeteorShowerNo++;
             PlayerAvatar playerAvatar = CharHelper.GetAvatar(); 
             if (level == 1) {

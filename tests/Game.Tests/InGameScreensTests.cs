@@ -122,6 +122,13 @@ public class InGameScreensTests : Scene
 		Assert.NotNull(weather);
 		Assert.Equal("Level " + (weather.Level + 1), HudText("WeatherLevel"));
 		Assert.EndsWith("is coming!", HudText("WeatherDescription"));
+		CharHelper.GetAvatar().Kill(0);
+		foreach (Weather each in Object.FindObjectsOfType(typeof(Weather)))
+		{
+			each.StartWeather(weathers, 1);
+			each.StopWeather();
+		}
+		Assert.Equal(0, MissionAchieveManager.CJPassMeteorShowerNo + MissionAchieveManager.CJPassLightningStorm + MissionAchieveManager.CJPassBlizzard);
 	}
 
 	[Fact]
