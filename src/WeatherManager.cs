@@ -172,6 +172,9 @@ public class WeatherManager : MonoBehaviorSingleton<WeatherManager> {
     }
     private void StartWeather( Weather weather, int level )
     {
+        if( !weather.CanBeStarted() ) {
+            return;
+        }
         // Replacing a running weather counts as surviving it if the avatar is alive.
         if( activeWeather != null ) {
             activeWeather.StopWeather();
