@@ -29,12 +29,12 @@ public class TextTestButton : MonoBehaviour {
 		// Hides and shows the text again to force it to refresh.
 		Text.SetVisible(false);
 		Text.SetVisible(true);
-		string asdf = string.Empty;
+		string label = string.Empty;
 
 		int idx= Random.Range(0, 2);
 		string[] testing = new string[] {"Snowboarda", "Air Mounts"};
-		asdf=testing[idx];
+		label=testing[idx];
 		
-		Text.Text = asdf;
+		Text.Text = label;
 	}
 }
