@@ -302,13 +302,13 @@ public class GameData : GameDataBase<GameData>
 		set
 		{
 			this.level = value;
-			if (this.level > 9)
+			if (this.level > MAX_LEVEL)
 			{
-				this.level = 9;
+				this.level = MAX_LEVEL;
 			}
-			else if (this.level < 0)
+			else if (this.level < FIRST_LEVEL)
 			{
-				this.level = 0;
+				this.level = FIRST_LEVEL;
 			}
 		}
 	}
@@ -322,13 +322,13 @@ public class GameData : GameDataBase<GameData>
 		set
 		{
 			this.playerLevel = value;
-			if (this.playerLevel > 9)
+			if (this.playerLevel > MAX_LEVEL)
 			{
-				this.playerLevel = 9;
+				this.playerLevel = MAX_LEVEL;
 			}
-			else if (this.playerLevel < 1)
+			else if (this.playerLevel < Player_Min_Level)
 			{
-				this.playerLevel = 1;
+				this.playerLevel = Player_Min_Level;
 			}
 		}
 	}
@@ -574,9 +574,9 @@ public class GameData : GameDataBase<GameData>
 	public void SetBonusCap(int bonusCap)
 	{
 		this.BonusCap = bonusCap;
-		if (this.BonusCap > 5)
+		if (this.BonusCap > MAX_BONUS_CAP)
 		{
-			this.BonusCap = 5;
+			this.BonusCap = MAX_BONUS_CAP;
 		}
 	}
 	

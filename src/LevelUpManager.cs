@@ -117,7 +117,7 @@ public class LevelUpManager : MonoBehaviorSingleton<LevelUpManager>
     /// <summary>
     /// Stars needed per level, indexed by level. Levels outside 0..29 use the last entry, 6.
     /// </summary>
-    private static int[] XPCountPerLevel = new int[30]
+    private static int[] XPCountPerLevel = new int[Level_Count]
 	{
 		3, 3, 3, 3, 3, 3, 4, 4, 4, 4, 4,
 		4, 4, 4, 4, 4, 5, 5, 5, 5, 5, 5,

@@ -7,8 +7,8 @@ using System.Collections.Generic;
 /// </summary>
 public class PlayerCollisionBroadcaster : MonoBehaviour
 {
-    private List<PlayerCollisionReceiver> receiversToRemove = new List<PlayerCollisionReceiver>( 1024 );
-    private List<PlayerCollisionReceiver> receiversToAdd = new List<PlayerCollisionReceiver>( 1024 );
+    private List<PlayerCollisionReceiver> receiversToRemove = new List<PlayerCollisionReceiver>( STARTING_QUEUE_SIZE );
+    private List<PlayerCollisionReceiver> receiversToAdd = new List<PlayerCollisionReceiver>( STARTING_QUEUE_SIZE );
     private const int STARTING_QUEUE_SIZE = 1024;
 
     public Vector3 offset;

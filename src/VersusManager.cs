@@ -112,7 +112,7 @@ public class VersusManager : MonoBehaviorSingleton<VersusManager>
 	{
 		get
 		{
-			return startDelay / 4f;
+			return startDelay / START_RACE_TIME;
 		}
 	}
 	public VersusSinglePlayerData CurrentVersusSinglePlayer
@@ -209,7 +209,7 @@ public class VersusManager : MonoBehaviorSingleton<VersusManager>
 		}
 		else
 		{
-			this.startDelay = 4f;
+			this.startDelay = START_RACE_TIME;
 		}
 		this.currentVersusWon = false;
 		this.currentVersusFinished = false;
@@ -1145,10 +1145,10 @@ public class VersusManager : MonoBehaviorSingleton<VersusManager>
 				this.finishTime = 0f;
 			}
 		}
-		else if (this.finishTime < 0.5f)
+		else if (this.finishTime < VERSUS_FINISH_DELAY_TIME)
 		{
 			this.finishTime += Time.deltaTime;
-			if (this.finishTime >= 0.5f)
+			if (this.finishTime >= VERSUS_FINISH_DELAY_TIME)
 			{
 				switch (GameModeManager.GetMode())
 				{
@@ -1191,7 +1191,7 @@ public class VersusManager : MonoBehaviorSingleton<VersusManager>
 			// finishTime keeps counting from the 0.5 s at which results were dispatched. The
 			// automatic exit therefore comes about 0.3 s later. A skip is accepted only after 0.5
 			// s in the current action, and finishTimeExpired makes sure EndGame is called once.
-			if (!this.finishTimeExpired && (this.finishTime > 0.8f || (AvatarInput.IsSkipPressed() && avatar.avatarStateMachine.GetCurrentActionTime() > 0.5f)))
+			if (!this.finishTimeExpired && (this.finishTime > AUTO_FINISH_TIME || (AvatarInput.IsSkipPressed() && avatar.avatarStateMachine.GetCurrentActionTime() > MIN_SKIP_TIME)))
 			{
 				this.finishTimeExpired = true;
 				MonoBehaviorSingleton<GameLogic>.Instance.EndGame();
@@ -1259,12 +1259,12 @@ public class VersusManager : MonoBehaviorSingleton<VersusManager>
 		{
 			return true;
 		}
-		if (!player.Alive && !player.WillRespawn && player.flags.deadTime > 0.5f)
+		if (!player.Alive && !player.WillRespawn && player.flags.deadTime > PLAYER_DEAD_END_TIME)
 		{
 			Debug.Log("111111111111111111111111111111");
 			return true;
 		}
-		if (player.flags.lifeTime > 1f && this.currentVersus.track.vehicle != VehicleType.None && player.ActiveVehicle == null)
+		if (player.flags.lifeTime > PLAYER_EQUIP_VEHICLE_TIME && this.currentVersus.track.vehicle != VehicleType.None && player.ActiveVehicle == null)
 		{
 			player.Kill(AvatarDeathType.Explode, 0);
 		}
