@@ -322,7 +322,7 @@ public class Avatar : MonoBehaviour
         }
         // The upgrade multiplier is applied before the VIP tripling, and the result is truncated
         // to an int. For example, 1 coin with a 1.5 upgrade gives 1, then 3 for a VIP.
-        amount = (int)((float)amount * MonoBehaviorSingletonCreate<Shop>.Instance.GetItemUpgradeVal(110, 1f));
+        amount = (int)((float)amount * MonoBehaviorSingletonCreate<Shop>.Instance.GetItemUpgradeVal(Shop.SKULLY_MULTIPLIER, 1f));
         if (GameDataBase<GameData>.Instance.IsVIP)
         {
             amount *= 3;
@@ -340,7 +340,7 @@ public class Avatar : MonoBehaviour
 
     public void AddPoints(float amount)
     {
-        amount *= MonoBehaviorSingletonCreate<Shop>.Instance.GetItemUpgradeVal(111, 1f);
+        amount *= MonoBehaviorSingletonCreate<Shop>.Instance.GetItemUpgradeVal(Shop.SCORE_MULTIPLIER, 1f);
         if (GameDataBase<GameData>.Instance.IsVIP)
         {
             amount *= 3f;

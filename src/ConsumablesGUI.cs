@@ -129,7 +129,7 @@ public class ConsumablesGUI : MonoBehaviour
     void UpdateShields()
     {
 
-        ShieldsText.Number = Mathf.Clamp(Shop.Instance.GetItem(200).Count, 0, 99999999);
+        ShieldsText.Number = Mathf.Clamp(Shop.Instance.GetItem(Shop.SHIELD_ID).Count, 0, 99999999);
     }
 
     void UpdateClover()
@@ -153,7 +153,7 @@ public class ConsumablesGUI : MonoBehaviour
     void UpdateSafetySpring()
     {
 
-        SafetySpringText.Number = Mathf.Clamp(Shop.Instance.GetItem(203).Count, 0, 99999999);
+        SafetySpringText.Number = Mathf.Clamp(Shop.Instance.GetItem(Shop.SAFETY_SPRING_ID).Count, 0, 99999999);
     }
 
 

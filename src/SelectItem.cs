@@ -163,7 +163,7 @@ public class SelectItem : MonoBehaviour
                             Item = Shop.Instance.GetCurrentScarf();
                             break;
                         case SelectType.Snowball:
-                            Item = Shop.Instance.GetItem(103);
+                            Item = Shop.Instance.GetItem(Shop.SNOWBALL_FUEL_ID);
                             break;
                         case SelectType.Snowboard:
                             Item = Shop.Instance.GetCurrentSnowboard();
