@@ -262,7 +262,7 @@ public class GameLogic : MonoBehaviorSingleton<GameLogic>
             CharHelper.GetAvatar().StartRace();
             MonoBehaviorSingleton<GhostManager>.Instance.StartRace();            
         }
-        CharHelper.GetAvatarFlags().WarpHit((float)CharHelper.GetAvatar().attributes.EarlyStartDuration, (float)CharHelper.GetAvatar().attributes.EarlyStartSpeed, true);
+        CharHelper.GetAvatarFlags().WarpHit(CharHelper.GetAvatar().attributes.EarlyStartDuration, CharHelper.GetAvatar().attributes.EarlyStartSpeed, true);
     }
 
     void InitGameData()

@@ -116,7 +116,7 @@ public class RewardsManager : MonoBehaviorSingleton<RewardsManager>
                 {
                     if (Count > 0)
                     {
-                        name = string.Format(GUI3DLocalization.Instance.GetText(this.Locale, TextId, "!BAD_TEXT!"), (object)Count);
+                        name = string.Format(GUI3DLocalization.Instance.GetText(this.Locale, TextId, "!BAD_TEXT!"), Count);
                     }
                     else
                     {

@@ -37,7 +37,7 @@ public class SolnoLioGP : MonoBehaviorSingleton<SolnoLioGP>
 
     protected override void Initialize()
     {
-        DontDestroyOnLoad(this as UnityEngine.Object);
+        DontDestroyOnLoad(this);
 
         //we load the user data first
         if (PlayerPrefs.GetInt("SocialUserDataAvailable", 0) == 1)

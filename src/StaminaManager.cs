@@ -75,7 +75,7 @@ public class StaminaManager : MonoBehaviour
         else
         {
             //显示体力图片
-            stamina =(int)GameDataBase<GameData>.Instance.PlayerStrength;
+            stamina =GameDataBase<GameData>.Instance.PlayerStrength;
             //将体力数值转换成字符数组
             char[] charArr = stamina.ToString().ToCharArray();
             int cin = charArr.Length;

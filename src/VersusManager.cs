@@ -1555,7 +1555,7 @@ public class VersusManager : MonoBehaviorSingleton<VersusManager>
 	{
 		this.endRacePositions[0].isPlayer = true;
 		this.endRacePositions[0].ghost = null;
-		this.endRacePositions[0].time = (float)CharHelper.GetAvatarFlags().versusEndHitRaceTimeMs / 1000f;
+		this.endRacePositions[0].time = CharHelper.GetAvatarFlags().versusEndHitRaceTimeMs / 1000f;
 		// A rider who crossed the end line still counts as alive for ranking, even after dying
 		// later.
 		this.endRacePositions[0].alive = (this.endRacePositions[0].time != 0f || CharHelper.GetAvatarAlive());
@@ -1569,7 +1569,7 @@ public class VersusManager : MonoBehaviorSingleton<VersusManager>
 				GhostAvatar ghostAvatar = ghosts[i];
 				position.isPlayer = false;
 				position.ghost = ghostAvatar.ghostDescription;
-				position.time = (float)ghostAvatar.flags.versusEndHitRaceTimeMs / 1000f;
+				position.time = ghostAvatar.flags.versusEndHitRaceTimeMs / 1000f;
 				position.alive = (position.time != 0f || ghostAvatar.Alive);
 			}
 			break;
@@ -1578,7 +1578,7 @@ public class VersusManager : MonoBehaviorSingleton<VersusManager>
 			// A reply match always shows the sender's recorded time, not the live ghost's. The
 			// sender slot is always treated as alive.
 			this.endRacePositions[1].ghost = ghosts[0].ghostDescription;
-			this.endRacePositions[1].time = (float)this.CurrentVersusMultiplayer.matchData.SenderEndTimeMs / 1000f;
+			this.endRacePositions[1].time = this.CurrentVersusMultiplayer.matchData.SenderEndTimeMs / 1000f;
 			this.endRacePositions[1].alive = true;
 			break;
 		}
