@@ -145,9 +145,7 @@ public class AvatarItem : PageSliderItem
     /// </summary>
     private void OnShopActive(bool res)
     {
-        GUI3D gui = null;
-
-        gui = GUI3DManager.Instance.GetGUI(ShopGUI);
+        GUI3D gui = GUI3DManager.Instance.GetGUI(ShopGUI);
 
         GUI3DTabControl tabControl = gui.GetComponentInChildren<GUI3DTabControl>();
         if (tabControl != null)

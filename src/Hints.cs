@@ -106,9 +106,7 @@ public class Hints : MonoBehaviour
     /// </summary>
     public void Refresh()
     {
-        HintInfo hintInfo = null;
-
-        hintInfo = HintsManager.Instance.GetHintById(testId++);
+        HintInfo hintInfo = HintsManager.Instance.GetHintById(testId++);
 
         if (hintInfo != null)
         {

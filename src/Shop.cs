@@ -172,8 +172,7 @@ public class Shop : ShopBase<Shop>
     #region Equipment
     private void LoadCurrentEquipment()
     {
-        ItemInfo it = null;
-        it = LoadCurrentEquip("Snowball");
+        ItemInfo it = LoadCurrentEquip("Snowball");
         if (it != null)
         {
             Equip(it);
