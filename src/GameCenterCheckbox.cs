@@ -9,8 +9,7 @@ public class GameCenterCheckbox : MonoBehaviour
 {
 	private void Awake()
 	{
-		bool flag = this.checkbox == null;
-		if (flag)
+		if (this.checkbox == null)
 		{
 			this.checkbox = base.GetComponent<GUI3DCheckbox>();
 		}
@@ -20,8 +19,7 @@ public class GameCenterCheckbox : MonoBehaviour
 
 	private void OnEnable()
 	{
-		bool flag = this.checkbox == null;
-		if (flag)
+		if (this.checkbox == null)
 		{
 			this.checkbox = base.GetComponent<GUI3DCheckbox>();
 		}
@@ -30,8 +28,7 @@ public class GameCenterCheckbox : MonoBehaviour
 
 	private void OnDisable()
 	{
-		bool flag = this.checkbox == null;
-		if (flag)
+		if (this.checkbox == null)
 		{
 			this.checkbox = base.GetComponent<GUI3DCheckbox>();
 		}

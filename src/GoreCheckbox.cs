@@ -8,8 +8,7 @@ public class GoreCheckbox : MonoBehaviour
 {
 	private void Awake()
 	{
-		bool flag = this.checkbox == null;
-		if (flag)
+		if (this.checkbox == null)
 		{
 			this.checkbox = base.GetComponent<GUI3DCheckbox>();
 		}
@@ -19,8 +18,7 @@ public class GoreCheckbox : MonoBehaviour
 
 	private void OnEnable()
 	{
-		bool flag = this.checkbox == null;
-		if (flag)
+		if (this.checkbox == null)
 		{
 			this.checkbox = base.GetComponent<GUI3DCheckbox>();
 		}
@@ -29,8 +27,7 @@ public class GoreCheckbox : MonoBehaviour
 
 	private void OnDisable()
 	{
-		bool flag = this.checkbox == null;
-		if (flag)
+		if (this.checkbox == null)
 		{
 			this.checkbox = base.GetComponent<GUI3DCheckbox>();
 		}

@@ -9,8 +9,7 @@ public class ICloudCheckbox : MonoBehaviour
 {
 	private void Awake()
 	{
-		bool flag = this.checkbox == null;
-		if (flag)
+		if (this.checkbox == null)
 		{
 			this.checkbox = base.GetComponent<GUI3DCheckbox>();
 		}
@@ -18,8 +17,7 @@ public class ICloudCheckbox : MonoBehaviour
 
 	private void OnEnable()
 	{
-		bool flag = this.checkbox == null;
-		if (flag)
+		if (this.checkbox == null)
 		{
 			this.checkbox = base.GetComponent<GUI3DCheckbox>();
 		}
@@ -34,8 +32,7 @@ public class ICloudCheckbox : MonoBehaviour
 
 	private void OnDisable()
 	{
-		bool flag = this.checkbox == null;
-		if (flag)
+		if (this.checkbox == null)
 		{
 			this.checkbox = base.GetComponent<GUI3DCheckbox>();
 		}
@@ -47,8 +44,7 @@ public class ICloudCheckbox : MonoBehaviour
 		ConfigParams.Instance.useCloud = evt.Checked;
 		// Turning the box on while signed out starts sign-in; the setting stays on until the
 		// result comes back.
-		bool flag = ConfigParams.Instance.useCloud && !Social.localUser.authenticated;
-		if (flag)
+		if (ConfigParams.Instance.useCloud && !Social.localUser.authenticated)
 		{
 			Social.localUser.Authenticate(new Action<bool>(this.OnAuth));
 		}
@@ -59,8 +55,7 @@ public class ICloudCheckbox : MonoBehaviour
 		// The sign-in result overwrites both the box and the setting, so a failed sign-in turns
 		// them off; a success starts a data sync.
 		this.checkbox.Checked = (ConfigParams.Instance.useCloud = authenticated);
-		bool flag = authenticated;
-		if (flag)
+		if (authenticated)
 		{
 			PlayerAccount.GameData.Sync(new GameData.OnWebDataStoreRes(this.OnSync));
 		}

@@ -9,8 +9,7 @@ public class LoginSocialCheckbox : MonoBehaviour
 {
 	private void OnEnable()
 	{
-		bool flag = this.checkbox == null;
-		if (flag)
+		if (this.checkbox == null)
 		{
 			this.checkbox = base.GetComponent<GUI3DCheckbox>();
 		}
@@ -20,8 +19,7 @@ public class LoginSocialCheckbox : MonoBehaviour
 
 	private void OnDisable()
 	{
-		bool flag = this.checkbox == null;
-		if (flag)
+		if (this.checkbox == null)
 		{
 			this.checkbox = base.GetComponent<GUI3DCheckbox>();
 		}
@@ -31,15 +29,13 @@ public class LoginSocialCheckbox : MonoBehaviour
 	private void OnCheckboxChange(GUI3DOnCheckboxChangeEvent evt)
 	{
 		// Sign-in is only started when Facebook is not already logged in.
-		bool flag = evt.Checked && !SolnoLioSocial.Instance.IsFacebookLoggedIn();
-		if (flag)
+		if (evt.Checked && !SolnoLioSocial.Instance.IsFacebookLoggedIn())
 		{
 			Social.localUser.Authenticate(new Action<bool>(this.OnAuth));
 		}
 		else
 		{
-			bool flag2 = !evt.Checked && Social.localUser.authenticated;
-			if (flag2)
+			if (!evt.Checked && Social.localUser.authenticated)
 			{
 				((SocialAndroid)Social.Active).Logout();
 				PlayerAccount.GameData.Save();
@@ -50,8 +46,7 @@ public class LoginSocialCheckbox : MonoBehaviour
 
 	private void OnAuth(bool res)
 	{
-		bool flag = res;
-		if (flag)
+		if (res)
 		{
 			this.OnLoginSuccess();
 		}

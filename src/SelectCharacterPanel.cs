@@ -11,8 +11,7 @@ public class SelectCharacterPanel : MonoBehaviour
 
 	private void OnEnable()
 	{
-		bool flag = this.Characters != null && this.SelectType != null;
-		if (flag)
+		if (this.Characters != null && this.SelectType != null)
 		{
 			bool activeSelf = this.Characters.gameObject.activeSelf;
 			if (activeSelf)

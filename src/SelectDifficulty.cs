@@ -12,21 +12,18 @@ public class SelectDifficulty : MonoBehaviour
 
 	private void OnEnable()
 	{
-		bool flag = this.button == null;
-		if (flag)
+		if (this.button == null)
 		{
 			this.button = base.GetComponent<GUI3DButton>();
 		}
 		// This compares a level number with the enum value, so the order of the DifficultyType
 		// values decides which difficulties unlock.
-		bool flag2 = MonoBehaviorSingleton<LevelUpManager>.Instance.UnlockedLevel >= this.Difficulty;
-		if (flag2)
+		if (MonoBehaviorSingleton<LevelUpManager>.Instance.UnlockedLevel >= this.Difficulty)
 		{
 			// The handler is added only on the enabled branch, while OnDisable always removes it;
 			// removing an absent handler does nothing.
 			this.button.ReleaseEvent += this.OnRelease;
-			bool flag3 = this.transition == null && this.button.GetPanel() != null;
-			if (flag3)
+			if (this.transition == null && this.button.GetPanel() != null)
 			{
 				this.transition = this.button.GetPanel().GetComponent<GUI3DTransition>();
 			}
@@ -36,16 +33,13 @@ public class SelectDifficulty : MonoBehaviour
 		{
 			this.button.SetEnable(false);
 		}
-		bool flag4 = this.Difficulty == DifficultyType.Easy;
-		if (flag4)
+		if (this.Difficulty == DifficultyType.Easy)
 		{
 			// Only the Easy button, and only in the SelectLevel or Shop state with a pad in use,
 			// gets pad focus; it is removed before it is added so it is registered once.
-			bool flag5 = GUI3DManager.Instance.TransitionManager.CurrentState == "SelectLevel" || GUI3DManager.Instance.TransitionManager.CurrentState == "Shop";
-			if (flag5)
+			if (GUI3DManager.Instance.TransitionManager.CurrentState == "SelectLevel" || GUI3DManager.Instance.TransitionManager.CurrentState == "Shop")
 			{
-				bool flag6 = MonoBehaviorSingletonGUI3D<GUI3DPadController>.Instance && MonoBehaviorSingletonGUI3D<GUI3DPadController>.Instance.HasMovedStick();
-				if (flag6)
+				if (MonoBehaviorSingletonGUI3D<GUI3DPadController>.Instance && MonoBehaviorSingletonGUI3D<GUI3DPadController>.Instance.HasMovedStick())
 				{
 					MonoBehaviorSingletonGUI3D<GUI3DPadController>.Instance.OnPadRefreshedPopupEvent -= new GUI3DPadController.OnPadRefreshed(this.ForceSelect);
 					MonoBehaviorSingletonGUI3D<GUI3DPadController>.Instance.OnPadRefreshedPopupEvent += new GUI3DPadController.OnPadRefreshed(this.ForceSelect);
@@ -59,14 +53,11 @@ public class SelectDifficulty : MonoBehaviour
 	/// </summary>
 	public void ForceSelect()
 	{
-		bool flag = this.Difficulty == DifficultyType.Easy;
-		if (flag)
+		if (this.Difficulty == DifficultyType.Easy)
 		{
-			bool flag2 = GUI3DManager.Instance.TransitionManager.CurrentState == "SelectLevel" || GUI3DManager.Instance.TransitionManager.CurrentState == "Shop";
-			if (flag2)
+			if (GUI3DManager.Instance.TransitionManager.CurrentState == "SelectLevel" || GUI3DManager.Instance.TransitionManager.CurrentState == "Shop")
 			{
-				bool flag3 = this.button && base.gameObject.activeSelf && MonoBehaviorSingletonGUI3D<GUI3DPadController>.Instance && MonoBehaviorSingletonGUI3D<GUI3DPadController>.Instance.HasMovedStick();
-				if (flag3)
+				if (this.button && base.gameObject.activeSelf && MonoBehaviorSingletonGUI3D<GUI3DPadController>.Instance && MonoBehaviorSingletonGUI3D<GUI3DPadController>.Instance.HasMovedStick())
 				{
 					MonoBehaviorSingletonGUI3D<GUI3DPadController>.Instance.ForceSelect(this.button);
 				}
@@ -76,14 +67,12 @@ public class SelectDifficulty : MonoBehaviour
 
 	private void OnDisable()
 	{
-		bool flag = this.button == null;
-		if (flag)
+		if (this.button == null)
 		{
 			this.button = base.GetComponent<GUI3DButton>();
 		}
 		this.button.ReleaseEvent -= this.OnRelease;
-		bool flag2 = MonoBehaviorSingletonGUI3D<GUI3DPadController>.Instance && MonoBehaviorSingletonGUI3D<GUI3DPadController>.Instance.HasMovedStick();
-		if (flag2)
+		if (MonoBehaviorSingletonGUI3D<GUI3DPadController>.Instance && MonoBehaviorSingletonGUI3D<GUI3DPadController>.Instance.HasMovedStick())
 		{
 			// This removes from OnPadRefreshedEvent, but OnEnable added to
 			// OnPadRefreshedPopupEvent.
@@ -98,16 +87,13 @@ public class SelectDifficulty : MonoBehaviour
 	/// </summary>
 	private void OnRelease(GUI3DOnReleaseEvent evt)
 	{
-		bool flag = this.transition != null;
-		if (flag)
+		if (this.transition != null)
 		{
 			LevelStartPreferences.SelectLocation(LevelStartPreferences.Location, this.Difficulty);
 			GUI3DPopupManager.Instance.CloseCurrentPopup(GUI3DPopupManager.PopupResult.Yes);
-			bool flag2 = Loader.GetLevel() == Loader.GetMainMenuLevelName() || LevelStartPreferences.IsDirty;
-			if (flag2)
+			if (Loader.GetLevel() == Loader.GetMainMenuLevelName() || LevelStartPreferences.IsDirty)
 			{
-				bool flag3 = Loader.GetLevel() != Loader.GetMainMenuLevelName();
-				if (flag3)
+				if (Loader.GetLevel() != Loader.GetMainMenuLevelName())
 				{
 					LevelStartPreferences.ResetStartTutorialFlag();
 				}
@@ -116,8 +102,7 @@ public class SelectDifficulty : MonoBehaviour
 			}
 			else
 			{
-				bool flag4 = Loader.GetLevel() == "InGame";
-				if (flag4)
+				if (Loader.GetLevel() == "InGame")
 				{
 					CameraFade instance = CameraFade.Instance;
 					instance.alphaColor = Color.white;

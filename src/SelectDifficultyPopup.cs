@@ -9,18 +9,15 @@ public class SelectDifficultyPopup : MonoBehaviour
 {
 	private void OnEnable()
 	{
-		bool flag = this.LevelUnlockText != null;
-		if (flag)
+		if (this.LevelUnlockText != null)
 		{
 			this.LevelUnlockText.Text = string.Empty;
 		}
-		bool flag2 = this.LevelNum != null;
-		if (flag2)
+		if (this.LevelNum != null)
 		{
 			this.LevelNum.Text = string.Empty;
 		}
-		bool flag3 = this.LevelStar != null;
-		if (flag3)
+		if (this.LevelStar != null)
 		{
 			this.LevelStar.SetVisible(false);
 		}
@@ -30,8 +27,7 @@ public class SelectDifficultyPopup : MonoBehaviour
 		for (int i = currentLevel + 1; i < 9; i++)
 		{
 			RewardsManager.Reward bonusReward = MonoBehaviorSingleton<RewardsManager>.Instance.GetBonusReward(i);
-			bool flag4 = bonusReward != null && bonusReward.Type == RewardsManager.RewardType.UnlockDiffLevel;
-			if (flag4)
+			if (bonusReward != null && bonusReward.Type == RewardsManager.RewardType.UnlockDiffLevel)
 			{
 				DifficultyType difficultyType = bonusReward.Difficulty;
 				if (difficultyType != DifficultyType.Normal)
@@ -52,8 +48,7 @@ public class SelectDifficultyPopup : MonoBehaviour
 				{
 					this.LevelUnlockText.Text = GUI3DLocalization.Instance.GetText("Popups", "NormalLevelUnlock", "!BAD_TEXT!");
 				}
-				bool flag5 = this.LevelStar != null;
-				if (flag5)
+				if (this.LevelStar != null)
 				{
 					this.LevelStar.SetVisible(true);
 				}

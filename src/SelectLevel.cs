@@ -7,13 +7,11 @@ public class SelectLevel : MonoBehaviour
 {
 	private void OnEnable()
 	{
-		bool flag = this.button == null;
-		if (flag)
+		if (this.button == null)
 		{
 			this.button = base.GetComponent<GUI3DInteractiveObject>();
 		}
-		bool flag2 = this.button != null;
-		if (flag2)
+		if (this.button != null)
 		{
 			this.button.ReleaseEvent += this.OnRelease;
 		}
@@ -21,8 +19,7 @@ public class SelectLevel : MonoBehaviour
 
 	private void OnDisable()
 	{
-		bool flag = this.button == null;
-		if (flag)
+		if (this.button == null)
 		{
 			this.button = base.GetComponent<GUI3DInteractiveObject>();
 		}
@@ -35,8 +32,7 @@ public class SelectLevel : MonoBehaviour
 		DifficultyType difficulty = LevelStartPreferences.Difficulty;
 		// Choosing a different location resets the difficulty to Easy; choosing the same one keeps
 		// the current difficulty.
-		bool flag = LevelStartPreferences.Location != this.Location;
-		if (flag)
+		if (LevelStartPreferences.Location != this.Location)
 		{
 			difficulty = DifficultyType.Easy;
 		}

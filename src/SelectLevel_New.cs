@@ -8,23 +8,19 @@ public class SelectLevel_New : MonoBehaviour
 {
 	private void Awake()
 	{
-		bool flag = this.prevLevel != null;
-		if (flag)
+		if (this.prevLevel != null)
 		{
 			this.prevLevel.ReleaseEvent += this.OnRelease;
 		}
-		bool flag2 = this.nextLevel != null;
-		if (flag2)
+		if (this.nextLevel != null)
 		{
 			this.nextLevel.ReleaseEvent += this.OnRelease;
 		}
-		bool flag3 = this.VIP != null;
-		if (flag3)
+		if (this.VIP != null)
 		{
 			this.VIP.ReleaseEvent += this.OnRelease;
 		}
-		bool flag4 = this.startGame;
-		if (flag4)
+		if (this.startGame)
 		{
 			this.startGame.ReleaseEvent += this.OnRelease;
 		}
@@ -40,8 +36,7 @@ public class SelectLevel_New : MonoBehaviour
 	/// </summary>
 	private void SetStar()
 	{
-		bool flag = this.numStar < this.starNum;
-		if (flag)
+		if (this.numStar < this.starNum)
 		{
 			this.levelStar[this.numStar].RefreshMaterial("RCG_InGame_1", "win_star_2");
 		}
@@ -50,8 +45,7 @@ public class SelectLevel_New : MonoBehaviour
 			this.levelStar[this.numStar].RefreshMaterial("RCG_InGame_1", "lost_star");
 		}
 		this.numStar++;
-		bool flag2 = this.numStar != 3;
-		if (flag2)
+		if (this.numStar != 3)
 		{
 			base.Invoke("SetStar", 0.4f);
 		}
@@ -70,8 +64,7 @@ public class SelectLevel_New : MonoBehaviour
 		{
 			// Star i is lit when i+1 <= starNum. Example: with 2 stars, indexes 0 and 1 are lit
 			// and 2 is shown as lost.
-			bool flag = i + 1 > this.starNum;
-			if (flag)
+			if (i + 1 > this.starNum)
 			{
 				this.levelStar[i].RefreshMaterial("RCG_InGame_1", "lost_star");
 			}
@@ -91,13 +84,11 @@ public class SelectLevel_New : MonoBehaviour
 		this.levelAward_2.Text = "X" + levelDataById.ThreeStarRewardCoins;
 		// The second special condition is only checked when the first exists, so a level with only
 		// condition 2 set shows no special rows.
-		bool flag2 = levelDataById.SpecialCondition1Id != DataIds.None;
-		if (flag2)
+		if (levelDataById.SpecialCondition1Id != DataIds.None)
 		{
 			this.levelSpecialMission_0.Text = string.Format(SelectLevelManager.TransformType(levelDataById.SpecialCondition1Id), levelDataById.SpecialCondition1Data);
 			this.levelSpecialAward_0.Text = levelDataById.SpecialCondition1RewardCoins.ToString();
-			bool flag3 = levelDataById.SpecialCondition2Id != DataIds.None;
-			if (flag3)
+			if (levelDataById.SpecialCondition2Id != DataIds.None)
 			{
 				this.levelSpecialMission_1.Text = string.Format(SelectLevelManager.TransformType(levelDataById.SpecialCondition2Id), levelDataById.SpecialCondition2Data);
 				this.levelSpecialAward_1.Text = levelDataById.SpecialCondition2RewardCoins.ToString();
@@ -206,8 +197,7 @@ public class SelectLevel_New : MonoBehaviour
 	/// </summary>
 	private void Call(GUI3DPopupManager.PopupResult result)
 	{
-		bool flag = result == GUI3DPopupManager.PopupResult.Yes;
-		if (flag)
+		if (result == GUI3DPopupManager.PopupResult.Yes)
 		{
 			StaminaManager.OnRelease(new GUI3DOnReleaseEvent());
 		}
