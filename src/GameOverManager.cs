@@ -519,15 +519,15 @@ public class GameOverManager : MonoBehaviour
 			Scores_Addition.Text = "分数加成   +"+num+"%";	
 		}
 
-		float num2=Mathf.RoundToInt(VersusManager.Instance.coinsAddition*100-100);
-		Debug.Log(num2 +"￥￥￥￥￥￥￥￥￥￥￥￥￥￥金币加成：" +VersusManager.Instance.coinsAddition );
-		if(num2>0)
+		float coinBonusPercent=Mathf.RoundToInt(VersusManager.Instance.coinsAddition*100-100);
+		Debug.Log(coinBonusPercent +"￥￥￥￥￥￥￥￥￥￥￥￥￥￥金币加成：" +VersusManager.Instance.coinsAddition );
+		if(coinBonusPercent>0)
 		{
-			Coin_Addition.Text ="金币加成   +"+num2+ "%";
+			Coin_Addition.Text ="金币加成   +"+coinBonusPercent+ "%";
 		}
 		else
 		{
-			Coin_Addition.Text ="金币加成   +"+num2+ "%";
+			Coin_Addition.Text ="金币加成   +"+coinBonusPercent+ "%";
 		}
 		// The win and failure panels are mutually exclusive. The first reward icon is shown only
 		// on a win.

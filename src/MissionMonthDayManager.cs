@@ -95,21 +95,21 @@ public class MissionMonthDayManager : MonoBehaviour
             this.missionTypeTemp[j] = this.missionTypeTemp[index];
             this.missionTypeTemp[index] = str;
         }
-        int num3 = 0;
+        int typeIndex = 0;
         for (int k = 0; k < this.missionDays.Length; k++)
         {
             if (this.missionDays[k].CanRefresh)
             {
                 // The baseline is set to the current counter, so the new goal starts at 0.
-                PlayerPrefs.SetInt(this.missionTypeTemp[num3] + "_0", this.GetDataByType(this.missionTypeTemp[num3]));
-                this.missionDays[k].Refresh(this.missionTypeTemp[num3]);
-                num3++;
+                PlayerPrefs.SetInt(this.missionTypeTemp[typeIndex] + "_0", this.GetDataByType(this.missionTypeTemp[typeIndex]));
+                this.missionDays[k].Refresh(this.missionTypeTemp[typeIndex]);
+                typeIndex++;
             }
         }
         // The pool is rebuilt for the weekly slots, so a weekly slot may share a type with a daily
         // one.
         this.missionTypeTemp = new List<string> { "GetScores", "Sprint_Time", "Snowball_Time", "Car_Time", "Leopard_Time", "Risk_Count", "GoldWorld_Count", "Fruit_Count" };
-        num3 = 0;
+        typeIndex = 0;
         for (int m = 0; m < this.missionWeeks.Length; m++)
         {
             if (!this.missionWeeks[m].CanRefresh)
@@ -119,18 +119,18 @@ public class MissionMonthDayManager : MonoBehaviour
         }
         for (int n = 0; n < this.missionTypeTemp.Count; n++)
         {
-            int num8 = UnityEngine.Random.Range(0, this.missionTypeTemp.Count);
+            int index = UnityEngine.Random.Range(0, this.missionTypeTemp.Count);
             string str2 = this.missionTypeTemp[n];
-            this.missionTypeTemp[n] = this.missionTypeTemp[num8];
-            this.missionTypeTemp[num8] = str2;
+            this.missionTypeTemp[n] = this.missionTypeTemp[index];
+            this.missionTypeTemp[index] = str2;
         }
-        for (int num9 = 0; num9 < this.missionWeeks.Length; num9++)
+        for (int w = 0; w < this.missionWeeks.Length; w++)
         {
-            if (this.missionWeeks[num9].CanRefresh)
+            if (this.missionWeeks[w].CanRefresh)
             {
-                PlayerPrefs.SetInt(this.missionTypeTemp[num3] + "_0", this.GetDataByType(this.missionTypeTemp[num3]));
-                this.missionWeeks[num9].Refresh(this.missionTypeTemp[num3]);
-                num3++;
+                PlayerPrefs.SetInt(this.missionTypeTemp[typeIndex] + "_0", this.GetDataByType(this.missionTypeTemp[typeIndex]));
+                this.missionWeeks[w].Refresh(this.missionTypeTemp[typeIndex]);
+                typeIndex++;
             }
         }
     }
@@ -142,17 +142,17 @@ public class MissionMonthDayManager : MonoBehaviour
         // The date is compared as a yyyyMMdd integer, so any later day gives a positive difference
         // (20150302 - 20150301 = 1). With no saved date, the default makes the first run refresh.
         string a = DateTime.Now.ToString("yyyyMMdd");
-        int num2 = int.Parse(a) - int.Parse(PlayerPrefs.GetString("RefreshTIME", "20150301"));
-        if (num2 > 0)
+        int dateDiff = int.Parse(a) - int.Parse(PlayerPrefs.GetString("RefreshTIME", "20150301"));
+        if (dateDiff > 0)
         {
             PlayerPrefs.SetString("RefreshTIME", a);
             int dayOfYear = DateTime.Now.DayOfYear;
             if (PlayerPrefs.HasKey("DayOfYear"))
             {
-                int num4 = PlayerPrefs.GetInt("DayOfYear");
+                int lastDayOfYear = PlayerPrefs.GetInt("DayOfYear");
                 // Weekly slots reset when 7 or more days have passed by day of year, or when the
                 // count went backwards, such as across a new year.
-                if (((dayOfYear - num4) >= 7) || ((dayOfYear - num4) < 0))
+                if (((dayOfYear - lastDayOfYear) >= 7) || ((dayOfYear - lastDayOfYear) < 0))
                 {
                     PlayerPrefs.SetInt("DayOfYear", dayOfYear);
                     this.Refresh(true);
@@ -185,12 +185,12 @@ public class MissionMonthDayManager : MonoBehaviour
             if (this.missionDays[i].missionType == _missionType)
             {
                 int dataByType = this.GetDataByType(_missionType);
-                int num3 = PlayerPrefs.GetInt(_missionType + "_0", 0);
-                int num4 = dataByType - num3;
+                int baseline = PlayerPrefs.GetInt(_missionType + "_0", 0);
+                int progress = dataByType - baseline;
                 Debuger.Log(this.MissionAll[_missionType].Description);
                 Debuger.Log(this.MissionAll[_missionType].Type);
-                Debuger.Log(num4 + "     " + this.MissionAll[_missionType].LevelData[i]);
-                MissionMonthDayShow.Instance.Show(this.MissionAll[_missionType].Description, (float) num4, (float) this.MissionAll[_missionType].LevelData[i], 1142, i);
+                Debuger.Log(progress + "     " + this.MissionAll[_missionType].LevelData[i]);
+                MissionMonthDayShow.Instance.Show(this.MissionAll[_missionType].Description, (float) progress, (float) this.MissionAll[_missionType].LevelData[i], 1142, i);
                 return true;
             }
         }
@@ -198,10 +198,10 @@ public class MissionMonthDayManager : MonoBehaviour
         {
             if (this.missionWeeks[j].missionType == _missionType)
             {
-                int num6 = this.GetDataByType(_missionType);
-                int num7 = PlayerPrefs.GetInt(_missionType + "_0", 0);
-                int num8 = num6 - num7;
-                MissionMonthDayShow.Instance.Show(this.MissionAll[_missionType].Description, (float) num8, (float) (this.MissionAll[_missionType].LevelData[j] * 7), 1143, j);
+                int count = this.GetDataByType(_missionType);
+                int baseline = PlayerPrefs.GetInt(_missionType + "_0", 0);
+                int progress = count - baseline;
+                MissionMonthDayShow.Instance.Show(this.MissionAll[_missionType].Description, (float) progress, (float) (this.MissionAll[_missionType].LevelData[j] * 7), 1143, j);
                 return true;
             }
         }
@@ -362,14 +362,14 @@ public class MissionMonthDayManager : MonoBehaviour
         }
         if ((this.SunRoleID == -1) || MonoBehaviorSingletonCreate<Shop>.Instance.GetItem(this.SunRoleID).Purchased)
         {
-            int num2 = UnityEngine.Random.Range(0, this.SunRoles.Count);
-            for (; (this.SunRoles.Count > 0) && MonoBehaviorSingletonCreate<Shop>.Instance.GetItem(this.SunRoles[num2]).Purchased; num2 = UnityEngine.Random.Range(0, this.SunRoles.Count))
+            int index = UnityEngine.Random.Range(0, this.SunRoles.Count);
+            for (; (this.SunRoles.Count > 0) && MonoBehaviorSingletonCreate<Shop>.Instance.GetItem(this.SunRoles[index]).Purchased; index = UnityEngine.Random.Range(0, this.SunRoles.Count))
             {
-                this.SunRoles.RemoveAt(num2);
+                this.SunRoles.RemoveAt(index);
             }
             if (this.SunRoles.Count > 0)
             {
-                this.SunRoleID = this.SunRoles[num2];
+                this.SunRoleID = this.SunRoles[index];
             }
         }
         if (this.StarRoleID != -1)
