@@ -52,15 +52,6 @@ public class AvailableItems : MonoBehaviour
 	{
 		effectEnabled = true;
 
-		if (Text == null)
-		{
-			Text = GetComponentInChildren<GUI3DText>();
-		}
-		if (guiObject == null)
-		{
-			guiObject = GetComponent<GUI3DObject>();
-		}
-
 		if (guiObject != null && Text != null)
 		{
 			Refresh();
