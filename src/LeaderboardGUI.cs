@@ -296,6 +296,8 @@ public class LeaderboardGUI : MonoBehaviorSingletonGUI3D<LeaderboardGUI>
 					friends[s.Id] = s;
 				}
 
+				bl = SolnoLioLeaderboardsAndAchievementsBackEnd.GetBackendLeaderboards();
+
 				if (friends != null && friends.Count > 0)
 				{
 					List<string> friendsIdsArray = new List<string>();
