@@ -27,6 +27,7 @@ public class LeaderboardGUI : MonoBehaviorSingletonGUI3D<LeaderboardGUI>
 	private int playerPageIndex = -1;
 	
 	public static int MAX_CONCURRENT_REQUESTS = 2;
+	public static int MAX_RETRIES = 3;
 	
 	/// <summary>
 	/// Avatar URLs wait here until Update starts them, at most MAX_CONCURRENT_REQUESTS at a time.
@@ -34,7 +35,8 @@ public class LeaderboardGUI : MonoBehaviorSingletonGUI3D<LeaderboardGUI>
 	private Queue<TextureRequest> requestQueue = new Queue<TextureRequest>();
 	
 	/// <summary>
-	/// Raised by 0.05 after each failed download, up to 1.5 seconds, and never lowered again.
+	/// Raised by 0.05 after each failed download, up to 1.5 seconds, and lowered again by a
+	/// download that succeeds.
 	/// </summary>
 	public static float TEXTURE_REQUEST_DELAY = 0.05f; // DELAY BETWEEN REQUESTS
 	
@@ -46,6 +48,7 @@ public class LeaderboardGUI : MonoBehaviorSingletonGUI3D<LeaderboardGUI>
 	{
 		public string url;
 		public WWW request;
+		public int retries;
 		
 		public TextureRequest(string url)
 		{
@@ -96,15 +99,19 @@ public class LeaderboardGUI : MonoBehaviorSingletonGUI3D<LeaderboardGUI>
 				// get texture if ok and save it
 				SocialTextureCacheManager.CacheTexture(texReq.url, texReq.request);
 				donePendingRequest.Add(texReq);
+				TEXTURE_REQUEST_DELAY = 0.05f;
 			}
 			else if (!string.IsNullOrEmpty(texReq.request.error))
 			{
-				// A failed image is requeued at the back, so one bad URL keeps retrying with the
+				// A failed image is requeued at the back, up to MAX_RETRIES times, with the
 				// delay growing each time.
 				TEXTURE_REQUEST_DELAY = Mathf.Min(1.5f, TEXTURE_REQUEST_DELAY + 0.05f);
 				donePendingRequest.Add(texReq);
 				Debug.Log("ERROR LOADING IMAGE, DELAY: " + TEXTURE_REQUEST_DELAY);
-				AddRequest(texReq.url);
+				if (texReq.retries++ < MAX_RETRIES)
+				{
+					requestQueue.Enqueue(texReq);
+				}
 			}
 		}
 		

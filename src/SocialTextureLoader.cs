@@ -9,6 +9,7 @@ using UnityEngine;
 public class SocialTextureLoader : MonoBehaviour
 {
 	public static int MAX_CONCURRENT_REQUESTS = 2;
+	public static int MAX_RETRIES = 3;
 	
 	private float timeCounter;
 	private float requestDelay = 0.05f;
@@ -62,13 +63,18 @@ public class SocialTextureLoader : MonoBehaviour
 			{
 				SocialTextureCacheManager.CacheTexture(req.url, req.request);
 				finished.Add(req);
+				requestDelay = 0.05f;
 			}
 			else if (!string.IsNullOrEmpty(req.request.error))
 			{
-				// try again, lag spike caused file load fail, rare but happens.
+				// try again, lag spike caused file load fail, rare but happens; a url that still
+				// fails after MAX_RETRIES tries is dropped.
 				requestDelay = Mathf.Min(60, requestDelay + 0.1f);
 				finished.Add(req);
-				AddRequest(req.url);
+				if (req.retries++ < MAX_RETRIES)
+				{
+					requestQueue.Enqueue(req);
+				}
 			}
 		}
 		
@@ -111,6 +117,7 @@ public class SocialTextureLoader : MonoBehaviour
 	{
 		public String url;
 		public WWW request;
+		public int retries;
 		
 		public TextureRequest(String url)
 		{

@@ -22,6 +22,7 @@ public class VersusMultiplayerSelectFriendGUI : MonoBehaviorSingletonGUI3D<Versu
 	/// openings.
 	/// </summary>
 	public static int MAX_CONCURRENT_REQUESTS = 2;
+	public static int MAX_RETRIES = 3;
 	public static float TEXTURE_REQUEST_DELAY = 0.05f;
 
 	private List<SocialUserFriend> friends;
@@ -35,6 +36,7 @@ public class VersusMultiplayerSelectFriendGUI : MonoBehaviorSingletonGUI3D<Versu
 	{
 		public string url;
 		public WWW request;
+		public int retries;
 
 		public TextureRequest(string url)
 		{
@@ -147,16 +149,19 @@ public class VersusMultiplayerSelectFriendGUI : MonoBehaviorSingletonGUI3D<Versu
 		List<TextureRequest> temp = new List<TextureRequest>();
 
 		foreach(TextureRequest tr in pendingRequests) {
-			// A finished download is cached and dropped; a failed one is re-queued and the delay
-			// grows by 0.05s per failure, capped at 1.5s.
+			// A finished download is cached and dropped, and the delay drops back; a failed one is
+			// re-queued up to MAX_RETRIES times and the delay grows by 0.05s per failure, capped at 1.5s.
 			if (tr.request != null && string.IsNullOrEmpty(tr.request.error) && tr.request.isDone) {
 				SocialTextureCacheManager.CacheTexture(tr.url, tr.request);
 				temp.Add(tr);				
+				TEXTURE_REQUEST_DELAY = 0.05f;
 			} else if (!string.IsNullOrEmpty(tr.request.error)) {
 				TEXTURE_REQUEST_DELAY = Mathf.Min(1.5f, TEXTURE_REQUEST_DELAY  + 0.05f);
 				temp.Add(tr);
 				Debug.Log ("ERROR LOADING IMAGE, DELAY: " + TEXTURE_REQUEST_DELAY);
-				AddRequest(tr.url);
+				if (tr.retries++ < MAX_RETRIES) {
+					requestQueue.Enqueue(tr);
+				}
 			}
 		}
 

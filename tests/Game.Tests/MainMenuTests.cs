@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -70,6 +72,15 @@ public class MainMenuTests : Scene
 		Assert.False(leaderboard.retryButton.IsVisible());
 		Tap("NextPageButton");
 		Assert.Equal(1, leaderboard.pageSlider.CurrentPage);
+
+		// The pictures, which cannot be had, are tried a few times and then dropped.
+		Host.Run(1200, 0.1f);
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		Host.Run(300, 0.1f);
+		Console.SetOut(console);
+		Assert.DoesNotContain("ERROR LOADING IMAGE", log.ToString());
 	}
 
 	[Fact]
