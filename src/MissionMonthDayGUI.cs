@@ -109,11 +109,6 @@ public class MissionMonthDayGUI : MonoBehaviour
                 x = Mathf.Clamp(x, 0, this.currentMissionMonthDay.LevelData[this.level] * (int) this.DayMonthMultiple);
                 this.progressText.Text = x + "/" + (this.currentMissionMonthDay.LevelData[this.level] * this.DayMonthMultiple);
                 this.progressBar.Progress = (int) f;
-                // Progress below 100% clears any claimed flag.
-                if (f < 100f)
-                {
-                    PlayerPrefs.DeleteKey(base.name + "receive");
-                }
                 // The claim button is disabled and the text dimmed until the goal is full and
                 // unclaimed.
                 if ((f < 100f) || PlayerPrefs.HasKey(base.name + "receive"))

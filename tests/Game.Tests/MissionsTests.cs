@@ -194,6 +194,11 @@ public class MissionsTests : Scene
 		Tap("GUI/MissionMonthDay/_Day/Day1/Claim");
 		Tap("GUI/MissionMonthDay/_Day/Day1/Claim");
 		Assert.Equal(stars + 1, MissionMonthDayManager.MyStarNum);
+		// The same goal done again that day pays nothing more.
+		MissionMonthDayManager.GetScores += 30000;
+		day.Init();
+		Tap("GUI/MissionMonthDay/_Day/Day1/Claim");
+		Assert.Equal(stars + 1, MissionMonthDayManager.MyStarNum);
 	}
 
 	[Fact]
