@@ -59,10 +59,10 @@ public class GuessButton : MonoBehaviour
 		// A guess while isFirst is set costs nothing; after that each guess costs 1000 coins.
 		if (GuessManage.Instance.isFirst)
         {
-			GuessManage.Instance.isFirst = false;
 			// Storing today's date makes GuessManage.Awake clear isFirst for the rest of the day.
 			PlayerPrefs.SetString("GuessData", System.DateTime.Now.ToString("yyyyMMdd"));
 			GuessManage.Instance.StartGuess();
+			GuessManage.Instance.isFirst = false;
         }
         else
         {

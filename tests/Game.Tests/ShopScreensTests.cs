@@ -189,6 +189,27 @@ public class ShopScreensTests : Scene
 	}
 
 	[Fact]
+	public void TheFreeGuessOfTheDayRollsAtTheFirstGuessOdds()
+	{
+		Load("MainMenu");
+		int firstPlaces = 0;
+		for (int day = 0; day < 200; day++)
+		{
+			// A new day: the guess is free again.
+			GuessManage.Instance.isFirst = true;
+			Go("GoGuess_one");
+			Tap("GUI/Guess_one/Guess2");
+			if (GuessManage.Instance.ranking == 1)
+			{
+				firstPlaces++;
+			}
+			Go("GoMainMenu");
+		}
+		// 2 in 100 at the first guess's odds, 10 in 100 at a paid guess's.
+		Assert.InRange(firstPlaces, 0, 9);
+	}
+
+	[Fact]
 	public void TheFreeGiftsPayOutInTurnAndLeadToAPaidPackThatStaysUnpaid()
 	{
 		Load("MainMenu");
