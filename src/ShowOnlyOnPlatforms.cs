@@ -46,9 +46,8 @@ public class ShowOnlyOnPlatforms : MonoBehaviour
 
     /// <summary>
     /// With no platforms listed, the result is !Disable. With platforms listed, a matching platform
-    /// is visible only when Disable, DisableIfNotOuya and showOnAmazonKindle are all false, and no
-    /// match returns Disable. With the default showOnAmazonKindle of true, a matching platform is
-    /// hidden.
+    /// is visible only when Disable and DisableIfNotOuya are false and showOnAmazonKindle is true,
+    /// and no match returns Disable. With the defaults, a matching platform is shown.
     /// </summary>
     private bool isVisible()
     {
@@ -60,7 +59,7 @@ public class ShowOnlyOnPlatforms : MonoBehaviour
             {
                 if(Application.platform == platform)
                 {
-                    return (!Disable && !DisableIfNotOuya && !showOnAmazonKindle);
+                    return (!Disable && !DisableIfNotOuya && showOnAmazonKindle);
                 }
             }
             result = Disable;
