@@ -22,17 +22,17 @@ public class VersusPauseManager : MonoBehaviour
 
 		float count = VersusResultData.OneStarData;      
 		float total = VersusResultData.OneStarTargetData;      
-		// Marks a goal done when the count reaches the target; unlike the star screen, time goals
-		// use the same comparison.
-		levelMembers[0].SetResult( ( count >= total ), string.Format(SelectLevelManager.TransformType(VersusResultData.OneStarId),VersusResultData.OneStarTargetData));
+		// Marks a goal done when the count reaches the target, or a race-time goal while the time
+		// is within it, as VersusManager counts the stars.
+		levelMembers[0].SetResult( ( VersusResultData.OneStarId == DataIds.TotalRaceTime ? count <= total : count >= total ), string.Format(SelectLevelManager.TransformType(VersusResultData.OneStarId),VersusResultData.OneStarTargetData));
 
         count = VersusResultData.TwoStarData;
         total = VersusResultData.TwoStarTargetData;
-		levelMembers[1].SetResult( ( count >= total ), string.Format(SelectLevelManager.TransformType(VersusResultData.TwoStarId),VersusResultData.TwoStarTargetData));
+		levelMembers[1].SetResult( ( VersusResultData.TwoStarId == DataIds.TotalRaceTime ? count <= total : count >= total ), string.Format(SelectLevelManager.TransformType(VersusResultData.TwoStarId),VersusResultData.TwoStarTargetData));
 
         count = VersusResultData.ThreeStarData;
         total = VersusResultData.ThreeStarTargetData;
-		levelMembers[2].SetResult( ( count >= total ),string.Format(SelectLevelManager.TransformType(VersusResultData.ThreeStarId),VersusResultData.ThreeStarTargetData));
+		levelMembers[2].SetResult( ( VersusResultData.ThreeStarId == DataIds.TotalRaceTime ? count <= total : count >= total ),string.Format(SelectLevelManager.TransformType(VersusResultData.ThreeStarId),VersusResultData.ThreeStarTargetData));
 
 
         // Extra conditions are optional; the whole row (the parent of Finished) is hidden when
@@ -43,7 +43,7 @@ public class VersusPauseManager : MonoBehaviour
             total = VersusResultData.SpecialCondition1TargetData;
 			// The target is passed as total, a float, so format output may differ from the star
 			// rows, which pass the raw field.
-			levelMembers[3].SetResult( ( count >= total ), string.Format(SelectLevelManager.TransformType(VersusResultData.SpecialCondition1Id),total));
+			levelMembers[3].SetResult( ( VersusResultData.SpecialCondition1Id == DataIds.TotalRaceTime ? count <= total : count >= total ), string.Format(SelectLevelManager.TransformType(VersusResultData.SpecialCondition1Id),total));
             levelMembers[3].Finished.transform.parent.gameObject.SetActive(true);
         }
         else
@@ -55,7 +55,7 @@ public class VersusPauseManager : MonoBehaviour
         {
             count = VersusResultData.SpecialCondition2Data;
             total = VersusResultData.SpecialCondition2TargetData;
-			levelMembers[4].SetResult( ( count >= total ), string.Format(SelectLevelManager.TransformType(VersusResultData.SpecialCondition2Id),total));
+			levelMembers[4].SetResult( ( VersusResultData.SpecialCondition2Id == DataIds.TotalRaceTime ? count <= total : count >= total ), string.Format(SelectLevelManager.TransformType(VersusResultData.SpecialCondition2Id),total));
             levelMembers[4].Finished.transform.parent.gameObject.SetActive(true);
         }
         else
