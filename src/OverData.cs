@@ -29,11 +29,11 @@ public class OverData {
 			{
 				mission_finish.gameObject.SetActive(true);
 				mission_Nofinish.gameObject.SetActive(false);
-				return false;
+				return true;
 			}else{
 				mission_finish.gameObject.SetActive(false);
 				mission_Nofinish.gameObject.SetActive(true);
-				return true;
+				return false;
 			}
 		}else
 		{
