@@ -30,7 +30,7 @@ public class MissionData
 		float progress = stageNum / totalNum;
 		//显示进度
 		Mission_Progress.Text = stageNum + "/" + totalNum;
-		bar.Progress = (int)progress;
+		bar.Progress = (int)(progress * 100);
 
 		// An exact 1 occurs only when the clamped stage equals the total. Only then does claim
 		// replace skip.
