@@ -68,7 +68,7 @@ public class SocialTextureLoader : MonoBehaviour
 			else if (!string.IsNullOrEmpty(req.request.error))
 			{
 				// try again, lag spike caused file load fail, rare but happens; a url that still
-				// fails after MAX_RETRIES tries is dropped.
+				// fails after MAX_RETRIES retries is dropped.
 				requestDelay = Mathf.Min(60, requestDelay + 0.1f);
 				finished.Add(req);
 				if (req.retries++ < MAX_RETRIES)
