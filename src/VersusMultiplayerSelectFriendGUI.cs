@@ -150,7 +150,8 @@ public class VersusMultiplayerSelectFriendGUI : MonoBehaviorSingletonGUI3D<Versu
 
 		foreach(TextureRequest tr in pendingRequests) {
 			// A finished download is cached and dropped, and the delay drops back; a failed one is
-			// re-queued up to MAX_RETRIES times and the delay grows by 0.05s per failure, capped at 1.5s.
+			// re-queued up to MAX_RETRIES times and the delay grows by 0.05s per failure, capped
+			// at 1.5s.
 			if (tr.request != null && string.IsNullOrEmpty(tr.request.error) && tr.request.isDone) {
 				SocialTextureCacheManager.CacheTexture(tr.url, tr.request);
 				temp.Add(tr);				
